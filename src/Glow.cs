@@ -1,0 +1,84 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Pulses the two crease glows with a colour that fades to transparent.
+/// </summary>
+public class Glow : MonoBehaviour, IGlowable {
+
+    private bool canGlow = true;
+    private Tweener t1, t2;
+    private Material rend1, rend2;
+    public float fadeOutTime = 1f;
+    private GameObject g1, g2;
+    public float startOpacity = 0.8f;
+    private Vector3 oldScale;
+
+    void Start()
+    {
+        g1 = transform.Find("Crease1Glow").gameObject;
+        g2 = transform.Find("Crease2Glow").gameObject;
+        rend1 = g1.GetComponent<Renderer>().material;
+        rend2 = g2.GetComponent<Renderer>().material;
+        oldScale = g1.transform.localScale;
+        FadeOut();
+    }
+
+    /// <summary>
+    /// A fadeTime of -1 or less uses fadeOutTime; a fade time of 0 or less leaves the colour at
+    /// startOpacity with no fade.
+    /// </summary>
+    public void StartGlow(float r, float g, float b, float fadeTime = -1)
+    {
+        if(!canGlow) return;
+        float fo = fadeOutTime;
+        if(fadeTime > -1)
+            fo = fadeTime;
+
+        rend1.SetColor("_Color", new Color(r, g, b, startOpacity));
+        rend2.SetColor("_Color", new Color(r, g, b, startOpacity));
+        
+        // Killing the previous fades stops them from fighting the new colour.
+        if(t1 != null)
+            t1.Kill();
+        if(t2 != null)
+            t2.Kill();
+
+        if(fo > 0) {
+            t1 = DOTween.ToAlpha(() => rend1.GetColor("_Color"), x => rend1.SetColor("_Color", x), 0f, fo);
+            t2 = DOTween.ToAlpha(() => rend2.GetColor("_Color"), x => rend2.SetColor("_Color", x), 0f, fo);
+        }
+    }
+
+    /// <summary>
+    /// Grows both glows to 1.5 times their current scale while fading alpha to zero over 0.4s; e.g.
+    /// scale 2 goes to 3.
+    /// </summary>
+    public void FadeOut()
+    {
+        // Kill is a DOTween extension that returns quietly on a null tween, so this is fine on the
+        // first call from Start.
+        t1.Kill();
+        t2.Kill();
+        float a = 0.5f;
+        Vector3 goingTo = new Vector3(g1.transform.localScale.x + g1.transform.localScale.x*a, g1.transform.localScale.y + g1.transform.localScale.y*a, g1.transform.localScale.z + g1.transform.localScale.z*a);
+        float t = 0.4f;
+        Sequence mySequence = DOTween.Sequence();
+        mySequence.Append(g1.transform.DOScale(goingTo, t));
+        mySequence.Join(DOTween.ToAlpha(() => rend1.GetColor("_Color"), x => rend1.SetColor("_Color", x), 0f, t).SetEase(Ease.OutExpo));
+        Sequence mySequence2 = DOTween.Sequence();
+        mySequence2.Append(g2.transform.DOScale(goingTo, t));
+        mySequence2.Join(DOTween.ToAlpha(() => rend2.GetColor("_Color"), x => rend2.SetColor("_Color", x), 0f, t).SetEase(Ease.OutExpo));
+        // Only the second sequence restores scale and colour; both run for the same 0.4s so they
+        // finish together.
+        mySequence2.OnComplete(Reset);
+    }
+
+    void Reset()
+    {
+        g1.transform.localScale = oldScale;
+        g2.transform.localScale = oldScale;
+        rend1.SetColor("_Color", new Color(0, 0, 0, 0));
+        rend2.SetColor("_Color", new Color(0, 0, 0, 0));
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Shows the panel when passed true and hides it when passed false.
+/// </summary>
+public interface IPanelControl
+{
+    void ShowPanel(bool em);
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Receives separate touch-down and touch-up events.
+/// </summary>
+public interface ITouchable
+{
+    void OnTouchDown();
+
+    void OnTouchUp();
+}

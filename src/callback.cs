@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless delegate used as the completion hook for moves and zooms.
+/// </summary>
+public delegate void callback();

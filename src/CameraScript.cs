@@ -1,12 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 
-public interface ICamera
-{
-    bool IsAtInitialPos();
-    Vector3 GetPosition();
-}
-
 /*!  \brief      This class is used to access methods of the Main Camera in the game.
 
  * It controls the following:
@@ -181,9 +175,9 @@ public class CameraScript : MonoBehaviour, ICamera
     {
         _overthrowfollow = false;
         TutorialControl.instance.CameraZoomedToPitch();
-        // A new ball starts only while the game state is DoingBallLive; in any other state the
+        // A new ball starts only while the game state is GAME_PLAY; in any other state the
         // zoom just ends.
-        if (GST.instance.CurrentState != (int) GameStates.DoingBallLive)
+        if (GST.instance.CurrentState != GST.GAME_PLAY)
             return;
         // The next delivery starts after a 0.1 s delay. Invoke finds StartBALL by its name string,
         // so renaming the method breaks this call.

@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public interface ICoinSpawner  
-{
-    
-}
-
 /*! This class  is used to spawn coins and power ups.
  * Coins and Power ups are spawned at random locations as the game continues.
  */

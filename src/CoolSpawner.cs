@@ -31,6 +31,22 @@ public class CoolSpawner : MonoBehaviour {
         
     }
 
+    /*! This method removes the coin: at once, or after it floats up and shrinks away.
+    \param now if true the coin is destroyed at once.
+    */
+    public void KillThis(bool now)
+    {
+        if (now)
+        {
+            onKilled();
+            return;
+        }
+        Sequence s = DOTween.Sequence();
+        s.Append(transform.DOMoveY(transform.position.y + moveYBy, floatingDuration));
+        s.Join(transform.DOScale(new Vector3(0, 0, 0), floatingDuration));
+        s.OnComplete(onKilled);
+    }
+
     /*! This method destroys the coin object.
     */
     private void onKilled()

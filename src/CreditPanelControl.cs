@@ -1,15 +1,5 @@
 using UnityEngine;
 
-/*! This interface is used to show and hide the CreditPanel panel.
- */
-public interface ICreditPanelControl
-{
-    /*! Called when the CreditPanel Panel needs to be shown or hidden.
-    \param em if em is true the panel gets enabled or if em is false panel gets closed. 
-     */
-    void ShowPanel(bool em);
-}
-
 /*! This class is used to the manage credits displayed on the CreditPanel panel. 
  * It also contains links to social networking websites where more information about the game can be found.
  */
@@ -24,17 +14,17 @@ public class CreditPanelControl : MonoBehaviour, ICreditPanelControl
         // was opened from.
         Start_BackButton.SetActive(false);
         Over_BackButton.SetActive(false);
-        if (AndroidBackButton.instance.CurrentState == (int) BackStates.MainMenu)
+        if (AndroidBackButton.instance.CurrentState == AndroidBackButton.SETTING_PLAY)
         {
             Start_BackButton.SetActive(true);
             // The back-button state records that the credits are open, so the Android back button
             // returns to the screen the credits came from.
-            AndroidBackButton.instance.CurrentState = (int) BackStates.CreditMenu;
+            AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_PLAY_CREDITS;
         }
-        else if (AndroidBackButton.instance.CurrentState == (int) BackStates.OverPanel)
+        else if (AndroidBackButton.instance.CurrentState == AndroidBackButton.SETTING_OVER)
         {
             Over_BackButton.SetActive(true);
-            AndroidBackButton.instance.CurrentState = (int) BackStates.OverCreditMenu;
+            AndroidBackButton.instance.CurrentState = AndroidBackButton.CREDITS;
         }
     }
     /// Called when the CreditPanel panel needs to be shown.

@@ -5,7 +5,6 @@ using UnityEngine.UI;
  * Various features like Rating the game, viewing the feedback etc have been included in it. 
  */ 
 
-public interface IFeedBackControl {}
 public class FeedBackControl : MonoBehaviour, IFeedBackControl
 {
     /// FeedBack textline.
@@ -104,7 +103,7 @@ public class FeedBackControl : MonoBehaviour, IFeedBackControl
                 }
             case -1: //Close
                 {
-                    AndroidBackButton.instance.CurrentState = (int) BackStates.BallPanel;
+                    AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
                     int r = PlayerPrefs.GetInt("rate", 0);
                     PlayerPrefs.SetInt("rate", r + 1);
                     PlayerPrefs.Save();

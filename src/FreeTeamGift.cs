@@ -217,7 +217,7 @@ public class FreeTeamGift : MonoBehaviour, IFreeTeamGift
         System.Array v = Enum.GetValues(typeof(TeamID));
         int x = Random.Range(0, v.Length);
         TeamID y = (TeamID)v.GetValue(x);
-        while (y == TeamID.DEF || y == TeamID.NONE)
+        while (y == TeamID.DEF || y == TeamID.RemoveAds)
         {
             int z = Random.Range(0, v.Length);
             y = (TeamID)v.GetValue(z);

@@ -1,7 +1,6 @@
 using System;using System.Collections;using System.Collections.Generic;
 using System.IO;using System.Text;
 using UnityEngine;
-using GA_MiniJSON;
 
 /// <summary>
 /// Stores queued events in a file, one per line as "&lt;CategoryType&gt; &lt;json&gt;", and reads

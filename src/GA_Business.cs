@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using GA_MiniJSON;
 
 /// <summary>
 /// Builds purchase events and queues them under GA_Purchase.

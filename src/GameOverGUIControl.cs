@@ -136,7 +136,7 @@ public class GameOverGUIControl : MonoBehaviour, IOverGUIControl, ILevelGUIContr
 
 		// Branches are exclusive and checked in priority order; a pending team offer always takes
 		// precedence.
-		if (StorePushScreen.GetComponent<StorePushControl>().TeamNumber() != TeamID.None)
+		if (StorePushScreen.GetComponent<StorePushControl>().TeamNumber() != TeamID.RemoveAds)
 			StorePushScreen.SetActive(true);
 		else if (nn >= 4 && ther == 1)
 		{
@@ -170,7 +170,7 @@ public class GameOverGUIControl : MonoBehaviour, IOverGUIControl, ILevelGUIContr
 			PlayerPrefs.SetInt("Session", 1);
 			PlayerPrefs.Save();
 		}
-		else if (PlayerPrefs.GetInt("SessionCount") > 5 && PlayerPrefs.GetInt("SessionCount") % 2 == 0 && PlayerPrefs.GetInt("CountPush", 0) == 0 && n % PlayerPrefs.GetInt("Scram", 2) == 0 && StorePushScreen.GetComponent<StorePushControl>().TeamNumber() == TeamID.None)
+		else if (PlayerPrefs.GetInt("SessionCount") > 5 && PlayerPrefs.GetInt("SessionCount") % 2 == 0 && PlayerPrefs.GetInt("CountPush", 0) == 0 && n % PlayerPrefs.GetInt("Scram", 2) == 0 && StorePushScreen.GetComponent<StorePushControl>().TeamNumber() == TeamID.RemoveAds)
 		{
 			// Scram alternates between 2 and 4, so the next offer needs a loss count divisible by
 			// the other value.

@@ -139,6 +139,14 @@ public class HUDControl : MonoBehaviour,IHUDControl
       currentBall = b ;
   }
 
+  public void UpdateScore(int n, int r)
+  {
+      OverallScore = n;
+      currentRuns = r;
+      currentScore.text = "" + OverallScore;
+      UpRequiredScore.text = "" + (totalRunsRequired - currentRuns);
+  }
+
     public void ShowTutorial(int n)
     {
        

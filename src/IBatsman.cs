@@ -18,7 +18,7 @@ public interface IBatsman
 
     float GetSpeed();
 
-    void ToggleBatting(bool v, Vector3 a, float t);
+    void ToggleBatting(bool v, Vector3 a = new Vector3(), float t = 0);
 
     /// <summary>
     /// Called with no argument, r is false.

@@ -354,6 +354,54 @@ public partial class TeamGen : MonoBehaviour
     }
 
     /// <summary>
+    /// Builds the carousel, one entry a TeamID in the enum's order, as DiveGen.CreateStore builds
+    /// the dive one; the loader shows until Update has picked the centred entry.
+    /// </summary>
+    private void CreateStore()
+    {
+        for (int i = base.transform.childCount - 1; i >= 0; i--)
+        {
+            Destroy(base.transform.GetChild(i).gameObject);
+        }
+        BlackPanel.SetActive(true);
+        Loader.SetActive(true);
+        loadSeq.Kill(false);
+        loadSeq = DOTween.Sequence();
+        loadSeq.Append(Loader.transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.3f));
+        loadSeq.Append(Loader.transform.DOScale(new Vector3(1f, 1f, 1f), 0.3f));
+        loadSeq.SetLoops(-1);
+        oldChild = null;
+        shouldUpdate = true;
+        Array values = Enum.GetValues(typeof(TeamID));
+        // RemoveAds is an entry but not a team, so UpdateMain shows UT/(LockedTeam-1).
+        LockedTeam = values.Length;
+        UT = 0;
+        for (int i = 0; i < values.Length; i++)
+        {
+            TeamID teamID = (TeamID)values.GetValue(i);
+            GameObject item = new GameObject(TeamHandler.instance.GetTeamStoreName(teamID), typeof(RectTransform));
+            item.AddComponent<TeamIDScript>().SetTeamId(teamID);
+            Image image = item.AddComponent<Image>();
+            for (int j = 0; j < list.Count; j++)
+            {
+                if (list[j].name == item.name)
+                {
+                    image.sprite = list[j];
+                    break;
+                }
+            }
+            item.transform.SetParent(base.transform);
+            item.transform.localScale = new Vector3(1f, 1f, 1f);
+            if (teamID != TeamID.RemoveAds && STI.IsTeamUnlocked(teamID))
+            {
+                UT++;
+            }
+        }
+        minX = Screen.width / 2 - deltaX;
+        maxX = Screen.width / 2 + deltaX;
+    }
+
+    /// <summary>
     /// Mirrors each team's inventory balance into PlayerPrefs as 1 or 0 under its item id.
     /// </summary>
     private void CheckTeamUnlocked()

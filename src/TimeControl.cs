@@ -78,7 +78,7 @@ public class TimeControl : MonoBehaviour
     public float NewTimeScale()
     {
 
-        if (GST.instance.CurrentState == GST.STATES.BOWLING)
+        if (GST.instance.CurrentState == GST.GAME_PLAY)
         {
             if (GST.instance.GetStreak() >= 15 && GST.instance.GetStreak() < 25)
             {

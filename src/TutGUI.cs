@@ -90,7 +90,7 @@ public class TutGUI : MonoBehaviour {
 
 
             // While a tip shows, the Android back button is set to exit the game.
-            AndroidBackButton.instance.CurrentState = AndroidBackButton.CurrentStates.ExitGame;
+            AndroidBackButton.instance.CurrentState = AndroidBackButton.MAIN_MENU;
         }
         else
         {
@@ -499,7 +499,7 @@ public class TutGUI : MonoBehaviour {
             // From() animates from x = Screen.width back to the rest position.
             tutTweener = tutTexts.transform.DOMoveX(Screen.width, 0.5f).From();
             DOTween.defaultTimeScaleIndependent = false;
-            AndroidBackButton.instance.CurrentState = AndroidBackButton.CurrentStates.ExitGame;
+            AndroidBackButton.instance.CurrentState = AndroidBackButton.MAIN_MENU;
         }
         else
         {
@@ -510,9 +510,9 @@ public class TutGUI : MonoBehaviour {
             tutTexts.transform.position = oldTextPos;
 
             if (tutTexts.GetComponent<Image>().sprite == tutText11)
-                AndroidBackButton.instance.CurrentState = AndroidBackButton.CurrentStates.Restart;
+                AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
             else
-                AndroidBackButton.instance.CurrentState = AndroidBackButton.CurrentStates.SetPauseCanvasActive;
+                AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_PLAY;
                });
             DOTween.defaultTimeScaleIndependent = false;
         }

@@ -402,6 +402,13 @@ public class TutorialControl : MonoBehaviour
     	{r2 = -1;}}
     }
     
+    public void SpawningDive(ref float wt, ref Vector3 pos)
+    {
+    	// In the dive lesson the dive appears at once, so it is on the pitch for the first run.
+    	if (currentState == TutState.FifthTime)
+    	{wt = 0;}
+    }
+    
     public void CameraZoomedToPitch()
     {
         // Because of the first two tests, the extra check currentSlowRuns>0 matters only when

@@ -252,6 +252,24 @@ public partial class TutorialUIControl : MonoBehaviour {
 		BG.SetActive(false);
 	}
 	
+	/// <summary>
+	/// Counterpart of TutorialEnd: fades the panel in over real time; with em it also slides in to
+	/// the centre of the screen after delay.
+	/// </summary>
+	void TutorialStart(ref GameObject object1, bool em)
+	{
+		object1.SetActive(true);
+		DOTween.defaultTimeScaleIndependent = true;
+		object1.GetComponent<Image>().DOFade(1, inTimeText);
+		if (em)
+		{
+			Sequence s = DOTween.Sequence();
+			s.AppendInterval(delay);
+			s.Append(object1.transform.DOMoveX(Screen.width / 2, inTimeText).SetEase(Ease.OutQuad));
+		}
+		DOTween.defaultTimeScaleIndependent = false;
+	}
+	
 	void TutorialEnd(ref GameObject object2)
 	{
 		object2.SetActive(true);

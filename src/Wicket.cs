@@ -59,9 +59,9 @@ public class Wicket : MonoBehaviour {
             // first hit.
             bowler.overThrowPercentage = PlayerPrefs.GetInt("ObjectiveRewad_Overthrow",5);
             PlayerPrefs.SetInt("ObjectiveRewad_Overthrow",bowler.overThrowPercentage);
-			// No overthrow on the last ball of the innings, and only while the game state is End
-			// and checkForDive is set.
-			if (GST.instance.checkForDive && over_through_no <= bowler.overThrowPercentage &&  LevelGenerator.instance.currentBall != LevelGenerator.instance.totalBalls && GST.instance.CurrentState == GameState.End && canOverThrow) {
+			// No overthrow on the last ball of the innings, and only while the game state is
+			// GAME_PLAY and checkForDive is set.
+			if (GST.instance.checkForDive && over_through_no <= bowler.overThrowPercentage &&  LevelGenerator.instance.currentBall != LevelGenerator.instance.totalBalls && GST.instance.CurrentState == GST.GAME_PLAY && canOverThrow) {
 				
 				if (strikerEnd) {
 					Keeper_sign.SetActive (true);

@@ -211,6 +211,7 @@ namespace UnityEngine
 			}
 			GUI.drawing = null;
 			DestroyQueued();
+			UI.HorizontalLayoutGroup.LayOut();
 		}
 
 		static void DestroyQueued()

@@ -46,6 +46,7 @@ namespace UnityEngine
 		// A finger goes down at the first point for one frame and comes up at the second the next frame.
 		public static void Swipe(float x1, float y1, float x2, float y2)
 		{
+			ScrollRect.Drag(new Vector3(x1, y1, 0), new Vector3(x2, y2, 0));
 			Input.pointer = new Vector3(x1, y1, 0);
 			Input.buttonDown = true;
 			Engine.Frame();

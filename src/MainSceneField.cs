@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public static partial class MainScene
+{
+	static void BuildField()
+	{
+	}
+
+	static void LinkField()
+	{
+	}
+}

@@ -64,8 +64,6 @@ public static class GooglePlayServicesBinding
 	}
 
 	static bool signedIn;
-	static List<GooglePlayServicesListener.LeaderboardData[]> replies = new List<GooglePlayServicesListener.LeaderboardData[]>();
-	static bool waiting;
 
 	static GooglePlayServicesBinding()
 	{
@@ -75,9 +73,6 @@ public static class GooglePlayServicesBinding
 	static void Drop()
 	{
 		signedIn = false;
-		replies.Clear();
-		if (waiting) Engine.TweenUpdate -= Deliver;
-		waiting = false;
 	}
 
 	static string FilePath { get { return Path.Combine(Application.persistentDataPath, "Leaderboards.txt"); } }
@@ -177,21 +172,7 @@ public static class GooglePlayServicesBinding
 			};
 		}
 		Console.WriteLine("[play] leaderboard " + leaderboardId + " loaded: " + list.Length + (list.Length == 1 ? " entry" : " entries"));
-		replies.Add(list);
-		if (!waiting)
-		{
-			waiting = true;
-			Engine.TweenUpdate += Deliver;
-		}
-	}
-
-	static void Deliver(float deltaTime, float unscaledDeltaTime)
-	{
-		Engine.TweenUpdate -= Deliver;
-		waiting = false;
-		GooglePlayServicesListener.LeaderboardData[][] due = replies.ToArray();
-		replies.Clear();
-		foreach (GooglePlayServicesListener.LeaderboardData[] list in due) GooglePlayServicesListener.LeaderboardDataReceived(list);
+		Engine.answers.Add(() => GooglePlayServicesListener.LeaderboardDataReceived(list));
 	}
 
 	public static void displayAllLeaderborads()

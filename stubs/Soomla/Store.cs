@@ -13,7 +13,7 @@ namespace Soomla.Store
 	public class SoomlaStore
 	{
 		// Only tests set this: when true the market answers every purchase paid. Off by default; the
-		// stand-in and the game never set it, and a new scene keeps it.
+		// stand-in and the game never set it, and a new scene turns it off.
 		public static bool MarketAnswersPaid;
 
 		public static bool Initialize(IStoreAssets storeAssets)
@@ -24,14 +24,18 @@ namespace Soomla.Store
 			return true;
 		}
 
-		// Nothing was ever bought from a market here, so there is nothing to restore.
+		// Nothing was ever bought from a market here, so there is nothing to restore; the market answers on the
+		// next frame, as its callbacks come back from the device.
 		public static void RestoreTransactions()
 		{
 			Console.WriteLine("[store] restore purchases: nothing to restore");
-			Action started = StoreEvents.OnRestoreTransactionsStarted;
-			if (started != null) started();
-			Action<bool> finished = StoreEvents.OnRestoreTransactionsFinished;
-			if (finished != null) finished(true);
+			Engine.answers.Add(() =>
+			{
+				Action started = StoreEvents.OnRestoreTransactionsStarted;
+				if (started != null) started();
+				Action<bool> finished = StoreEvents.OnRestoreTransactionsFinished;
+				if (finished != null) finished(true);
+			});
 		}
 	}
 
@@ -54,6 +58,7 @@ namespace Soomla.Store
 		// A new scene drops every subscriber.
 		static void Forget()
 		{
+			SoomlaStore.MarketAnswersPaid = false;
 			OnRestoreTransactionsStarted = null;
 			OnRestoreTransactionsFinished = null;
 			OnUnexpectedStoreError = null;
@@ -203,8 +208,13 @@ namespace Soomla.Store
 		}
 
 		// Every item of this catalogue is priced with the market, so a purchase goes to billing, which
-		// answers unpaid unless a test has set SoomlaStore.MarketAnswersPaid.
+		// answers on the next frame, unpaid unless a test has set SoomlaStore.MarketAnswersPaid.
 		public static void BuyItem(string itemId)
+		{
+			Engine.answers.Add(() => Buy(itemId));
+		}
+
+		static void Buy(string itemId)
 		{
 			PurchasableVirtualItem item = StoreInfo.Find(itemId) as PurchasableVirtualItem;
 			if (item == null)

@@ -18,6 +18,8 @@ namespace UnityEngine
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Object> destroyQueue = new List<Object>();
+		// What a device or a service answers comes back at the start of the next frame, as their callbacks do.
+		internal static List<Action> answers = new List<Action>();
 		internal static bool loading;
 		static float fixedTime;
 
@@ -41,6 +43,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			invokes.Clear();
 			destroyQueue.Clear();
+			answers.Clear();
 			fixedTime = 0;
 			Time.Reset();
 			Input.Reset();
@@ -166,9 +169,19 @@ namespace UnityEngine
 				if (Live(mb)) Send(mb, message, args);
 		}
 
+		// The loop's messages reach a script only after its Start.
+		static void SendToStarted(string message)
+		{
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+				if (Live(mb) && mb.started) Send(mb, message);
+		}
+
 		internal static void Frame()
 		{
 			Time.Advance(FrameTime);
+			Action[] due = answers.ToArray();
+			answers.Clear();
+			foreach (Action a in due) a();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 			{
 				if (Live(mb) && !mb.started)
@@ -181,13 +194,12 @@ namespace UnityEngine
 			while (fixedTime >= Physics.FixedStep - 1e-5f)
 			{
 				fixedTime -= Physics.FixedStep;
-				SendToAll("FixedUpdate");
+				SendToStarted("FixedUpdate");
 				Physics.Step(Physics.FixedStep);
 				foreach (Coroutine c in coroutines.ToArray())
 					if (!c.done && c.WaitsForFixedUpdate) c.ResumeAfterFixedUpdate();
 			}
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (Live(mb) && mb.started) Send(mb, "Update");
+			SendToStarted("Update");
 			foreach (Coroutine c in coroutines.ToArray())
 				if (c.Ready && !c.owner.destroyed) c.Step();
 			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
@@ -201,11 +213,11 @@ namespace UnityEngine
 				else Send(i.owner, i.methodName);
 			}
 			if (TweenUpdate != null) TweenUpdate(Time.deltaTime, Time.unscaledDeltaTime);
-			SendToAll("LateUpdate");
+			SendToStarted("LateUpdate");
 			GUI.labels.Clear();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 			{
-				if (!Live(mb)) continue;
+				if (!Live(mb) || !mb.started) continue;
 				GUI.drawing = mb;
 				Send(mb, "OnGUI");
 			}

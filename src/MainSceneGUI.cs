@@ -23,7 +23,6 @@ public static partial class MainScene
 		gui = g.AddComponent<GUIControl>();
 		gui.SplashScreen = Picture(canvas, "SplashScreen", "SplashScreen").gameObject;
 		gui.IntroQuad = Picture(canvas, "IntroQuad", "IntroQuad").gameObject;
-		Label(gui.IntroQuad.transform, "Title", "ONE MORE RUN", 0.5f, 0.6f);
 		gui.IntroQuad.SetActive(false);
 		gui.imageAsset = new TextAsset { name = "ShareImage" };
 		gui.giftAsset = new TextAsset { name = "GiftImage" };

@@ -258,7 +258,6 @@ public static partial class MainScene
 		Transform t = Picture(canvas, "CreditPanel", "CreditPanel").transform;
 		gui.CreditPanel = t.gameObject;
 		CreditPanelControl credits = t.gameObject.AddComponent<CreditPanelControl>();
-		Label(t, "CreditsText", "ONE MORE RUN\nA GAME BY JALRITIA GAMES", 0.5f, 0.7f);
 		credits.Start_BackButton = Click(t, "UI_CreditBackButton", gui.UI_CreditBackButton, 0.1f, 0.9f).gameObject;
 		credits.Over_BackButton = Click(t, "OverUI_CreditBackButton", gui.UI_CreditBackButton, 0.1f, 0.9f).gameObject;
 		Click(t, "OpenTwitter", credits.OpenTwitter, 0.5f, 0.45f);

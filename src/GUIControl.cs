@@ -480,20 +480,16 @@ public class GUIControl : MonoBehaviour
         SoundControl.instance.ToggleAudioSource(true);
     }
 
-    /// <summary>
-    /// The shake switch on screen is set opposite to the global shake flag, so "off" here enables
-    /// shake input.
-    /// </summary>
     public void ShakeOff()
     {
         Shake(false);
-        BatsmanInput.ToggleGlobalShake(true);
+        BatsmanInput.ToggleGlobalShake(false);
     }
 
     public void ShakeOn()
     {
         Shake(true);
-        BatsmanInput.ToggleGlobalShake(false);
+        BatsmanInput.ToggleGlobalShake(true);
     }
 
     public void DiveOff()

@@ -238,12 +238,18 @@ public static partial class MainScene
 		Button right = Click(t, "ToggleRIGHT", gui.ToggleRIGHT, 0.7f, 0.46f);
 		right.onClick.AddPersistentListener(hudControl.ToggleLeftRight);
 		settingPanel.ToggleON = right.gameObject;
-		Click(t, "ResetButton", gui.ResetButton, 0.5f, 0.38f);
+		// Leaving by a button sets the back key's state as leaving by the back key does.
+		Button reset = Click(t, "ResetButton", gui.ResetButton, 0.5f, 0.38f);
+		reset.onClick.AddPersistentListener(() => { if (backKey.CurrentState == AndroidBackButton.SETTING_PLAY) backKey.CurrentState = AndroidBackButton.MAIN_MENU; });
 		Click(t, "RateButton", gui.RateButton, 0.3f, 0.3f);
 		Click(t, "FeedBackButton", gui.FeedBackButton, 0.7f, 0.3f);
 		Click(t, "CreditButton", gui.CreditButton, 0.5f, 0.22f);
-		settingPanel.BackPlay = Click(t, "SettingPlay", gui.SettingPlay, 0.1f, 0.9f).gameObject;
-		settingPanel.BackOver = Click(t, "BackButton", gui.BackButton, 0.1f, 0.9f).gameObject;
+		Button play = Click(t, "SettingPlay", gui.SettingPlay, 0.1f, 0.9f);
+		play.onClick.AddPersistentListener(() => backKey.CurrentState = AndroidBackButton.MAIN_MENU);
+		settingPanel.BackPlay = play.gameObject;
+		Button over = Click(t, "BackButton", gui.BackButton, 0.1f, 0.9f);
+		over.onClick.AddPersistentListener(() => backKey.CurrentState = AndroidBackButton.GAME_OVER);
+		settingPanel.BackOver = over.gameObject;
 		settingPanel.Panel = gui.Panel;
 		settingPanel.StoreButton = levelScreen.StoreButton;
 		settingPanel.LeaderButton = levelScreen.LeaderButton;

@@ -1,0 +1,281 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Soomla.Store;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Settings, social and services (J31-J40): settings and credits, rate and feedback, share, screenshot,
+/// leaderboards, notifications, the ticker and analytics, played from the main menu or game over.
+/// </summary>
+public class ServicesTests
+{
+	const string Board = "YOUR_SCORE_LEADERBOARD_ID";
+	const string StreakBoard = "YOUR_STREAK_LEADERBOARD_ID";
+
+	StringWriter printed;
+
+	/// Loads as Play.Load does, as a fresh start of the app, with what the stand-ins print from here on
+	/// kept in Printed.
+	string Load(params string[] prefs)
+	{
+		printed = new StringWriter();
+		Console.SetOut(printed);
+		FreshStatics();
+		return Play.Load(prefs);
+	}
+
+	/// The app started again on the same data folder.
+	static void Restart(string data)
+	{
+		FreshStatics();
+		Play.Reload(data);
+	}
+
+	/// A new process starts the game's static fields afresh; loading the scene again does not: the
+	/// batsmen, fielders and wickets keep the objects they found once (the first HUD, the first
+	/// wickets). Those references to a scene no longer loaded are cleared here, so they are found again.
+	static void FreshStatics()
+	{
+		foreach (Type t in typeof(GST).Assembly.GetTypes())
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				Type k = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+				if (!f.IsLiteral && !f.IsInitOnly && !t.ContainsGenericParameters && (k.IsInterface || typeof(UnityEngine.Object).IsAssignableFrom(k)))
+					f.SetValue(null, null);
+			}
+	}
+
+	string Printed { get { return printed.ToString(); } }
+
+	/// A file of the data folder, as the phone holds it.
+	static void Save(string data, string file, params string[] lines)
+	{
+		File.WriteAllLines(Path.Combine(data, file), lines);
+	}
+
+	/// The text shown at that path, or null when nothing shows there.
+	static string Shown(string path)
+	{
+		foreach (string line in Host.ReadScreen())
+			if (line.StartsWith(path + ": ")) return line.Substring(path.Length + 2);
+		return null;
+	}
+
+	static bool Showing(string name)
+	{
+		return GameObject.Find(name) != null;
+	}
+
+	/// One frame; the coach's "tap to go on" is tapped as soon as it shows.
+	static void Step()
+	{
+		Host.Frame();
+		if (Showing("RegainOnTap")) Play.Tap("RegainOnTap");
+	}
+
+	static void StepUntil(Func<bool> done, float seconds)
+	{
+		for (int f = 0; f < seconds * 60 && !done(); f++) Step();
+	}
+
+	/// Waits for the striker to play the ball, then taps to run, and taps again at each crease until
+	/// that many runs are scored.
+	static void Run(int runs)
+	{
+		bool near = false;
+		for (int f = 0; f < 1200; f++)
+		{
+			Step();
+			Vector3 a = Play.Where("Batsman1"), b = Play.Where("Batsman2");
+			float d = Vector3.Distance(Play.Where("Ball"), a.z > b.z ? a : b);
+			if (d < 1f) near = true;
+			else if (near && d > 2f) break;
+		}
+		for (int r = 0; r < runs; r++)
+		{
+			string score = Shown("Canvas/HUD/Score");
+			Host.Touch(540, 900);
+			StepUntil(() => Shown("Canvas/HUD/Score") != score, 7);
+		}
+	}
+
+	/// A perfect run earns the power shot (one is enough when "ObjectiveRewad_Sixes" is 1); the six
+	/// button shows as the bowler runs in, and the player shakes while the ball comes; true when that
+	/// ball went for six.
+	static bool PerfectRunThenShake()
+	{
+		Run(2);
+		StepUntil(() => Showing("HitSix"), 15);
+		Assert.True(Showing("HitSix"), "the power shot is ready");
+		int before = int.Parse(Shown("Canvas/HUD/Score"));
+		StepUntil(() => Play.Where("Ball").z < -1.5f, 5);
+		StepUntil(() => Play.Where("Ball").z > 0f, 5);
+		Host.Shake();
+		Run(0);
+		StepUntil(() => Showing("SixImage"), 5);
+		if (!Showing("SixImage")) return false;
+		Assert.Equal("SIX!", Shown("Canvas/SixImage/SixText"));
+		StepUntil(() => int.Parse(Shown("Canvas/HUD/Score") ?? "0") >= before + 6, 5);
+		Assert.Equal(before + 6, int.Parse(Shown("Canvas/HUD/Score")));
+		return true;
+	}
+
+	/// Plays no shot: the balls run out without the runs and the game-over menu shows.
+	static void LoseAMatch()
+	{
+		Play.Tap("TapToPlay");
+		StepUntil(() => Showing("AndroidBackButton_OnPlayButton"), 120);
+		Host.Wait(1);
+	}
+
+	// J31
+	[Fact]
+	public void SettingsAreSavedAppliedAndKeptAfterARestart()
+	{
+		string data = Load(Play.TutorialDone);
+		StoreInventory.GiveItem("dive_id", 3);
+		Host.Wait(8);
+		Play.Tap("SettingButton");
+		Play.Tap("MuteOn");
+		Play.Tap("ShakeOff");
+		Play.Tap("DiveOff");
+		Play.Tap("ToggleLEFT");
+		Assert.False(GameObject.Find("SoundControl").GetComponent<AudioSource>().enabled, "muted");
+		Play.Tap("SettingPlay");
+		Assert.False(Showing("SettingPanel"));
+
+		// The dive button slides in on the right while the batsmen run.
+		Play.Tap("TapToPlay");
+		Run(0);
+		Host.Touch(540, 900);
+		Host.Wait(0.7f);
+		Assert.True(Showing("OnSwipe"), "the dive button shows");
+		Assert.Equal(1080 * 0.85f, GameObject.Find("OnSwipe").transform.position.x, 1);
+
+		Restart(data);
+		Host.Wait(8);
+		Assert.False(GameObject.Find("SoundControl").GetComponent<AudioSource>().enabled, "still muted");
+		Play.Tap("SettingButton");
+		foreach (string shown in new[] { "MuteOff", "ShakeOn", "DiveOn", "ToggleRIGHT", "SettingPlay" })
+			Assert.True(Showing(shown), shown);
+		foreach (string hidden in new[] { "MuteOn", "ShakeOff", "DiveOff", "ToggleLEFT" })
+			Assert.False(Showing(hidden), hidden);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// "ShakeOn" is saved as 0 for on, 1 for off (GST reads it so at the start); the switch applies at once.
+	[Theory]
+	[InlineData("", false, 0, true)]
+	[InlineData("ShakeOff", false, 1, false)]
+	[InlineData("ShakeOff", true, 1, false)]
+	[InlineData("ShakeOff ShakeOn", false, 0, true)]
+	public void AShakeArmsTheSixOnlyWhileTheShakeSettingIsOn(string taps, bool restart, int saved, bool six)
+	{
+		string data = Load(Play.TutorialDone, "ObjectiveRewad_Sixes=1");
+		Host.Wait(8);
+		Play.Tap("SettingButton");
+		foreach (string tap in taps.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) Play.Tap(tap);
+		Play.Tap("SettingPlay");
+		Assert.Equal(saved, PlayerPrefs.GetInt("ShakeOn", 0));
+		if (restart)
+		{
+			Restart(data);
+			Host.Wait(8);
+		}
+		Play.Tap("TapToPlay");
+		Assert.Equal(six, PerfectRunThenShake());
+	}
+
+	/// Leaving settings or credits by their buttons or by the back key goes back where they were opened,
+	/// and they open again with their way back.
+	[Fact]
+	public void SettingsAndCreditsGoBackWhereTheyWereOpened()
+	{
+		Load(Play.TutorialDone, "ratekro=3", "GlobalRate=1");
+		Host.Wait(8);
+		for (int i = 0; i < 2; i++)
+		{
+			Play.Tap("SettingButton");
+			Assert.True(Showing("SettingPlay"), "the way back from the settings");
+			Play.Tap("CreditButton");
+			Play.Tap("UI_CreditBackButton");
+			Play.Tap("CreditButton");
+			Host.Back();
+			Assert.True(Showing("SettingPlay") && !Showing("CreditPanel"), "back in the settings");
+			if (i == 0) Play.Tap("SettingPlay");
+			else Host.Back();
+			Assert.False(Showing("SettingPanel"));
+			Assert.True(Showing("TapToPlay"));
+		}
+		Host.Back();
+		Assert.Contains("moveTaskToBack", Printed);
+
+		// The game-over menu, once the rate prompt is answered.
+		LoseAMatch();
+		Play.Tap("FeedBackNo");
+		Play.Tap("FeedBackNo");
+		for (int i = 0; i < 2; i++)
+		{
+			Play.Tap("GameOverSettingButton");
+			Assert.True(Showing("BackButton"), "the way back from the settings");
+			Play.Tap("CreditButton");
+			Play.Tap("OverUI_CreditBackButton");
+			Play.Tap("CreditButton");
+			Host.Back();
+			Assert.True(Showing("BackButton") && !Showing("CreditPanel"), "back in the settings");
+			if (i == 0) Play.Tap("BackButton");
+			else Host.Back();
+			Assert.False(Showing("SettingPanel"));
+			Assert.True(Showing("AndroidBackButton_OnPlayButton"), "the game-over menu");
+		}
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// J32
+	[Fact]
+	public void ResetTheTutorialCoachesTheNextMatch()
+	{
+		Load(Play.TutorialDone);
+		Host.Wait(8);
+		Play.Tap("SettingButton");
+		Play.Tap("ResetButton");
+		Assert.False(Showing("SettingPanel"));
+		Assert.Equal(3, PlayerPrefs.GetInt("CurrentTutorialState")); // FirstTime
+		// The settings open again with their way back.
+		Play.Tap("SettingButton");
+		Play.Tap("SettingPlay");
+		Play.Tap("TapToPlay");
+		for (int f = 0; f < 600 && !Showing("RegainOnTap"); f++) Host.Frame();
+		Assert.True(Showing("Siddhu") && Showing("RegainOnTap"), "the coach stops the first ball");
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// J33
+	[Fact]
+	public void CreditsOpenTheTwitterPageAndCycleTheVersions()
+	{
+		Load(Play.TutorialDone);
+		Host.Wait(8);
+		Play.Tap("SettingButton");
+		Play.Tap("CreditButton");
+		Assert.False(Showing("SettingPanel"));
+		Assert.Equal("ONE MORE RUN\nA GAME BY JALRITIA GAMES", Shown("Canvas/CreditPanel/CreditsText"));
+		Play.Tap("OpenTwitter");
+		Assert.Contains("[device] open http://twitter.com/jalritiagames", Printed);
+		Assert.Equal("VERSION 1.0", Shown("Canvas/CreditPanel/Version"));
+		Play.Tap("VersionButton");
+		Assert.Equal("CODE VERSION 10", Shown("Canvas/CreditPanel/CodeVersion"));
+		Play.Tap("VersionButton");
+		Assert.Equal("STORE VERSION 1.0", Shown("Canvas/CreditPanel/StoreVersion"));
+		Play.Tap("VersionButton");
+		Assert.Equal("VERSION 1.0", Shown("Canvas/CreditPanel/Version"));
+		Assert.Null(Shown("Canvas/CreditPanel/StoreVersion"));
+		Play.Tap("UI_CreditBackButton");
+		Assert.False(Showing("CreditPanel"));
+		Assert.True(Showing("SettingPlay"));
+		Assert.Empty(Host.Exceptions);
+	}
+}

@@ -278,4 +278,86 @@ public class ServicesTests
 		Assert.True(Showing("SettingPlay"));
 		Assert.Empty(Host.Exceptions);
 	}
+
+	// J34
+	[Fact]
+	public void TheRatePromptOpensTheStorePageAndSettingsOpenMail()
+	{
+		Load(Play.TutorialDone, "ratekro=3", "GlobalRate=1");
+		Host.Wait(8);
+		LoseAMatch();
+		Assert.Equal("DO YOU LIKE ONE MORE RUN?", Shown("Canvas/GameOver/FeedBack/FeedBackText"));
+		Play.Tap("FeedBackYes");
+		Assert.Equal("WOULD YOU LIKE TO RATE US?", Shown("Canvas/GameOver/FeedBack/FeedBackText"));
+		Play.Tap("FeedBackYes");
+		Assert.Contains("[device] open market://details?id=com.jalritia.omar", Printed);
+		Assert.False(Showing("FeedBack"));
+		Assert.Equal(0, PlayerPrefs.GetInt("GlobalRate"));
+
+		Play.Tap("GameOverSettingButton");
+		Play.Tap("FeedBackButton");
+		Assert.Contains("[device] open mailto:", Printed);
+		Assert.Contains("[analytics] design Feedback = 1", Printed);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// The prompt waits for the fourth launch ("ratekro" counts them) and a first game over (GlobalRate
+	/// 4, unset, becomes 1); once answered (GlobalRate 0) it never shows again. "No" twice asks for mail.
+	[Theory]
+	[InlineData("ratekro=3", true)]
+	[InlineData("ratekro=2", false)]
+	[InlineData("ratekro=5 GlobalRate=0", false)]
+	public void TheRatePromptShowsAfterAFewLaunchesUntilAnswered(string prefs, bool prompt)
+	{
+		Load((Play.TutorialDone + " " + prefs).Split(' '));
+		Host.Wait(8);
+		LoseAMatch();
+		Assert.Equal(prompt, Showing("FeedBack"));
+		if (!prompt) return;
+		Play.Tap("FeedBackNo");
+		Assert.Equal("WOULD YOU LIKE TO GIVE US FEEDBACK?", Shown("Canvas/GameOver/FeedBack/FeedBackText"));
+		Play.Tap("FeedBackYes");
+		Assert.Contains("[device] open mailto:support@jalritiagames.com", Printed);
+		Assert.Equal(0, PlayerPrefs.GetInt("GlobalRate"));
+	}
+
+	// J35
+	[Fact]
+	public void ShareTheScoreAndAGiftThenCloseTheSharePanel()
+	{
+		string data = Load(Play.TutorialDone, "highscore=150", "oldScore=10");
+		Save(data, "SoomlaStore.txt", "gold_coin\t100");
+		Restart(data);
+		Host.Wait(8);
+		LoseAMatch();
+		Assert.Equal("GREAT SCORE", Shown("Canvas/GameOver/SharePanel/UpText"));
+		Play.Tap("UI_GameOverShare");
+		Assert.Contains("[share] One More Run: I just scored 0 in One More Run!", Printed);
+		Play.Tap("ShareCloseButton");
+		Assert.False(Showing("SharePanel"));
+
+		Play.Tap("CoinButton");
+		StepUntil(() => Showing("UI_GiftShare"), 10);
+		Play.Tap("UI_GiftShare");
+		Assert.Contains("[share] One More Run: I just won an amazing prize in One More Run.", Printed);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// J36
+	[Fact]
+	public void TheScreenshotShowsTheCaptureForTwoSeconds()
+	{
+		Load(Play.TutorialDone);
+		Host.Wait(8);
+		LoseAMatch();
+		Play.Tap("ToggleScreenShot");
+		Assert.True(Showing("ScreenShot"));
+		Assert.NotNull(GameObject.Find("ScreenShot").GetComponent<Image>().sprite);
+		Assert.False(Showing("Frame"), "the frame only shows while capturing");
+		Host.Wait(1.9f);
+		Assert.True(Showing("ScreenShot"));
+		Host.Wait(0.2f);
+		Assert.False(Showing("ScreenShot"));
+		Assert.True(Showing("AndroidBackButton_OnPlayButton"));
+	}
 }

@@ -360,4 +360,134 @@ public class ServicesTests
 		Assert.False(Showing("ScreenShot"));
 		Assert.True(Showing("AndroidBackButton_OnPlayButton"));
 	}
+
+	// J37
+	[Fact]
+	public void LeaderboardsTakeTheScoreAndStreakAndTheHudNamesTheNextRival()
+	{
+		string data = Load(Play.TutorialDone, "ObjectiveRewad_Sixes=1", "FirstOver=1");
+		Save(data, "Leaderboards.txt", Board + "\tp2\tBob\t25", Board + "\tlocal-player\tLocal Player\t3");
+		Restart(data);
+		Host.Wait(8);
+		Assert.Contains("[play] signed in as Local Player", Printed);
+		Play.Tap("ShowLeaderBoard");
+		Assert.Contains("[play] leaderboards: " + Board + ": 1. Bob 25, 2. Local Player 3", Printed);
+
+		// Won with a six (7 to get): the score and a streak of one are posted.
+		Play.Tap("TapToPlay");
+		Assert.True(PerfectRunThenShake());
+		StepUntil(() => Shown("Canvas/Level/YouWon") != null, 10);
+		Host.Wait(3);
+		Assert.Contains("[play] score 8 posted to " + Board + ": new best", Printed);
+		Assert.Contains("[play] score 1 posted to " + StreakBoard + ": first score", Printed);
+
+		// The next match starts by itself; the bottom panel rises with the rival as the bowler runs in.
+		StepUntil(() => Play.Where("Bowlerr").z > -6f && GameObject.Find("BottomPanel").transform.position.y > -1f, 15);
+		Assert.Equal("NEXT: BOB  25", Shown("Canvas/HUD/BottomPanel/SocialName"));
+		Assert.True(GameObject.Find("SocialName").transform.position.y > 0, "the rival is on the screen");
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// J38
+	[Fact]
+	public void AfterConsentRemindersAreScheduledOnPauseAndCancelledOnResume()
+	{
+		// Missions of level 2 all done: their reward (a six meter upgrade) asks for consent.
+		Load(Play.TutorialDone, "Objective_GameOn=1", "Objective_ShowButton=1", "Objective_currentLevel=2",
+			"Objective1_Complete=1", "Objective2_Complete=1", "Objective3_Complete=1",
+			"nextDayInString=" + DateTime.Now.AddHours(5).ToString(), "saveTime=" + DateTime.Now.AddHours(2).ToString());
+		Host.Wait(8);
+		Play.Tap("ObjectiveOpenButton");
+		Play.Tap("rewardButton");
+		Host.Wait(3.5f);
+		Assert.Equal("NOTIFY YOU WHEN NEW MISSIONS ARRIVE?", Shown("Canvas/ObjectiveSixes/AskNotification/AskText"));
+		Play.Tap("YesButton");
+		Play.Tap("SixesObjectiveBackButton");
+
+		Host.Pause(true);
+		Assert.Contains("[notify] #1 in 71", Printed);
+		Assert.Contains("Collect your Man of the Match award!", Printed);
+		Assert.Contains("[notify] #2 in 17", Printed);
+		Assert.Contains("New objectives available!", Printed);
+		Host.Pause(false);
+		Assert.Contains("[notify] #1 cancelled\n", Printed.Replace("\r", ""));
+		Assert.Contains("[notify] #2 cancelled\n", Printed.Replace("\r", ""));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// Reminders need consent ("NeedNotificationForObjectives" 0, Yes); the gift's (#1) only while the
+	/// gift is still to come, the missions' (#2) for the next missions.
+	[Theory]
+	[InlineData(0, 2, "#1 #2")]
+	[InlineData(1, 2, "")]
+	[InlineData(0, -2, "#2")]
+	public void RemindersArePlannedOnlyWithConsentForWhatIsStillToCome(int refused, int giftHours, string planned)
+	{
+		Load(Play.TutorialDone, "Objective_GameOn=1", "NeedNotificationForObjectives=" + refused,
+			"nextDayInString=" + DateTime.Now.AddHours(5).ToString(), "saveTime=" + DateTime.Now.AddHours(giftHours).ToString());
+		Host.Wait(2);
+		int start = Printed.Length;
+		Host.Pause(true);
+		string said = Printed.Substring(start);
+		foreach (string id in new[] { "#1", "#2" })
+			Assert.Equal(planned.Contains(id), said.Contains("[notify] " + id + " in "));
+	}
+
+	// J39
+	[Fact]
+	public void TheTickerShowsTheBuiltInTipsWhenTheDownloadFails()
+	{
+		Load(Play.TutorialDone);
+		Assert.Contains("[device] download http://jalritiagames.example/onemorerun/ticker.txt: no network", Printed);
+		Host.Wait(8);
+		string tips = Shown("Canvas/Level/Ticker");
+		Assert.StartsWith("PERFECT RUNS GIVE YOU A SPEED BOOST ON THE NEXT RUN\t\tEARN POWER SHOTS", tips);
+		Assert.EndsWith("EACH DIVE CONSUMES ONE DIVE TOKEN", tips);
+	}
+
+	// J40
+	[Fact]
+	public void TheGamesEventsReachAnalytics()
+	{
+		Load(Play.TutorialDone);
+		Host.Wait(8);
+		LoseAMatch();
+		foreach (string e in new[] { "design On Level 1", "design Match Started:0", "design First Game Started", "design Lost Game:0", "design First Game Lost = 0" })
+			Assert.Contains("[analytics] " + e + "\n", Printed.Replace("\r", ""));
+	}
+
+	/// The SDK's user and business events go to the queue with their server keys; GA_Archive keeps
+	/// queued events in the data folder and hands each back once. Nothing in the game calls these
+	/// three, so the test calls them as the SDK's callers would.
+	[Fact]
+	public void TheSdkQueuesUserAndBusinessEventsAndReadsBackWhatItArchived()
+	{
+		string data = Load(Play.TutorialDone);
+		new GA_User().NewUser(GA_User.Gender.Female, 1990, 0);
+		Assert.Contains("[analytics] queued user: birth_year=1990, friend_count=0, gender=F", Printed);
+		new GA_Business().NewEvent("RemoveAds", "USD", 199);
+		Assert.Contains("[analytics] queued business: amount=199, area=Main, currency=USD, event_id=RemoveAds", Printed);
+
+		GA_Archive archive = new GA_Archive();
+		archive.ArchiveData("[{\"gender\":\"F\"},{\"gender\":\"M\"}]", GA_Submit.CategoryType.GA_User);
+		archive.ArchiveData("[{\"event_id\":\"RemoveAds\",\"amount\":\"199\"}]", GA_Submit.CategoryType.GA_Purchase);
+		Assert.True(File.Exists(Path.Combine(data, "GA_archive")));
+		var items = archive.GetArchivedData();
+		Assert.Equal(3, items.Count);
+		Assert.Equal(GA_Submit.CategoryType.GA_User, items[1].Type);
+		Assert.Equal("M", items[1].Parameters["gender"]);
+		Assert.Equal(GA_Submit.CategoryType.GA_Purchase, items[2].Type);
+		Assert.Equal("199", items[2].Parameters["amount"]);
+		Assert.Empty(archive.GetArchivedData());
+	}
+
+	/// A user with nothing known about them is refused with a warning and nothing is queued.
+	[Fact]
+	public void AnEmptyUserIsNotQueued()
+	{
+		Load(Play.TutorialDone);
+		new GA_User().NewUser(GA_User.Gender.Unknown, 0, null);
+		Assert.Contains("[analytics] warning: GA: No data to send with NewUser event", Printed);
+		Assert.DoesNotContain("queued user", Printed);
+	}
 }

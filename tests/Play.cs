@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -26,12 +30,42 @@ static class Play
 	/// The app started again on the same data folder.
 	public static void Reload(string data)
 	{
+		FreshStatics();
 		Host.LoadScene(MainScene.Name, MainScene.Build, data, 1080, 1920, 1);
 		Host.Frame();
 	}
 
 	/// The tutorial is done (its saved state is AllComplete).
 	public const string TutorialDone = "CurrentTutorialState=1";
+
+	/// <summary>
+	/// A new launch of the app: the game's statics as they were before any scene ran. All tests run in
+	/// one process, and scripts keep statics from one scene to the next (Batsman's links to the HUD and
+	/// the wickets, BatsmanInput's switches, GUIControl's sprite list...).
+	/// </summary>
+	static void FreshStatics()
+	{
+		foreach (KeyValuePair<FieldInfo, object> f in Launch)
+		{
+			IList list = f.Value as IList;
+			if (list != null && !list.IsReadOnly) list.Clear();
+			f.Key.SetValue(null, f.Value);
+		}
+	}
+
+	/// The game's statics when the test assembly loads, before any test: lists are empty then.
+	static readonly List<KeyValuePair<FieldInfo, object>> Launch = new List<KeyValuePair<FieldInfo, object>>();
+
+	[ModuleInitializer]
+	internal static void NoteTheLaunch()
+	{
+		foreach (Type t in typeof(GST).Assembly.GetTypes())
+		{
+			if (t.ContainsGenericParameters) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly) Launch.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+		}
+	}
 
 	public static string Screen { get { return string.Join("\n", Host.ReadScreen()); } }
 

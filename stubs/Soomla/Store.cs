@@ -24,17 +24,22 @@ namespace Soomla.Store
 			return true;
 		}
 
-		// Nothing was ever bought from a market here, so there is nothing to restore; the market answers on the
-		// next frame, as its callbacks come back from the device.
+		// Nothing was ever bought from a market here, so there is nothing to restore. The market answers as a
+		// device's callbacks come back: started on the next frame, finished the frame after; it fails, as billing
+		// is unavailable, unless a test has set MarketAnswersPaid.
 		public static void RestoreTransactions()
 		{
-			Console.WriteLine("[store] restore purchases: nothing to restore");
 			Engine.answers.Add(() =>
 			{
 				Action started = StoreEvents.OnRestoreTransactionsStarted;
 				if (started != null) started();
-				Action<bool> finished = StoreEvents.OnRestoreTransactionsFinished;
-				if (finished != null) finished(true);
+				Engine.answers.Add(() =>
+				{
+					bool success = MarketAnswersPaid;
+					Console.WriteLine("[store] restore purchases: " + (success ? "nothing to restore" : "failed (billing unavailable)"));
+					Action<bool> finished = StoreEvents.OnRestoreTransactionsFinished;
+					if (finished != null) finished(success);
+				});
 			});
 		}
 	}

@@ -1,0 +1,189 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using Soomla.Store;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Store and economy (J19-J30): the store and its carousels, purchases with money, restoring, the promo,
+/// the Man-of-the-Match gift, the tosses, the video, the interstitial, the game-over hints and the counters.
+/// </summary>
+public class StoreTests : IDisposable
+{
+	// The team carousel and the dive carousel, across the screen at these heights; entries are 100 px apart.
+	const float TeamRow = 998, DiveRow = 384;
+
+	/// <summary>
+	/// A phone whose data folder holds these store balances ("item=balance" ...) and prefs ("key=value"), the
+	/// tutorial done; the app is started and the level screen is up.
+	/// </summary>
+	static void Install(string[] balances, params string[] prefs)
+	{
+		FreshStatics();
+		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(data);
+		File.WriteAllLines(Path.Combine(data, "PlayerPrefs.txt"), Array.ConvertAll(prefs, p => p.Replace('=', '\t')));
+		File.AppendAllLines(Path.Combine(data, "PlayerPrefs.txt"), new[] { Play.TutorialDone.Replace('=', '\t') });
+		File.WriteAllLines(Path.Combine(data, "SoomlaStore.txt"), Array.ConvertAll(balances, b => b.Replace('=', '\t')));
+		Play.Reload(data);
+		Host.Wait(8);
+	}
+
+	static string[] None = new string[0];
+
+	/// <summary>
+	/// A new launch of the app: the game's statics as they were before any scene ran. Each test is a launch,
+	/// but all run in one process, and scripts keep statics from one scene to the next (Batsman's links to
+	/// the HUD and the fielders, BatsmanInput's switches...). Also after each test, for the tests after it.
+	/// </summary>
+	static void FreshStatics()
+	{
+		foreach (KeyValuePair<FieldInfo, object> f in Launch)
+		{
+			IList list = f.Value as IList;
+			if (list != null && !list.IsReadOnly) list.Clear();
+			f.Key.SetValue(null, f.Value);
+		}
+	}
+
+	/// The game's statics when the test assembly loads, before any test: lists are empty then.
+	static readonly List<KeyValuePair<FieldInfo, object>> Launch = new List<KeyValuePair<FieldInfo, object>>();
+
+	[ModuleInitializer]
+	internal static void NoteTheLaunch()
+	{
+		foreach (Type t in typeof(GST).Assembly.GetTypes())
+		{
+			if (t.ContainsGenericParameters) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly) Launch.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+		}
+	}
+
+	public void Dispose()
+	{
+		FreshStatics();
+	}
+
+	static int Coins { get { return StoreInventory.GetItemBalance("gold_coin"); } }
+
+	static int Dives { get { return StoreInventory.GetItemBalance("dive_id"); } }
+
+	/// The text after "path: " on the screen, or null.
+	static string Text(string path)
+	{
+		Match m = Regex.Match(Play.Screen, "(^|\n)[^\n]*" + Regex.Escape(path) + ": ([^\n]*)");
+		return m.Success ? m.Groups[2].Value : null;
+	}
+
+	// ---- One test a job ----
+
+	[Fact]
+	public void J19_StoreOpensItsCarouselsDragAndItCloses()
+	{
+		Install(None);
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		Assert.Equal("REMOVE ADS", Text("StoreTeamName"));
+		Assert.Equal("DIVES x3", Text("StoreDiveName"));
+		Host.Swipe(540, TeamRow, 440, TeamRow);
+		Host.Wait(0.5f);
+		Assert.Equal("PUNJAB", Text("StoreTeamName"));
+		Assert.Equal("$0.99", Text("StoreTeamPrice"));
+		Host.Swipe(540, DiveRow, 340, DiveRow);
+		Host.Wait(0.5f);
+		Assert.Equal("DIVES x8", Text("StoreDiveName"));
+		Play.Tap("StoreBackButton");
+		Assert.DoesNotContain("ScrollPanel", Play.Screen);
+		Assert.Contains("GET READY", Play.Screen);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J20_PickingAnOwnedTeamMakesItTheBattingSide()
+	{
+		Install(new[] { "team_ipl_punjab=1" });
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		Host.Swipe(540, TeamRow, 440, TeamRow);
+		Host.Wait(0.5f);
+		Assert.Equal("PUNJAB", Text("StoreTeamName"));
+		Assert.Null(Text("StoreTeamPrice"));
+		Play.Tap("BuyOrChooseCurrentTeam");
+		Assert.DoesNotContain("ScrollPanel", Play.Screen);
+		Assert.StartsWith("PUN VS ", Text("MatchLabel"));
+		Assert.Equal(TeamID.KXIP, TeamHandler.instance.GetStoredBatsmen());
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J21_BuyingWithMoneyEndsOnTheTryLaterPath()
+	{
+		Install(None);
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		Play.Tap("BuyOrChooseCurrentTeam");
+		Assert.Equal("CANNOT CONNECT, TRY LATER", Text("LoadingText"));
+		Host.Wait(2.5f);
+		Assert.Null(Text("LoadingText"));
+		Play.Tap("DiveBuyOrChooseCurrentTeam");
+		Host.Wait(1);
+		Assert.Equal(0, StoreInventory.GetItemBalance("remove_ads"));
+		Assert.Equal(0, Dives);
+		Assert.Equal("REMOVE ADS", Text("StoreTeamName"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Theory]
+	[InlineData(false, "CANNOT CONNECT, TRY LATER")]
+	[InlineData(true, null)]
+	public void J22_RestoreShowsConnectingThenTheResult(bool paid, string result)
+	{
+		Install(None);
+		SoomlaStore.MarketAnswersPaid = paid;
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		Play.Tap("RestorePurchases");
+		Assert.Equal("CONNECTING..", Text("LoadingText"));
+		Host.Wait(0.1f);
+		Assert.Equal(result, Text("LoadingText"));
+		Host.Wait(2.5f);
+		Assert.Null(Text("LoadingText"));
+	}
+
+	// ---- The rules the jobs rest on ----
+
+	/// An unpaid purchase gives nothing; a paid one gives the item once and celebrates a team.
+	[Fact]
+	public void APaidPurchaseGivesTheItemAndAnUnpaidOneNothing()
+	{
+		Install(None);
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		Host.Swipe(540, TeamRow, 440, TeamRow);
+		Host.Wait(0.5f);
+		Play.Tap("BuyOrChooseCurrentTeam");
+		Assert.Equal(0, StoreInventory.GetItemBalance("team_ipl_punjab"));
+		Host.Wait(2.5f);
+		SoomlaStore.MarketAnswersPaid = true;
+		Play.Tap("BuyOrChooseCurrentTeam");
+		Assert.Equal(1, StoreInventory.GetItemBalance("team_ipl_punjab"));
+		Assert.Equal("NEW TEAM UNLOCKED!", Text("StoreItemText"));
+		Assert.Equal("PUNJAB", Text("StoreItemTeamName"));
+		Play.Tap("StoreItemBack");
+		Host.Wait(0.5f);
+		Assert.Null(Text("StoreTeamPrice"));
+		// Remove ads: owned, and the ads stop.
+		Host.Swipe(540, TeamRow, 640, TeamRow);
+		Host.Wait(0.5f);
+		Play.Tap("BuyOrChooseCurrentTeam");
+		Assert.Equal(1, StoreInventory.GetItemBalance("remove_ads"));
+		Assert.Equal(1, PlayerPrefs.GetInt("IsRemoveAds"));
+		Assert.Empty(Host.Exceptions);
+	}
+}

@@ -77,8 +77,8 @@ public class StorePushControl : MonoBehaviour
         {
             bool flag2 = false;
             int num = 0;
-            // Gives up after 10 random draws that hit an owned team or DEF, so a player owning
-            // everything never loops forever.
+            // Gives up after 10 random draws that hit an owned team, DEF or RemoveAds, so a player
+            // owning everything never loops forever.
             int num2 = 10;
             while (!flag2)
             {
@@ -86,7 +86,7 @@ public class StorePushControl : MonoBehaviour
                 int num3 = UnityEngine.Random.Range(0, values.Length);
                 teamID = (TeamID)values.GetValue(num3);
                 flag2 = true;
-                if (StoreInventory.GetItemBalance(STI.GetTeamID(teamID, false)) > 0 || teamID == TeamID.DEF)
+                if (StoreInventory.GetItemBalance(STI.GetTeamID(teamID, false)) > 0 || teamID == TeamID.DEF || teamID == TeamID.RemoveAds)
                 {
                     flag2 = false;
                     num++;
@@ -97,7 +97,8 @@ public class StorePushControl : MonoBehaviour
                     flag = true;
                 }
             }
-            // Only a successful draw is stored; after 10 misses the screen closes without showing.
+            // Only a successful draw is stored; after 10 misses the screen closes without showing and
+            // the batting team stays.
             if (!flag)
             {
                 currentTeamNumber = teamID;
@@ -116,6 +117,7 @@ public class StorePushControl : MonoBehaviour
             }
             else
             {
+                oldTeamNumber = TeamHandler.instance.GetStoredBatsmen();
                 Closebutton();
                 return;
             }

@@ -70,6 +70,21 @@ public class StoreTests : IDisposable
 		FreshStatics();
 	}
 
+	/// Tap to play and let every ball go by: too few runs, the match is lost and the game-over menu is up.
+	static void LoseAMatch()
+	{
+		Play.Tap("TapToPlay");
+		for (int i = 0; i < 240 && !Play.Screen.Contains("GameOverMenu/PrizeButton/PrizeTimer"); i++) Host.Wait(0.5f);
+		Host.Wait(1);
+		Assert.Contains("GameOverMenu/PrizeButton/PrizeTimer", Play.Screen);
+	}
+
+	static void PlayAgain()
+	{
+		Play.Tap("AndroidBackButton_OnPlayButton");
+		Host.Wait(8);
+	}
+
 	static int Coins { get { return StoreInventory.GetItemBalance("gold_coin"); } }
 
 	static int Dives { get { return StoreInventory.GetItemBalance("dive_id"); } }
@@ -156,6 +171,33 @@ public class StoreTests : IDisposable
 		Assert.Null(Text("LoadingText"));
 	}
 
+	[Fact]
+	public void J23_ThePromoOffersATeamToTryThenToBuy()
+	{
+		// The sixth session: every second loss may bring the promo.
+		Install(None, "SessionCount=6");
+		LoseAMatch();
+		Assert.Null(Text("StorePushName"));
+		PlayAgain();
+		LoseAMatch();
+		Assert.Equal("TRY THE NEXT GAME WITH", Text("StorePushUpText"));
+		string team = Text("StorePushName");
+		Play.Tap("PlayPickClicked");
+		Assert.Equal(team, TeamHandler.instance.GetTeamName(TeamHandler.instance.GetStoredBatsmen()));
+		PlayAgain();
+		LoseAMatch();
+		Assert.StartsWith("BUY THIS TEAM NOW AND GET BONUS", Text("StorePushUpText"));
+		Assert.Equal(team, Text("StorePushName"));
+		Assert.Equal("$0.99", Text("StorePushPriceText"));
+		Play.Tap("PlayPickClicked");
+		Assert.Equal("CANNOT CONNECT, TRY LATER", Text("LoadingText"));
+		Play.Tap("Closebutton");
+		Assert.Null(Text("StorePushName"));
+		Assert.Equal(TeamID.DEF, TeamHandler.instance.GetStoredBatsmen());
+		Assert.Equal(0, Coins);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	// ---- The rules the jobs rest on ----
 
 	/// An unpaid purchase gives nothing; a paid one gives the item once and celebrates a team.
@@ -185,5 +227,29 @@ public class StoreTests : IDisposable
 		Assert.Equal(1, StoreInventory.GetItemBalance("remove_ads"));
 		Assert.Equal(1, PlayerPrefs.GetInt("IsRemoveAds"));
 		Assert.Empty(Host.Exceptions);
+	}
+
+	/// The promo offers only teams the player lacks; when there is none it closes and the batting side stays.
+	[Fact]
+	public void ThePromoOffersOnlyMissingTeamsAndOtherwiseKeepsTheSide()
+	{
+		string[] all = Array.ConvertAll((TeamID[])Enum.GetValues(typeof(TeamID)), t => STI.GetTeamID(t) + "=1");
+		Install(Array.FindAll(all, b => !b.StartsWith("remove_ads") && !b.StartsWith("team_ipl_punjab")));
+		GameObject promo = GameObject.Find("Canvas").transform.Find("StorePush").gameObject;
+		bool offered = false;
+		for (int i = 0; i < 30; i++)
+		{
+			promo.SetActive(true);
+			Host.Frame();
+			string team = Text("StorePushName");
+			Assert.True(team == null || team == "PUNJAB", "offered " + team);
+			if (team != null)
+			{
+				offered = true;
+				Play.Tap("Closebutton");
+			}
+			Assert.Equal(TeamID.DEF, TeamHandler.instance.GetStoredBatsmen());
+		}
+		Assert.True(offered, "the missing team was offered");
 	}
 }

@@ -169,10 +169,16 @@ public static partial class MainScene
 		c.GetGiftButton = Click(g, "TakeGiftButton", gui.TakeGiftButton, 0.5f, 0.3f).gameObject;
 		c.GetGiftButton2 = Label(g, "TakeGiftHint", "TAP TO OPEN", 0.5f, 0.35f).gameObject;
 		c.GiftPlayButton = Click(g, "PlayGiftButton", gui.PlayGiftButton, 0.35f, 0.15f).gameObject;
-		// After the coins, the free prize toss (FreeTeamGift over the gift; its play button closes both),
-		// and heads or tails for the coins just won (the tutorial makes the first toss heads).
-		c.GiftPlayButton2 = Click(g, "GiftPrizeButton", gui.PrizeButton, 0.65f, 0.15f).gameObject;
-		Click(c.NextGift.transform, "RotateCoinSetState1", () => coin.SetState(1), 1.5f, 0.22f);
+		// After the coins, the free prize toss (FreeTeamGift), and heads or tails for the coins just won (the
+		// tutorial makes the first toss heads). Each closes the gift as it opens, so that leaving the toss goes
+		// back to the game-over menu.
+		Button prize = Click(g, "GiftPrizeButton", gui.BackGiftButton, 0.65f, 0.15f);
+		prize.onClick.AddPersistentListener(gui.PrizeButton);
+		c.GiftPlayButton2 = prize.gameObject;
+		Button toss = Click(c.NextGift.transform, "RotateCoinSetState1", gui.BackGiftButton, 1.5f, 0.22f);
+		toss.onClick.AddPersistentListener(() => gui.PanelToggle(true));
+		toss.onClick.AddPersistentListener(() => gui.SwitchCD(2));
+		toss.onClick.AddPersistentListener(() => coin.SetState(1));
 		c.GetGiftButton.SetActive(false);
 		c.GetGiftButton2.SetActive(false);
 		g.gameObject.SetActive(false);
@@ -233,8 +239,10 @@ public static partial class MainScene
 		c.TossButton = Click(g, "RotateCoinSetState2", () => c.SetState(2), 0.5f, -0.1f).gameObject;
 		c.CoinButton = Click(g, "RotateCoinSetState3", () => c.SetState(3), 0.7f, 0.15f).gameObject;
 		c.ShareButton = Click(g, "RotateCoinUI_GiftShare", gui.UI_GiftShare, 0.5f, 0.08f).gameObject;
-		// Play and back both close the toss.
-		c.PlayButton = Click(g, "RotateCoinClose", () => c.SetState(-1), 0.3f, 0.15f).gameObject;
+		// Play and back both close the toss and go back to the game-over menu.
+		Button close = Click(g, "RotateCoinClose", () => c.SetState(-1), 0.3f, 0.15f);
+		close.onClick.AddPersistentListener(gui.WinPrizeBackButton);
+		c.PlayButton = close.gameObject;
 		c.BackButton = c.PlayButton;
 		g.gameObject.SetActive(false);
 		return c;

@@ -334,7 +334,7 @@ public class RotateCoin : MonoBehaviour {
         System.Array values = System.Enum.GetValues(typeof(TeamID));
         int count = Random.Range(0, values.Length);
         TeamID item = (TeamID)values.GetValue(count);
-        while(item == TeamID.DEF)
+        while(item == TeamID.DEF || item == TeamID.RemoveAds)
         {
             int count2 = Random.Range(0, values.Length);
             item = (TeamID)values.GetValue(count2);

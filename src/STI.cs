@@ -54,9 +54,9 @@ public class STI : MonoBehaviour {
 		case RetardedDiveID.DIVE2:
 			return "dive_20";
 		case RetardedDiveID.DIVE3:
-			return "dive_30";
+			return "dive_3";
 		case RetardedDiveID.DIVE5:
-			return "dive_50";
+			return "dive_5";
 		
 		default:
 			return "dive_2";

@@ -212,7 +212,8 @@ public class TimeControl : MonoBehaviour
         while (true)
         {
             // Once the gift is due, shows "WIN PRIZE", fades in the button, switches its click
-            // listeners (0 and 2 on, 1 off), then ends. GetGiftButton restarts the loop.
+            // listeners (0 and 2 on, 1 off), then ends; until then they stay 1 on, 0 and 2 off.
+            // GetGiftButton restarts the loop.
             if (DateTime.Compare(NextGiftIn, DateTime.Now.AddMinutes(1)) <= 0)
             {
                 timer.alignment = TextAnchor.MiddleCenter;
@@ -232,6 +233,9 @@ public class TimeControl : MonoBehaviour
             }
 
             dur = NextGiftIn - DateTime.Now;
+            PrizeButton.GetComponent<Button>().onClick.SetPersistentListenerState(0, UnityEngine.Events.UnityEventCallState.Off);
+            PrizeButton.GetComponent<Button>().onClick.SetPersistentListenerState(1, UnityEngine.Events.UnityEventCallState.RuntimeOnly);
+            PrizeButton.GetComponent<Button>().onClick.SetPersistentListenerState(2, UnityEngine.Events.UnityEventCallState.Off);
 
             // Below 1339 minutes the format is "0H:MM". For 1h5m this gives "01:05". Hours of 10
             // or more show as "010".

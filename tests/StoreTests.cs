@@ -96,6 +96,21 @@ public class StoreTests : IDisposable
 		return m.Success ? m.Groups[2].Value : null;
 	}
 
+	/// A gift time as the game saves it: the local time in the culture's format.
+	static string GiftIn(int minutes)
+	{
+		return "saveTime=" + DateTime.Now.AddMinutes(minutes).ToString();
+	}
+
+	/// The due gift opened from the game-over menu and taken.
+	static void TakeTheGift()
+	{
+		Play.Tap("PrizeButton");
+		Host.Wait(2);
+		Play.Tap("TakeGiftButton");
+		Host.Wait(6);
+	}
+
 	// ---- One test a job ----
 
 	[Fact]
@@ -198,6 +213,81 @@ public class StoreTests : IDisposable
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void J24_TheGiftFallsDuePaysAndCountsDownToTheNext()
+	{
+		Install(new[] { "gold_coin=10" }, GiftIn(-5), "mini=4", "FirstMoM=1");
+		LoseAMatch();
+		Assert.Equal("WIN PRIZE", Text("PrizeTimer"));
+		Play.Tap("PrizeButton");
+		Host.Wait(2);
+		Assert.Contains("TAP TO OPEN", Play.Screen);
+		Play.Tap("TakeGiftButton");
+		Host.Wait(6);
+		int paid = int.Parse(Text("CoinGiftText"));
+		Assert.InRange(paid, 40, 200);
+		Assert.Equal(10 + paid, Coins);
+		Assert.Equal("NEXT GIFT IN 00:06", Text("NextGiftText"));
+		Play.Tap("PlayGiftButton");
+		Assert.Contains("PrizeTimer: PRIZE\n00:06", Play.Screen);
+		// Not due again: the prize button tells how long to wait and the gift stays shut.
+		Play.Tap("PrizeButton");
+		Assert.Equal("NEXT PRIZE IN 00:06", Text("UpDownText"));
+		Host.Wait(3);
+		Assert.DoesNotContain("TAP TO OPEN", Play.Screen);
+		Assert.Equal(10 + paid, Coins);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J25_ThePrizeTossGivesATeamAndTheNextTossCosts100Coins()
+	{
+		Install(None);
+		LoseAMatch();
+		TakeTheGift();
+		Assert.Equal(100, Coins);
+		Play.Tap("GiftPrizeButton");
+		Assert.Equal("GET READY FOR A NEW TEAM!", Text("RandomText"));
+		Play.Tap("TossButton");
+		Host.Wait(4);
+		Assert.Equal("NEW ITEM", Text("ItemText"));
+		Assert.Equal(100, Coins);
+		Play.Tap("TeamGiftCoinButton");
+		Assert.Equal(0, Coins);
+		Host.Wait(4);
+		Assert.Equal(Text("TeamNameText"), TeamHandler.instance.GetTeamName(TeamHandler.instance.GetStoredBatsmen()));
+		Assert.False(Host.Tap("TeamGiftCoinButton"), "no toss again without 100 coins");
+		Host.Back();
+		Assert.Null(Text("TeamNameText"));
+		Assert.DoesNotContain("NEXT GIFT IN", Play.Screen);
+		Assert.Contains("GameOverMenu/PrizeButton/PrizeTimer", Play.Screen);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J26_HeadsOrTailsForTheCoinsJustWon()
+	{
+		Install(None);
+		LoseAMatch();
+		TakeTheGift();
+		Play.Tap("RotateCoinSetState1");
+		Host.Wait(1);
+		Assert.Equal("HEADS", Text("Heads"));
+		Assert.Equal("TAILS", Text("Tails"));
+		Play.Tap("RotateCoinSetState2");
+		Assert.Equal(0, Coins);
+		Host.Wait(6);
+		// The first toss is heads: a team.
+		Assert.Equal("NEW ITEM", Text("TryOrNew"));
+		TeamID won = TeamHandler.instance.GetStoredBatsmen();
+		Assert.Equal(1, StoreInventory.GetItemBalance(STI.GetTeamID(won)));
+		Assert.NotEqual(TeamID.DEF, won);
+		Play.Tap("RotateCoinClose");
+		Assert.Null(Text("TryOrNew"));
+		Assert.Contains("GameOverMenu/PrizeButton/PrizeTimer", Play.Screen);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	// ---- The rules the jobs rest on ----
 
 	/// An unpaid purchase gives nothing; a paid one gives the item once and celebrates a team.
@@ -226,6 +316,53 @@ public class StoreTests : IDisposable
 		Play.Tap("BuyOrChooseCurrentTeam");
 		Assert.Equal(1, StoreInventory.GetItemBalance("remove_ads"));
 		Assert.Equal(1, PlayerPrefs.GetInt("IsRemoveAds"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// Each claim sets the next gift further off: 4, 7, 16, 31, 61, 121, 181, then 361 minutes for good; a
+	/// claim before the gift is due changes nothing.
+	[Theory]
+	[InlineData(1, -5, 4)]
+	[InlineData(4, -5, 7)]
+	[InlineData(181, -5, 361)]
+	[InlineData(361, -5, 361)]
+	[InlineData(7, 30, 7)]
+	public void TheGiftIntervalsGrowToSixHours(int interval, int dueIn, int next)
+	{
+		Install(None, GiftIn(dueIn), "mini=" + interval);
+		DateTime before = DateTime.Now;
+		TimeControl.instance.GetGiftButton();
+		Assert.Equal(next, PlayerPrefs.GetInt("mini"));
+		double minutes = (DateTime.Parse(PlayerPrefs.GetString("saveTime")) - before).TotalMinutes;
+		Assert.InRange(minutes, (dueIn > 0 ? dueIn : next) - 1, (dueIn > 0 ? dueIn : next) + 1);
+	}
+
+	/// Heads or tails costs 100 coins a toss; heads gives a team, tails the dives the screen names.
+	[Fact]
+	public void EachTossCosts100CoinsAndTailsGivesTheDivesItNames()
+	{
+		Install(new[] { "gold_coin=1900" }, "WinningFirstTeam=1", "FirstMoM=1");
+		LoseAMatch();
+		TakeTheGift();
+		Play.Tap("RotateCoinSetState1");
+		Host.Wait(1);
+		string toss = "RotateCoinSetState2";
+		int many = 0;
+		for (int i = 0; i < 15 && many == 0; i++)
+		{
+			int coins = Coins, dives = Dives;
+			Play.Tap(toss);
+			toss = "RotateCoinSetState3";
+			Host.Wait(7);
+			Assert.Equal(coins - 100, Coins);
+			string prize = Text("TossPrizeName");
+			Assert.Equal(0, StoreInventory.GetItemBalance("remove_ads"));
+			if (prize == null || !prize.Contains("DIVE")) continue;
+			int named = int.Parse(prize.Split(' ')[0]);
+			Assert.Equal(dives + named, Dives);
+			if (named > 2) many = named;
+		}
+		Assert.True(many > 2, "a toss gave 3 or 5 dives");
 		Assert.Empty(Host.Exceptions);
 	}
 

@@ -198,7 +198,9 @@ public static partial class MainScene
 		Click(m, "Vide", gameMenu.Vide, 0.25f, 0.31f);
 		videoImage = Click(m, "ShowIncentivisedVideoAdd", null, 0.25f, 0.31f);
 		Click(m, "Team", gameMenu.Team, 0.5f, 0.31f);
-		Click(m, "CoinButton", gui.CoinButton, 0.5f, 0.31f);
+		// The toss is on offer from 100 coins (GameMenu bounces its image then); with fewer the tap falls to
+		// the hint beneath.
+		Click(m, "CoinButton", () => { if (Soomla.Store.StoreInventory.GetItemBalance("gold_coin") >= 100) gui.CoinButton(); else gameMenu.Team(); }, 0.5f, 0.31f);
 		// TimeControl switches these listeners by index when the prize is due: 0 and 2 on, 1 off.
 		Button prize = Click(m, "PrizeButton", gui.UI_GiftButton, 0.75f, 0.31f);
 		prize.onClick.AddPersistentListener(gameMenu.Prize);

@@ -288,6 +288,86 @@ public class StoreTests : IDisposable
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void J27_AVideoGives20Coins()
+	{
+		Install(new[] { "gold_coin=30" });
+		LoseAMatch();
+		Play.Tap("ShowIncentivisedVideoAdd");
+		Assert.Equal(50, Coins);
+		Assert.Equal("+20 COINS", Text("AdNumCoin"));
+		Assert.Equal("50", Text("CoinNumber"));
+		Assert.DoesNotContain("GameOverMenu", Play.Screen);
+		Host.Wait(4.5f);
+		Assert.Null(Text("AdNumCoin"));
+		Assert.Contains("GameOverMenu", Play.Screen);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J28_AnInterstitialShowsAfterTheSecondLoss()
+	{
+		Install(None, "SessionCount=2");
+		TextWriter console = Console.Out;
+		StringWriter device = new StringWriter();
+		Console.SetOut(device);
+		try
+		{
+			LoseAMatch();
+			Assert.DoesNotContain("shown", device.ToString());
+			// Ads come at most every 150 s of the app's time: the player rests a while on the menu.
+			Host.Wait(15);
+			PlayAgain();
+			LoseAMatch();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.Contains("[ads] interstitial YOUR_ADMOB_INTERSTITIAL_UNIT_ID shown", device.ToString());
+	}
+
+	[Fact]
+	public void J29_TheGameOverMenuHintsAndATossWithTooFewCoins()
+	{
+		Install(new[] { "gold_coin=30" }, GiftIn(30), "mini=31");
+		LoseAMatch();
+		Play.Tap("Vide");
+		Assert.Equal("PLEASE TRY AGAIN LATER", Text("UpDownText"));
+		Play.Tap("Team");
+		Assert.Equal("70 COINS TO GO", Text("UpDownText"));
+		Play.Tap("PrizeButton");
+		Assert.Equal("NEXT PRIZE IN 00:29", Text("UpDownText"));
+		// A toss needs 100 coins: with 30 the menu says how many more, and nothing is taken or given.
+		Host.Wait(2);
+		Play.Tap("CoinButton");
+		Assert.Equal("70 COINS TO GO", Text("UpDownText"));
+		Host.Wait(5);
+		Assert.Equal(30, Coins);
+		Assert.Null(Text("TeamNameText"));
+		Assert.Equal(TeamID.DEF, TeamHandler.instance.GetStoredBatsmen());
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J30_TheCountersShowTheBalancesAndBounceWhenTheyChange()
+	{
+		Install(new[] { "gold_coin=30", "dive_id=2" });
+		Assert.Equal("30", Text("CoinNumber"));
+		Assert.Equal("2", Text("DiveNumber"));
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		SoomlaStore.MarketAnswersPaid = true;
+		Play.Tap("DiveBuyOrChooseCurrentTeam");
+		Assert.Equal("5", Text("DiveNumber"));
+		Host.Wait(0.15f);
+		Transform dive = GameObject.Find("DiveIcon").transform;
+		Assert.True(dive.localScale.x < 0.9f, "the dive counter bounces");
+		Host.Wait(0.5f);
+		Assert.Equal(1f, dive.localScale.x, 2);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	// ---- The rules the jobs rest on ----
 
 	/// An unpaid purchase gives nothing; a paid one gives the item once and celebrates a team.

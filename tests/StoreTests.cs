@@ -1,0 +1,472 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using Soomla.Store;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Store and economy (J19-J30): the store and its carousels, purchases with money, restoring, the promo,
+/// the Man-of-the-Match gift, the tosses, the video, the interstitial, the game-over hints and the counters.
+/// </summary>
+public class StoreTests : IDisposable
+{
+	// The team carousel and the dive carousel, across the screen at these heights; entries are 100 px apart.
+	const float TeamRow = 998, DiveRow = 384;
+
+	/// <summary>
+	/// A phone whose data folder holds these store balances ("item=balance" ...) and prefs ("key=value"), the
+	/// tutorial done; the app is started and the level screen is up.
+	/// </summary>
+	static void Install(string[] balances, params string[] prefs)
+	{
+		FreshStatics();
+		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(data);
+		File.WriteAllLines(Path.Combine(data, "PlayerPrefs.txt"), Array.ConvertAll(prefs, p => p.Replace('=', '\t')));
+		File.AppendAllLines(Path.Combine(data, "PlayerPrefs.txt"), new[] { Play.TutorialDone.Replace('=', '\t') });
+		File.WriteAllLines(Path.Combine(data, "SoomlaStore.txt"), Array.ConvertAll(balances, b => b.Replace('=', '\t')));
+		Play.Reload(data);
+		Host.Wait(8);
+	}
+
+	static string[] None = new string[0];
+
+	/// <summary>
+	/// A new launch of the app: the game's statics as they were before any scene ran. Each test is a launch,
+	/// but all run in one process, and scripts keep statics from one scene to the next (Batsman's links to
+	/// the HUD and the fielders, BatsmanInput's switches...). Also after each test, for the tests after it.
+	/// </summary>
+	static void FreshStatics()
+	{
+		foreach (KeyValuePair<FieldInfo, object> f in Launch)
+		{
+			IList list = f.Value as IList;
+			if (list != null && !list.IsReadOnly) list.Clear();
+			f.Key.SetValue(null, f.Value);
+		}
+	}
+
+	/// The game's statics when the test assembly loads, before any test: lists are empty then.
+	static readonly List<KeyValuePair<FieldInfo, object>> Launch = new List<KeyValuePair<FieldInfo, object>>();
+
+	[ModuleInitializer]
+	internal static void NoteTheLaunch()
+	{
+		foreach (Type t in typeof(GST).Assembly.GetTypes())
+		{
+			if (t.ContainsGenericParameters) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly) Launch.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+		}
+	}
+
+	public void Dispose()
+	{
+		FreshStatics();
+	}
+
+	/// Tap to play and let every ball go by: too few runs, the match is lost and the game-over menu is up.
+	static void LoseAMatch()
+	{
+		Play.Tap("TapToPlay");
+		for (int i = 0; i < 240 && !Play.Screen.Contains("GameOverMenu/PrizeButton/PrizeTimer"); i++) Host.Wait(0.5f);
+		Host.Wait(1);
+		Assert.Contains("GameOverMenu/PrizeButton/PrizeTimer", Play.Screen);
+	}
+
+	static void PlayAgain()
+	{
+		Play.Tap("AndroidBackButton_OnPlayButton");
+		Host.Wait(8);
+	}
+
+	static int Coins { get { return StoreInventory.GetItemBalance("gold_coin"); } }
+
+	static int Dives { get { return StoreInventory.GetItemBalance("dive_id"); } }
+
+	/// The text after "path: " on the screen, or null.
+	static string Text(string path)
+	{
+		Match m = Regex.Match(Play.Screen, "(^|\n)[^\n]*" + Regex.Escape(path) + ": ([^\n]*)");
+		return m.Success ? m.Groups[2].Value : null;
+	}
+
+	/// A gift time as the game saves it: the local time in the culture's format.
+	static string GiftIn(int minutes)
+	{
+		return "saveTime=" + DateTime.Now.AddMinutes(minutes).ToString();
+	}
+
+	/// The due gift opened from the game-over menu and taken.
+	static void TakeTheGift()
+	{
+		Play.Tap("PrizeButton");
+		Host.Wait(2);
+		Play.Tap("TakeGiftButton");
+		Host.Wait(6);
+	}
+
+	// ---- One test a job ----
+
+	[Fact]
+	public void J19_StoreOpensItsCarouselsDragAndItCloses()
+	{
+		Install(None);
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		Assert.Equal("REMOVE ADS", Text("StoreTeamName"));
+		Assert.Equal("DIVES x3", Text("StoreDiveName"));
+		Host.Swipe(540, TeamRow, 440, TeamRow);
+		Host.Wait(0.5f);
+		Assert.Equal("PUNJAB", Text("StoreTeamName"));
+		Assert.Equal("$0.99", Text("StoreTeamPrice"));
+		Host.Swipe(540, DiveRow, 340, DiveRow);
+		Host.Wait(0.5f);
+		Assert.Equal("DIVES x8", Text("StoreDiveName"));
+		Play.Tap("StoreBackButton");
+		Assert.DoesNotContain("ScrollPanel", Play.Screen);
+		Assert.Contains("GET READY", Play.Screen);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J20_PickingAnOwnedTeamMakesItTheBattingSide()
+	{
+		Install(new[] { "team_ipl_punjab=1" });
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		Host.Swipe(540, TeamRow, 440, TeamRow);
+		Host.Wait(0.5f);
+		Assert.Equal("PUNJAB", Text("StoreTeamName"));
+		Assert.Null(Text("StoreTeamPrice"));
+		Play.Tap("BuyOrChooseCurrentTeam");
+		Assert.DoesNotContain("ScrollPanel", Play.Screen);
+		Assert.StartsWith("PUN VS ", Text("MatchLabel"));
+		Assert.Equal(TeamID.KXIP, TeamHandler.instance.GetStoredBatsmen());
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J21_BuyingWithMoneyEndsOnTheTryLaterPath()
+	{
+		Install(None);
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		Play.Tap("BuyOrChooseCurrentTeam");
+		Assert.Equal("CANNOT CONNECT, TRY LATER", Text("LoadingText"));
+		Host.Wait(2.5f);
+		Assert.Null(Text("LoadingText"));
+		Play.Tap("DiveBuyOrChooseCurrentTeam");
+		Host.Wait(1);
+		Assert.Equal(0, StoreInventory.GetItemBalance("remove_ads"));
+		Assert.Equal(0, Dives);
+		Assert.Equal("REMOVE ADS", Text("StoreTeamName"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Theory]
+	[InlineData(false, "CANNOT CONNECT, TRY LATER")]
+	[InlineData(true, null)]
+	public void J22_RestoreShowsConnectingThenTheResult(bool paid, string result)
+	{
+		Install(None);
+		SoomlaStore.MarketAnswersPaid = paid;
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		Play.Tap("RestorePurchases");
+		Assert.Equal("CONNECTING..", Text("LoadingText"));
+		Host.Wait(0.1f);
+		Assert.Equal(result, Text("LoadingText"));
+		Host.Wait(2.5f);
+		Assert.Null(Text("LoadingText"));
+	}
+
+	[Fact]
+	public void J23_ThePromoOffersATeamToTryThenToBuy()
+	{
+		// The sixth session: every second loss may bring the promo.
+		Install(None, "SessionCount=6");
+		LoseAMatch();
+		Assert.Null(Text("StorePushName"));
+		PlayAgain();
+		LoseAMatch();
+		Assert.Equal("TRY THE NEXT GAME WITH", Text("StorePushUpText"));
+		string team = Text("StorePushName");
+		Play.Tap("PlayPickClicked");
+		Assert.Equal(team, TeamHandler.instance.GetTeamName(TeamHandler.instance.GetStoredBatsmen()));
+		PlayAgain();
+		LoseAMatch();
+		Assert.StartsWith("BUY THIS TEAM NOW AND GET BONUS", Text("StorePushUpText"));
+		Assert.Equal(team, Text("StorePushName"));
+		Assert.Equal("$0.99", Text("StorePushPriceText"));
+		Play.Tap("PlayPickClicked");
+		Assert.Equal("CANNOT CONNECT, TRY LATER", Text("LoadingText"));
+		Play.Tap("Closebutton");
+		Assert.Null(Text("StorePushName"));
+		Assert.Equal(TeamID.DEF, TeamHandler.instance.GetStoredBatsmen());
+		Assert.Equal(0, Coins);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J24_TheGiftFallsDuePaysAndCountsDownToTheNext()
+	{
+		Install(new[] { "gold_coin=10" }, GiftIn(-5), "mini=4", "FirstMoM=1");
+		LoseAMatch();
+		Assert.Equal("WIN PRIZE", Text("PrizeTimer"));
+		Play.Tap("PrizeButton");
+		Host.Wait(2);
+		Assert.Contains("TAP TO OPEN", Play.Screen);
+		Play.Tap("TakeGiftButton");
+		Host.Wait(6);
+		int paid = int.Parse(Text("CoinGiftText"));
+		Assert.InRange(paid, 40, 200);
+		Assert.Equal(10 + paid, Coins);
+		Assert.Equal("NEXT GIFT IN 00:06", Text("NextGiftText"));
+		Play.Tap("PlayGiftButton");
+		Assert.Contains("PrizeTimer: PRIZE\n00:06", Play.Screen);
+		// Not due again: the prize button tells how long to wait and the gift stays shut.
+		Play.Tap("PrizeButton");
+		Assert.Equal("NEXT PRIZE IN 00:06", Text("UpDownText"));
+		Host.Wait(3);
+		Assert.DoesNotContain("TAP TO OPEN", Play.Screen);
+		Assert.Equal(10 + paid, Coins);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J25_ThePrizeTossGivesATeamAndTheNextTossCosts100Coins()
+	{
+		Install(None);
+		LoseAMatch();
+		TakeTheGift();
+		Assert.Equal(100, Coins);
+		Play.Tap("GiftPrizeButton");
+		Assert.Equal("GET READY FOR A NEW TEAM!", Text("RandomText"));
+		Play.Tap("TossButton");
+		Host.Wait(4);
+		Assert.Equal("NEW ITEM", Text("ItemText"));
+		Assert.Equal(100, Coins);
+		Play.Tap("TeamGiftCoinButton");
+		Assert.Equal(0, Coins);
+		Host.Wait(4);
+		Assert.Equal(Text("TeamNameText"), TeamHandler.instance.GetTeamName(TeamHandler.instance.GetStoredBatsmen()));
+		Assert.False(Host.Tap("TeamGiftCoinButton"), "no toss again without 100 coins");
+		Host.Back();
+		Assert.Null(Text("TeamNameText"));
+		Assert.DoesNotContain("NEXT GIFT IN", Play.Screen);
+		Assert.Contains("GameOverMenu/PrizeButton/PrizeTimer", Play.Screen);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J26_HeadsOrTailsForTheCoinsJustWon()
+	{
+		Install(None);
+		LoseAMatch();
+		TakeTheGift();
+		Play.Tap("RotateCoinSetState1");
+		Host.Wait(1);
+		Assert.Equal("HEADS", Text("Heads"));
+		Assert.Equal("TAILS", Text("Tails"));
+		Play.Tap("RotateCoinSetState2");
+		Assert.Equal(0, Coins);
+		Host.Wait(6);
+		// The first toss is heads: a team.
+		Assert.Equal("NEW ITEM", Text("TryOrNew"));
+		TeamID won = TeamHandler.instance.GetStoredBatsmen();
+		Assert.Equal(1, StoreInventory.GetItemBalance(STI.GetTeamID(won)));
+		Assert.NotEqual(TeamID.DEF, won);
+		Play.Tap("RotateCoinClose");
+		Assert.Null(Text("TryOrNew"));
+		Assert.Contains("GameOverMenu/PrizeButton/PrizeTimer", Play.Screen);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J27_AVideoGives20Coins()
+	{
+		Install(new[] { "gold_coin=30" });
+		LoseAMatch();
+		Play.Tap("ShowIncentivisedVideoAdd");
+		Assert.Equal(50, Coins);
+		Assert.Equal("+20 COINS", Text("AdNumCoin"));
+		Assert.Equal("50", Text("CoinNumber"));
+		Assert.DoesNotContain("GameOverMenu", Play.Screen);
+		Host.Wait(4.5f);
+		Assert.Null(Text("AdNumCoin"));
+		Assert.Contains("GameOverMenu", Play.Screen);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J28_AnInterstitialShowsAfterTheSecondLoss()
+	{
+		Install(None, "SessionCount=2");
+		TextWriter console = Console.Out;
+		StringWriter device = new StringWriter();
+		Console.SetOut(device);
+		try
+		{
+			LoseAMatch();
+			Assert.DoesNotContain("shown", device.ToString());
+			// Ads come at most every 150 s of the app's time: the player rests a while on the menu.
+			Host.Wait(15);
+			PlayAgain();
+			LoseAMatch();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.Contains("[ads] interstitial YOUR_ADMOB_INTERSTITIAL_UNIT_ID shown", device.ToString());
+	}
+
+	[Fact]
+	public void J29_TheGameOverMenuHintsAndATossWithTooFewCoins()
+	{
+		Install(new[] { "gold_coin=30" }, GiftIn(30), "mini=31");
+		LoseAMatch();
+		Play.Tap("Vide");
+		Assert.Equal("PLEASE TRY AGAIN LATER", Text("UpDownText"));
+		Play.Tap("Team");
+		Assert.Equal("70 COINS TO GO", Text("UpDownText"));
+		Play.Tap("PrizeButton");
+		Assert.Equal("NEXT PRIZE IN 00:29", Text("UpDownText"));
+		// A toss needs 100 coins: with 30 the menu says how many more, and nothing is taken or given.
+		Host.Wait(2);
+		Play.Tap("CoinButton");
+		Assert.Equal("70 COINS TO GO", Text("UpDownText"));
+		Host.Wait(5);
+		Assert.Equal(30, Coins);
+		Assert.Null(Text("TeamNameText"));
+		Assert.Equal(TeamID.DEF, TeamHandler.instance.GetStoredBatsmen());
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void J30_TheCountersShowTheBalancesAndBounceWhenTheyChange()
+	{
+		Install(new[] { "gold_coin=30", "dive_id=2" });
+		Assert.Equal("30", Text("CoinNumber"));
+		Assert.Equal("2", Text("DiveNumber"));
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		SoomlaStore.MarketAnswersPaid = true;
+		Play.Tap("DiveBuyOrChooseCurrentTeam");
+		Assert.Equal("5", Text("DiveNumber"));
+		Host.Wait(0.15f);
+		Transform dive = GameObject.Find("DiveIcon").transform;
+		Assert.True(dive.localScale.x < 0.9f, "the dive counter bounces");
+		Host.Wait(0.5f);
+		Assert.Equal(1f, dive.localScale.x, 2);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// ---- The rules the jobs rest on ----
+
+	/// An unpaid purchase gives nothing; a paid one gives the item once and celebrates a team.
+	[Fact]
+	public void APaidPurchaseGivesTheItemAndAnUnpaidOneNothing()
+	{
+		Install(None);
+		Play.Tap("StoreButton");
+		Host.Wait(1);
+		Host.Swipe(540, TeamRow, 440, TeamRow);
+		Host.Wait(0.5f);
+		Play.Tap("BuyOrChooseCurrentTeam");
+		Assert.Equal(0, StoreInventory.GetItemBalance("team_ipl_punjab"));
+		Host.Wait(2.5f);
+		SoomlaStore.MarketAnswersPaid = true;
+		Play.Tap("BuyOrChooseCurrentTeam");
+		Assert.Equal(1, StoreInventory.GetItemBalance("team_ipl_punjab"));
+		Assert.Equal("NEW TEAM UNLOCKED!", Text("StoreItemText"));
+		Assert.Equal("PUNJAB", Text("StoreItemTeamName"));
+		Play.Tap("StoreItemBack");
+		Host.Wait(0.5f);
+		Assert.Null(Text("StoreTeamPrice"));
+		// Remove ads: owned, and the ads stop.
+		Host.Swipe(540, TeamRow, 640, TeamRow);
+		Host.Wait(0.5f);
+		Play.Tap("BuyOrChooseCurrentTeam");
+		Assert.Equal(1, StoreInventory.GetItemBalance("remove_ads"));
+		Assert.Equal(1, PlayerPrefs.GetInt("IsRemoveAds"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// Each claim sets the next gift further off: 4, 7, 16, 31, 61, 121, 181, then 361 minutes for good; a
+	/// claim before the gift is due changes nothing.
+	[Theory]
+	[InlineData(1, -5, 4)]
+	[InlineData(4, -5, 7)]
+	[InlineData(181, -5, 361)]
+	[InlineData(361, -5, 361)]
+	[InlineData(7, 30, 7)]
+	public void TheGiftIntervalsGrowToSixHours(int interval, int dueIn, int next)
+	{
+		Install(None, GiftIn(dueIn), "mini=" + interval);
+		DateTime before = DateTime.Now;
+		TimeControl.instance.GetGiftButton();
+		Assert.Equal(next, PlayerPrefs.GetInt("mini"));
+		double minutes = (DateTime.Parse(PlayerPrefs.GetString("saveTime")) - before).TotalMinutes;
+		Assert.InRange(minutes, (dueIn > 0 ? dueIn : next) - 1, (dueIn > 0 ? dueIn : next) + 1);
+	}
+
+	/// Heads or tails costs 100 coins a toss; heads gives a team, tails the dives the screen names.
+	[Fact]
+	public void EachTossCosts100CoinsAndTailsGivesTheDivesItNames()
+	{
+		Install(new[] { "gold_coin=1900" }, "WinningFirstTeam=1", "FirstMoM=1");
+		LoseAMatch();
+		TakeTheGift();
+		Play.Tap("RotateCoinSetState1");
+		Host.Wait(1);
+		string toss = "RotateCoinSetState2";
+		int many = 0;
+		for (int i = 0; i < 15 && many == 0; i++)
+		{
+			int coins = Coins, dives = Dives;
+			Play.Tap(toss);
+			toss = "RotateCoinSetState3";
+			Host.Wait(7);
+			Assert.Equal(coins - 100, Coins);
+			string prize = Text("TossPrizeName");
+			Assert.Equal(0, StoreInventory.GetItemBalance("remove_ads"));
+			if (prize == null || !prize.Contains("DIVE")) continue;
+			int named = int.Parse(prize.Split(' ')[0]);
+			Assert.Equal(dives + named, Dives);
+			if (named > 2) many = named;
+		}
+		Assert.True(many > 2, "a toss gave 3 or 5 dives");
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// The promo offers only teams the player lacks; when there is none it closes and the batting side stays.
+	[Fact]
+	public void ThePromoOffersOnlyMissingTeamsAndOtherwiseKeepsTheSide()
+	{
+		string[] all = Array.ConvertAll((TeamID[])Enum.GetValues(typeof(TeamID)), t => STI.GetTeamID(t) + "=1");
+		Install(Array.FindAll(all, b => !b.StartsWith("remove_ads") && !b.StartsWith("team_ipl_punjab")));
+		GameObject promo = GameObject.Find("Canvas").transform.Find("StorePush").gameObject;
+		bool offered = false;
+		for (int i = 0; i < 30; i++)
+		{
+			promo.SetActive(true);
+			Host.Frame();
+			string team = Text("StorePushName");
+			Assert.True(team == null || team == "PUNJAB", "offered " + team);
+			if (team != null)
+			{
+				offered = true;
+				Play.Tap("Closebutton");
+			}
+			Assert.Equal(TeamID.DEF, TeamHandler.instance.GetStoredBatsmen());
+		}
+		Assert.True(offered, "the missing team was offered");
+	}
+}

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using Soomla.Store;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,9 +1,5 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Soomla.Store;
 using UnityEngine;
@@ -13,7 +9,7 @@ using Xunit;
 /// Store and economy (J19-J30): the store and its carousels, purchases with money, restoring, the promo,
 /// the Man-of-the-Match gift, the tosses, the video, the interstitial, the game-over hints and the counters.
 /// </summary>
-public class StoreTests : IDisposable
+public class StoreTests
 {
 	// The team carousel and the dive carousel, across the screen at these heights; entries are 100 px apart.
 	const float TeamRow = 998, DiveRow = 384;
@@ -24,7 +20,6 @@ public class StoreTests : IDisposable
 	/// </summary>
 	static void Install(string[] balances, params string[] prefs)
 	{
-		FreshStatics();
 		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(data);
 		File.WriteAllLines(Path.Combine(data, "PlayerPrefs.txt"), Array.ConvertAll(prefs, p => p.Replace('=', '\t')));
@@ -35,40 +30,6 @@ public class StoreTests : IDisposable
 	}
 
 	static string[] None = new string[0];
-
-	/// <summary>
-	/// A new launch of the app: the game's statics as they were before any scene ran. Each test is a launch,
-	/// but all run in one process, and scripts keep statics from one scene to the next (Batsman's links to
-	/// the HUD and the fielders, BatsmanInput's switches...). Also after each test, for the tests after it.
-	/// </summary>
-	static void FreshStatics()
-	{
-		foreach (KeyValuePair<FieldInfo, object> f in Launch)
-		{
-			IList list = f.Value as IList;
-			if (list != null && !list.IsReadOnly) list.Clear();
-			f.Key.SetValue(null, f.Value);
-		}
-	}
-
-	/// The game's statics when the test assembly loads, before any test: lists are empty then.
-	static readonly List<KeyValuePair<FieldInfo, object>> Launch = new List<KeyValuePair<FieldInfo, object>>();
-
-	[ModuleInitializer]
-	internal static void NoteTheLaunch()
-	{
-		foreach (Type t in typeof(GST).Assembly.GetTypes())
-		{
-			if (t.ContainsGenericParameters) continue;
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!f.IsLiteral && !f.IsInitOnly) Launch.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
-		}
-	}
-
-	public void Dispose()
-	{
-		FreshStatics();
-	}
 
 	/// Tap to play and let every ball go by: too few runs, the match is lost and the game-over menu is up.
 	static void LoseAMatch()

@@ -30,9 +30,8 @@ public static partial class MainScene
 	static readonly int[] MissionTargets = { 30, 20, 2, 2, 5, 3, 2, 2, 2, 2, 2, 2, 2, 2, 15, 15, 2, 3, 2, 0, 3, 2 };
 
 	/// The mission level from which each mission can be drawn: three new ones on each of levels 1 to 7,
-	/// so each level offers three at once and every slot finds one. The last is never drawn: a pick of
-	/// the mode's last detail would read past its flags (Objective.cs SaveDetails).
-	static readonly int[] MissionLimits = { 1, 2, 2, 4, 1, 3, 5, 1, 4, 7, 5, 7, 6, 6, 3, 3, 6, 2, 7, 5, 4, 99 };
+	/// so each level offers three at once and every slot finds one; the last comes new on level 8.
+	static readonly int[] MissionLimits = { 1, 2, 2, 4, 1, 3, 5, 1, 4, 7, 5, 7, 6, 6, 3, 3, 6, 2, 7, 5, 4, 8 };
 
 	static void BuildSystems()
 	{

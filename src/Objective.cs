@@ -238,12 +238,13 @@ public class ObjectiveScript : MonoBehaviour {
                                 hasObjectDetails = SaveDetails(DifficultiesMode[i], objectiveNum, objectiveDetailNum);
                                 if(hasObjectDetails == 1)
                                 {
-                                    j = 1;
+                                    j++;
                                     objectiveDetailNum = Random.Range(0, currentObjective.details.Length);
                                     if(j >= currentObjective.details.Length)
                                     {
                                         hasObjective = 1;
                                         hasObjectDetails = 2;
+                                        _hasObjectiveData[--_hasObjectiveNumber] = 90;
                                     }
                                 }
                                 else
@@ -273,12 +274,13 @@ public class ObjectiveScript : MonoBehaviour {
                             hasObjectDetails = SaveDetails(DifficultiesMode[i], objectiveNum, objectiveDetailNum);
                             if (hasObjectDetails == 1)
                             {
-                                j = 1;
+                                j++;
                                 objectiveDetailNum = Random.Range(0, currentObjective.details.Length);
                                 if (j >= currentObjective.details.Length)
                                 {
                                     hasObjective = 1;
                                     hasObjectDetails = 2;
+                                    _hasObjectiveData[--_hasObjectiveNumber] = 90;
                                 }
                             }
                             else
@@ -367,12 +369,13 @@ public class ObjectiveScript : MonoBehaviour {
                                 hasObjectDetails2 = SaveDetails(DifficultiesMode[i], objectiveNum2, objectiveDetailNum2);
                                 if (hasObjectDetails2 == 1)
                                 {
-                                    j2 = 1;
+                                    j2++;
                                     objectiveDetailNum2 = Random.Range(0, currentObjective2.details.Length);
                                     if (j2 >= currentObjective2.details.Length)
                                     {
                                         hasObjectiveData2 = 1;
                                         hasObjectDetails2 = 2;
+                                        _hasObjectiveData[--_hasObjectiveNumber] = 90;
                                     }
                                 }
                                 else
@@ -398,12 +401,13 @@ public class ObjectiveScript : MonoBehaviour {
                             hasObjectDetails2 = SaveDetails(DifficultiesMode[i], objectiveNum2, objectiveDetailNum2);
                             if (hasObjectDetails2 == 1)
                             {
-                                j2 = 1;
+                                j2++;
                                 objectiveDetailNum2 = Random.Range(0, currentObjective2.details.Length);
                                 if (j2 >= currentObjective2.details.Length)
                                 {
                                     hasObjectiveData2 = 1;
                                     hasObjectDetails2 = 2;
+                                    _hasObjectiveData[--_hasObjectiveNumber] = 90;
                                 }
                             }
                             else
@@ -480,13 +484,14 @@ public class ObjectiveScript : MonoBehaviour {
                                 hasObjectDetails3 = SaveDetails(DifficultiesMode[i], objectiveNum3, objectiveDetailNum3);
                                 if (hasObjectDetails3 == 1)
                                 {
-                                    j3 = 1;
+                                    j3++;
                                     objectiveDetailNum3 = Random.Range(0, currentObjective3.details.Length);
                                     //If we dont have all the objective which has this objective then go for another objective
                                     if (j3 >= currentObjective3.details.Length)
                                     {
                                         hasObjectiveData3 = 1;
                                         hasObjectDetails3 = 2;
+                                        _hasObjectiveData[--_hasObjectiveNumber] = 90;
 
                                     }
                                 }
@@ -513,12 +518,13 @@ public class ObjectiveScript : MonoBehaviour {
                             hasObjectDetails3 = SaveDetails(DifficultiesMode[i], objectiveNum3, objectiveDetailNum3);
                             if (hasObjectDetails3 == 1)
                             {
-                                j3 = 1;
+                                j3++;
                                 objectiveDetailNum3 = Random.Range(0, currentObjective3.details.Length);
                                 if (j3 >= currentObjective3.details.Length)
                                 {
                                     hasObjectiveData3 = 1;
                                     hasObjectDetails3 = 2;
+                                    _hasObjectiveData[--_hasObjectiveNumber] = 90;
                                 }
                             }
                             else
@@ -714,7 +720,7 @@ public class ObjectiveScript : MonoBehaviour {
         // A copy is kept before any change, so CurrentObjectives can restore it if the round is
         // not completed.
         PlayerPrefs.SetString(string.Concat("temp", currentObjective.modeName, "ObjectiveDetails"), str);
-        if (str[placeNum] == 1)
+        if (str[placeNum - 1] == '1')
         {
             return 1;
         }

@@ -1,0 +1,131 @@
+using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Missions and tutorial (J41-J46): the daily missions, their progress and rewards, the missions panel,
+/// the coached matches and the finger hint, played through the scene.
+/// </summary>
+public class MissionTests
+{
+	// ---- helpers ----
+
+	/// The refresh time as the game saves it, some days from now.
+	static string RefreshIn(int days) { return "nextDayInString=" + DateTime.Now.Date.AddDays(days).AddHours(11).ToString(); }
+
+	/// Missions already running (the tutorial done), plus the given prefs.
+	static string Missions(params string[] prefs)
+	{
+		string[] all = new string[prefs.Length + 3];
+		all[0] = Play.TutorialDone;
+		all[1] = "Objective_GameOn=1";
+		all[2] = "Objective_ShowButton=1";
+		prefs.CopyTo(all, 3);
+		return Play.Load(all);
+	}
+
+	/// Today's three missions as yesterday left them: (text, target, counter number) each.
+	static string[] Today(string m1, int t1, int n1, string m2, int t2, int n2, string m3, int t3, int n3)
+	{
+		return new[] {
+			"Objective1_String=" + m1, "Objective1_Details=" + t1, "Objective1_Number=" + n1,
+			"Objective2_String=" + m2, "Objective2_Details=" + t2, "Objective2_Number=" + n2,
+			"Objective3_String=" + m3, "Objective3_Details=" + t3, "Objective3_Number=" + n3,
+			"Objective_starts=1", "Objective_GiveGiftName=REWARD : NEW TEAM" };
+	}
+
+	static string[] With(string[] a, params string[] b)
+	{
+		string[] all = new string[a.Length + b.Length];
+		a.CopyTo(all, 0);
+		b.CopyTo(all, a.Length);
+		return all;
+	}
+
+	static readonly string[] LevelOne = Today("SCORE 30 RUNS TODAY", 30, 0, "WIN 2 MATCHES TODAY", 2, 7, "TAKE 5 PERFECT RUNS TODAY", 5, 4);
+
+	static string[] Drawn
+	{
+		get { return new[] { PlayerPrefs.GetString("Objective1_String"), PlayerPrefs.GetString("Objective2_String"), PlayerPrefs.GetString("Objective3_String") }; }
+	}
+
+	/// Frames until the condition holds (at most the given seconds of frames); whether it held.
+	static bool WaitFor(Func<bool> done, float seconds)
+	{
+		for (int i = 0; i < seconds * 60; i++)
+		{
+			if (done()) return true;
+			Host.Frame();
+		}
+		return done();
+	}
+
+	static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+	/// The coach's tip picture on the screen, or null.
+	static string Tip
+	{
+		get
+		{
+			GameObject t = GameObject.Find("TutTexts");
+			return t == null ? null : t.GetComponent<Image>().sprite.name;
+		}
+	}
+
+	// ---- J41 daily missions ----
+
+	[Fact]
+	public void NewMissionsAreDrawnWhenTheDayHasPassed()
+	{
+		Missions(With(LevelOne, RefreshIn(-1), "scorePerDay=25", "Objective1_String=OLD MISSION"));
+		Host.Wait(8);
+		Play.Tap("ObjectiveOpenButton");
+		string screen = Play.Screen;
+		Assert.Matches(new Regex(@"Body/time: NEW MISSIONS IN : \d\d?:\d\d"), screen);
+		Assert.DoesNotContain("OLD MISSION", screen);
+		Assert.Contains("RUNS TODAY", screen);
+		Assert.Contains("MATCHES TODAY", screen);
+		Assert.Contains("PERFECT RUNS TODAY", screen);
+		Assert.Contains("rewardText: REWARD : NEW TEAM", screen);
+		Assert.Equal(0, PlayerPrefs.GetInt("scorePerDay"));
+		Assert.Equal(DateTime.Now.Date.AddDays(1).AddHours(11), DateTime.Parse(PlayerPrefs.GetString("nextDayInString")));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// The level rises on the new day only when all three were done. Missions new at the level come
+	/// first; the three always differ; a used target is not offered again, and a mission whose targets
+	/// are all used gives way to another.
+	[Theory]
+	[InlineData(1, 2, "", new int[0], "SCORE", "WIN", "PERFECT")]
+	[InlineData(1, 0, "Easy1", new[] { 0, 1, 14, 15 }, "", "", "")]
+	[InlineData(7, 3, "Medium1", new[] { 40 }, "TAKE 6 SHORT RUNS IN ONE GAME", "", "")]
+	[InlineData(19, 3, "", new int[0], "", "", "")]
+	public void TheDrawOffersThreeDifferentMissionsOfTheLevel(int level, int done, string mode, int[] used, string a, string b, string c)
+	{
+		string[] prefs = { RefreshIn(-1), "Objective_currentLevel=" + level, "AssignedDetails=1", "", "", "", "", "", "", "",
+			"Objective1_Complete=" + (done > 0 ? 1 : 0), "Objective2_Complete=" + (done > 1 ? 1 : 0), "Objective3_Complete=" + (done > 2 ? 1 : 0) };
+		// One flag a target of each mode's missions, in order; "1": already offered.
+		string[] modes = { "Easy1", "Easy2", "Medium1", "Medium2", "Hard1", "Hard2" };
+		for (int m = 0; m < modes.Length; m++)
+		{
+			char[] flags = new string('0', 42).ToCharArray();
+			if (modes[m] == mode) foreach (int i in used) flags[i] = '1';
+			prefs[3 + m] = modes[m] + "ObjectiveDetails=" + new string(flags);
+		}
+		Task load = Task.Run(() => Missions(prefs));
+		Assert.True(load.Wait(TimeSpan.FromSeconds(30)), "the draw never ends");
+		string[] drawn = Drawn;
+		Assert.All(drawn, s => Assert.NotEqual("", s));
+		Assert.Equal(3, new System.Collections.Generic.HashSet<string>(drawn).Count);
+		string all = string.Join(" | ", drawn);
+		Assert.Contains(a, all);
+		Assert.Contains(b, all);
+		Assert.Contains(c, all);
+		Assert.Equal(done == 3 ? level + 1 : level, PlayerPrefs.GetInt("Objective_currentLevel"));
+		Assert.Empty(Host.Exceptions);
+	}
+}

@@ -128,4 +128,116 @@ public class MissionTests
 		Assert.Equal(done == 3 ? level + 1 : level, PlayerPrefs.GetInt("Objective_currentLevel"));
 		Assert.Empty(Host.Exceptions);
 	}
+
+	// ---- J42 progress during play ----
+
+	[Fact]
+	public void AMissionDoneDuringPlayIsAnnouncedOnTheHud()
+	{
+		Missions(With(Today("SCORE 30 RUNS TODAY", 30, 0, "WIN 2 MATCHES TODAY", 2, 7, "PLAY 3 DOT BALLS TODAY", 3, 17),
+			RefreshIn(1), "playDotBallsPerDay=2"));
+		Host.Wait(8);
+		Play.Tap("TapToPlay");
+		Assert.True(WaitFor(() => Play.Screen.Contains("NextTarget: PLAY 3 DOT BALLS TODAY"), 40), "no announcement");
+		Assert.DoesNotContain("SCORE 30 RUNS TODAY", Play.Screen);
+		Assert.Equal(3, PlayerPrefs.GetInt("playDotBallsPerDay"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Objective3_Complete"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Objective1_Complete"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// ---- J43 the missions panel ----
+
+	/// A part of an active panel: its name, then its children's names.
+	static Transform Part(string panel, params string[] path)
+	{
+		Transform t = GameObject.Find(panel).transform;
+		foreach (string p in path) t = t.FindChild(p);
+		return t;
+	}
+
+	static float Bar(string panel, string row) { return Part(panel, row, "greenBar").localScale.x; }
+
+	[Fact]
+	public void TheMissionsPanelOpensFromTheMenuAndOnPause()
+	{
+		Missions(With(LevelOne, RefreshIn(1), "scorePerDay=15", "Objective2_Complete=1"));
+		Host.Wait(8);
+		Play.Tap("ObjectiveOpenButton");
+		string screen = Play.Screen;
+		Assert.Contains("Body/objective1/text: SCORE 30 RUNS TODAY", screen);
+		Assert.Contains("Body/time: NEW MISSIONS IN : ", screen);
+		Assert.Equal(0.5f, Bar("Body", "objective1"), 3);
+		Assert.Equal("tick", Part("Body", "objective2", "num").GetComponent<Image>().sprite.name);
+		Assert.False(Shown("TapToPlay"));
+		Play.Tap("ObjectiveCloseButton");
+		Assert.False(Shown("MissionsPanel"));
+		Play.Tap("TapToPlay");
+		Host.Wait(2);
+		Play.Tap("TogglePause");
+		screen = Play.Screen;
+		Assert.Contains("PausePanel/PauseObjectives/objective3/text: TAKE 5 PERFECT RUNS TODAY", screen);
+		Assert.Contains("PauseObjectives/time: NEW MISSIONS IN : ", screen);
+		Assert.Equal(0.5f, Bar("PauseObjectives", "objective1"), 3);
+		Play.Tap("PausePanelTogglePause");
+		Assert.False(Shown("PausePanel"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// ---- J44 mission rewards ----
+
+	static int TeamsOwned()
+	{
+		int n = 0;
+		foreach (TeamID t in Enum.GetValues(typeof(TeamID)))
+			if (t != TeamID.DEF && t != TeamID.RemoveAds) n += Soomla.Store.StoreInventory.GetItemBalance(STI.GetTeamID(t, false));
+		return n;
+	}
+
+	static string[] AllDone(int level)
+	{
+		return With(LevelOne, RefreshIn(1), "Objective_currentLevel=" + level,
+			"Objective1_Complete=1", "Objective2_Complete=1", "Objective3_Complete=1");
+	}
+
+	/// Level 1 gives a team, level 2 a six meter upgrade (fewer perfect runs for a power shot), level 3
+	/// more overthrows; the back button brings the level screen back.
+	[Theory]
+	[InlineData(1, "TeamGift/ItemText: NEW ITEM", "TeamGiftObjectiveBackButton")]
+	[InlineData(2, "SixesRewardText", "SixesObjectiveBackButton")]
+	[InlineData(3, "OverthrowRewardText", "OverthrowObjectiveBackButton")]
+	public void ClaimingTheRewardGivesThePrizeOfTheLevel(int level, string shown, string back)
+	{
+		Missions(AllDone(level));
+		Host.Wait(8);
+		int teams = TeamsOwned();
+		Play.Tap("ObjectiveOpenButton");
+		Play.Tap("rewardButton");
+		Host.Wait(4);
+		Assert.Contains(shown, Play.Screen);
+		Assert.Equal(level == 1 ? teams + 1 : teams, TeamsOwned());
+		Assert.Equal(level == 2 ? 5 : 6, PlayerPrefs.GetInt("ObjectiveRewad_Sixes"));
+		Assert.Equal(level == 3 ? 10 : 5, PlayerPrefs.GetInt("ObjectiveRewad_Overthrow"));
+		Play.Tap(back);
+		Assert.True(Shown("TapToPlay"));
+		Assert.True(Shown("ObjectiveOpenButton"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// The reward button stays dim and does nothing until all three are done, and after the claim.
+	[Theory]
+	[InlineData(2, 0)]
+	[InlineData(3, 1)]
+	public void TheRewardIsClaimedOnlyOnceAllAreDone(int done, int claimed)
+	{
+		string[] prefs = AllDone(3);
+		if (done < 3) prefs = With(prefs, "Objective3_Complete=0");
+		Missions(With(prefs, "Objective_GiveGift=" + claimed));
+		Host.Wait(8);
+		Play.Tap("ObjectiveOpenButton");
+		Assert.False(Host.Tap("rewardButton"));
+		Assert.True(Shown("MissionsPanel"));
+		Assert.False(Shown("ObjectiveOverthrow"));
+		Assert.Equal(5, PlayerPrefs.GetInt("ObjectiveRewad_Overthrow"));
+	}
 }

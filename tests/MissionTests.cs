@@ -1,5 +1,6 @@
 using System;
-using System.Globalization;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -17,6 +18,32 @@ public class MissionTests
 	/// The refresh time as the game saves it, some days from now.
 	static string RefreshIn(int days) { return "nextDayInString=" + DateTime.Now.Date.AddDays(days).AddHours(11).ToString(); }
 
+	/// The scripts' static fields as a fresh process has them, taken when the tests are loaded.
+	static readonly Dictionary<FieldInfo, object> initialStatics = new Dictionary<FieldInfo, object>();
+
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void TakeInitialStatics()
+	{
+		foreach (Type t in typeof(Batsman).Assembly.GetTypes())
+			if (typeof(MonoBehaviour).IsAssignableFrom(t))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = f.GetValue(null);
+	}
+
+	/// A fresh process, as each launch on a phone is: the scripts' static fields (Batsman and
+	/// FielderControl keep the keeper, bowler, HUD and wickets of the scene they first woke in) start
+	/// again from their initial values; a list starts empty.
+	static string Load(params string[] prefs)
+	{
+		foreach (KeyValuePair<FieldInfo, object> f in initialStatics)
+		{
+			object v = f.Value;
+			if (v != null && !(v is ValueType) && !(v is string)) v = Activator.CreateInstance(f.Key.FieldType);
+			f.Key.SetValue(null, v);
+		}
+		return Play.Load(prefs);
+	}
+
 	/// Missions already running (the tutorial done), plus the given prefs.
 	static string Missions(params string[] prefs)
 	{
@@ -25,7 +52,7 @@ public class MissionTests
 		all[1] = "Objective_GameOn=1";
 		all[2] = "Objective_ShowButton=1";
 		prefs.CopyTo(all, 3);
-		return Play.Load(all);
+		return Load(all);
 	}
 
 	/// Today's three missions as yesterday left them: (text, target, counter number) each.
@@ -120,7 +147,7 @@ public class MissionTests
 		Assert.True(load.Wait(TimeSpan.FromSeconds(30)), "the draw never ends");
 		string[] drawn = Drawn;
 		Assert.All(drawn, s => Assert.NotEqual("", s));
-		Assert.Equal(3, new System.Collections.Generic.HashSet<string>(drawn).Count);
+		Assert.Equal(3, new HashSet<string>(drawn).Count);
 		string all = string.Join(" | ", drawn);
 		Assert.Contains(a, all);
 		Assert.Contains(b, all);

@@ -267,4 +267,145 @@ public class MissionTests
 		Assert.False(Shown("ObjectiveOverthrow"));
 		Assert.Equal(5, PlayerPrefs.GetInt("ObjectiveRewad_Overthrow"));
 	}
+
+	// ---- J45 the tutorial ----
+
+	static int Stage { get { return PlayerPrefs.GetInt("CurrentTutorialState"); } }
+
+	/// Waits for the coach's tap button with that tip, and taps it.
+	static void TapTip(string tip)
+	{
+		Assert.True(WaitFor(() => Shown("RegainOnTap"), 10), "no tap button for " + tip);
+		Assert.Equal(tip, Tip);
+		Play.Tap("RegainOnTap");
+	}
+
+	/// Waits until the striker has hit the ball (it comes to the striker's crease, then flies off) and
+	/// taps to run, as a player does on seeing the shot.
+	static void RunAfterTheHit()
+	{
+		Vector3 crease = new Vector3(0, 0, 2.2f);
+		Func<float> fromCrease = () => { Vector3 b = Play.Where("Ball"); return Vector3.Distance(new Vector3(b.x, 0, b.z), crease); };
+		Assert.True(WaitFor(() => fromCrease() < 1, 20), "the ball never came");
+		Assert.True(WaitFor(() => fromCrease() > 2.5f, 10), "the ball was not hit");
+		Host.Wait(0.4f);
+		Host.Touch(540, 960);
+	}
+
+	[Fact]
+	public void TheFirstMatchIsCoachedTipByTip()
+	{
+		Load();
+		Host.Wait(8);
+		Play.Tap("TapToPlay");
+		TapTip("tutText1");
+		TapTip("tutText2");
+		Assert.True(WaitFor(() => Shown("TapIcon"), 10), "no tap hint after the shot");
+		Host.Wait(0.3f);
+		Host.Touch(540, 960);
+		Host.Wait(0.1f);
+		Assert.False(Shown("TapIcon"));
+		Assert.True(WaitFor(() => Stage == 5, 10), "the first win did not move the tutorial on");
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheFifthMatchTeachesTheDive()
+	{
+		Load("CurrentTutorialState=8");
+		Host.Wait(8);
+		Play.Tap("TapToPlay");
+		TapTip("tutText6");
+		Assert.True(WaitFor(() => Shown("TapIcon"), 10), "no tap hint after the shot");
+		Host.Wait(0.3f);
+		Host.Touch(540, 960);
+		Assert.True(WaitFor(() => Shown("SwipeIcon"), 10), "no swipe hint");
+		Host.Swipe(540, 600, 540, 1400);
+		Assert.False(Shown("SwipeIcon"));
+		TapTip("tutText7");
+		TapTip("tutText8");
+		Assert.Equal(4, Stage);
+		Assert.Contains("Canvas/HUD/Score: 1", Play.Screen);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// After the tutorial's last tip on perfect runs, the power shot is taught when the meter fills
+	/// (here after one perfect run, the six meter upgraded to the full).
+	[Fact]
+	public void ThePowerShotIsTaughtWhenTheMeterFills()
+	{
+		Load("CurrentTutorialState=4", "shownPerfectRuns=1", "ObjectiveRewad_Sixes=1");
+		Host.Wait(8);
+		Play.Tap("TapToPlay");
+		RunAfterTheHit();
+		Assert.True(WaitFor(() => Play.Screen.Contains("HUD/Score: 1"), 5), "no run");
+		Host.Touch(540, 960);
+		Assert.True(WaitFor(() => Shown("RegainOnTap"), 5), "no power shot tip");
+		Assert.True(Shown("MeterUIAnimation"));
+		TapTip("tutText9");
+		TapTip("tutText10");
+		Assert.Equal(1, Stage);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// Each win moves the coached matches on by one stage (saved 3, 5, 6, 7, 8); the fifth is left by
+	/// its last tip, and a finished tutorial stays finished.
+	[Theory]
+	[InlineData(3, 5)]
+	[InlineData(5, 6)]
+	[InlineData(6, 7)]
+	[InlineData(7, 8)]
+	[InlineData(8, 8)]
+	[InlineData(1, 1)]
+	public void AWinMovesTheTutorialOnOneStage(int before, int after)
+	{
+		Load("CurrentTutorialState=" + before);
+		Host.Wait(8);
+		Play.Tap("TapToPlay");
+		GST.instance.SetState(GST.GAME_WON);
+		Assert.Equal(after, Stage);
+		Host.Wait(1);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	/// The level screen shows a tip once after the first team is won and once after the first
+	/// missions are all done; the tap to play waits while it shows.
+	[Theory]
+	[InlineData("unlockedFirstTeam", "tutText11")]
+	[InlineData("unlockedFirstObjective", "objectiveReward")]
+	public void TheLevelScreenShowsATipOnce(string flag, string tip)
+	{
+		Load(Play.TutorialDone, flag + "=1");
+		Assert.True(WaitFor(() => Tip == tip, 10), "no tip");
+		Host.Wait(1);
+		Assert.False(Shown("TapToPlay"));
+		Assert.True(WaitFor(() => Shown("TapToPlay"), 5), "no tap to play after the tip");
+		Assert.Equal(2, PlayerPrefs.GetInt(flag));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// ---- J46 the finger hint ----
+
+	[Fact]
+	public void AFingerPointsAtTheMissionsOnceAllAreFirstDone()
+	{
+		Missions(With(Today("SCORE 30 RUNS TODAY", 30, 0, "WIN 2 MATCHES TODAY", 2, 7, "PLAY 3 DOT BALLS TODAY", 3, 17),
+			RefreshIn(1), "scorePerDay=30", "winMatchesPerDay=2", "playDotBallsPerDay=2", "Objective1_Complete=1", "Objective2_Complete=1"));
+		Host.Wait(8);
+		Assert.False(Shown("DeactivateFinger"));
+		Play.Tap("TapToPlay");
+		Assert.True(WaitFor(() => Shown("AndroidBackButton_OnPlayButton"), 120), "the match never ended");
+		Assert.Equal(1, PlayerPrefs.GetInt("Objective_finger"));
+		Play.Tap("AndroidBackButton_OnPlayButton");
+		Assert.True(WaitFor(() => Shown("DeactivateFinger"), 15), "no finger");
+		Assert.Equal("objectiveReward", Tip);
+		float x = GameObject.Find("DeactivateFinger").transform.position.x;
+		Host.Wait(0.2f);
+		Assert.NotEqual(x, GameObject.Find("DeactivateFinger").transform.position.x);
+		Play.Tap("DeactivateFinger");
+		Assert.False(Shown("DeactivateFinger"));
+		Assert.True(Shown("ObjectiveOpenButton"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Objective_finger"));
+		Assert.Empty(Host.Exceptions);
+	}
 }

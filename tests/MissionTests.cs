@@ -65,6 +65,7 @@ public class MissionTests
 			"Objective_starts=1", "Objective_GiveGiftName=REWARD : NEW TEAM" };
 	}
 
+	/// Both lists of prefs; a later entry for the same key wins, as the prefs file is read in order.
 	static string[] With(string[] a, params string[] b)
 	{
 		string[] all = new string[a.Length + b.Length];

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -18,32 +17,6 @@ public class MissionTests
 	/// The refresh time as the game saves it, some days from now.
 	static string RefreshIn(int days) { return "nextDayInString=" + DateTime.Now.Date.AddDays(days).AddHours(11).ToString(); }
 
-	/// The scripts' static fields as a fresh process has them, taken when the tests are loaded.
-	static readonly Dictionary<FieldInfo, object> initialStatics = new Dictionary<FieldInfo, object>();
-
-	[System.Runtime.CompilerServices.ModuleInitializer]
-	internal static void TakeInitialStatics()
-	{
-		foreach (Type t in typeof(Batsman).Assembly.GetTypes())
-			if (typeof(MonoBehaviour).IsAssignableFrom(t))
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = f.GetValue(null);
-	}
-
-	/// A fresh process, as each launch on a phone is: the scripts' static fields (Batsman and
-	/// FielderControl keep the keeper, bowler, HUD and wickets of the scene they first woke in) start
-	/// again from their initial values; a list starts empty.
-	static string Load(params string[] prefs)
-	{
-		foreach (KeyValuePair<FieldInfo, object> f in initialStatics)
-		{
-			object v = f.Value;
-			if (v != null && !(v is ValueType) && !(v is string)) v = Activator.CreateInstance(f.Key.FieldType);
-			f.Key.SetValue(null, v);
-		}
-		return Play.Load(prefs);
-	}
-
 	/// Missions already running (the tutorial done), plus the given prefs.
 	static string Missions(params string[] prefs)
 	{
@@ -52,7 +25,7 @@ public class MissionTests
 		all[1] = "Objective_GameOn=1";
 		all[2] = "Objective_ShowButton=1";
 		prefs.CopyTo(all, 3);
-		return Load(all);
+		return Play.Load(all);
 	}
 
 	/// Today's three missions as yesterday left them: (text, target, counter number) each.
@@ -296,7 +269,7 @@ public class MissionTests
 	[Fact]
 	public void TheFirstMatchIsCoachedTipByTip()
 	{
-		Load();
+		Play.Load();
 		Host.Wait(8);
 		Play.Tap("TapToPlay");
 		TapTip("tutText1");
@@ -313,7 +286,7 @@ public class MissionTests
 	[Fact]
 	public void TheFifthMatchTeachesTheDive()
 	{
-		Load("CurrentTutorialState=8");
+		Play.Load("CurrentTutorialState=8");
 		Host.Wait(8);
 		Play.Tap("TapToPlay");
 		TapTip("tutText6");
@@ -335,7 +308,7 @@ public class MissionTests
 	[Fact]
 	public void ThePowerShotIsTaughtWhenTheMeterFills()
 	{
-		Load("CurrentTutorialState=4", "shownPerfectRuns=1", "ObjectiveRewad_Sixes=1");
+		Play.Load("CurrentTutorialState=4", "shownPerfectRuns=1", "ObjectiveRewad_Sixes=1");
 		Host.Wait(8);
 		Play.Tap("TapToPlay");
 		RunAfterTheHit();
@@ -360,7 +333,7 @@ public class MissionTests
 	[InlineData(1, 1)]
 	public void AWinMovesTheTutorialOnOneStage(int before, int after)
 	{
-		Load("CurrentTutorialState=" + before);
+		Play.Load("CurrentTutorialState=" + before);
 		Host.Wait(8);
 		Play.Tap("TapToPlay");
 		GST.instance.SetState(GST.GAME_WON);
@@ -376,7 +349,7 @@ public class MissionTests
 	[InlineData("unlockedFirstObjective", "objectiveReward")]
 	public void TheLevelScreenShowsATipOnce(string flag, string tip)
 	{
-		Load(Play.TutorialDone, flag + "=1");
+		Play.Load(Play.TutorialDone, flag + "=1");
 		Assert.True(WaitFor(() => Tip == tip, 10), "no tip");
 		Host.Wait(1);
 		Assert.False(Shown("TapToPlay"));

@@ -133,6 +133,8 @@ public class GameOverGUIControl : MonoBehaviour, IOverGUIControl, ILevelGUIContr
 		yield return new WaitForSeconds(waitTime);
 		Streak.SetActive(em);
 		yield return new WaitForSeconds(0.6f);
+		// The game-over screen is up: the back key plays again, unless a follow-up below takes it.
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
 
 		// Branches are exclusive and checked in priority order; a pending team offer always takes
 		// precedence.

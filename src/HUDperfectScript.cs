@@ -15,6 +15,20 @@ public class HUDperfectScript : MonoBehaviour
     public Transform perfectTextMesh;
 
     /// <summary>
+    /// Shown by PerfectGUI when its pop ends: the text flies to the six meter, fading, and First
+    /// then raises the meter.
+    /// </summary>
+    private void OnEnable()
+    {
+        FinalPos = MeterUIscript.instance.SixIconUI.transform.position;
+        seq.Kill();
+        seq = DOTween.Sequence();
+        seq.Append(transform.DOMove(FinalPos, 0.5f));
+        seq.Join(transform.GetComponent<Text>().DOFade(0f, 0.5f));
+        seq.OnComplete(First);
+    }
+
+    /// <summary>
     /// Raises the meter first, then hides this text and sets it to a quarter of the width and 60%
     /// of the height, e.g. (270, 1152) on 1080x1920.
     /// </summary>

@@ -272,6 +272,7 @@ public class LevelGUIControl : MonoBehaviour , ILevelGUIControl
 			{
 				BonusCoin.SetActive(true);
 				BonusPoint.SetActive(true);
+				TimeControl.instance.SetBounce();
 			}
 			if(win)
 			{

@@ -81,7 +81,8 @@ public static partial class MainScene
 		Stumps("Wicket2", -2.6f, keeperSign, bowlerSign);
 
 		// Each batsman runs in his own lane, 0.3 to his side, so only one crosses a pickup (placed
-		// 0.2 to Batsman1's side while he is on strike); the striker waits in the middle.
+		// 0.2 to Batsman1's side while he is on strike); the striker waits in the middle. A batsman is
+		// 0.3 wide, so the striker, on his way to his lane where the two cross, misses the other's pickup.
 		Batter("Batsman1", 0.3f, true);
 		Batter("Batsman2", -0.3f, false);
 
@@ -266,7 +267,7 @@ public static partial class MainScene
 		GameObject g = Obj(name, null, name);
 		Vector3 runnerSpot = new Vector3(lane, 0.12f, -2.2f);
 		g.transform.position = striker ? strikerSpot : runnerSpot;
-		Box(g, new Vector3(0.6f, 1.2f, 0.4f)).center = new Vector3(0, 0.5f, 0);
+		Box(g, new Vector3(0.3f, 1.2f, 0.4f)).center = new Vector3(0, 0.5f, 0);
 		g.AddComponent<Rigidbody>().isKinematic = true;
 		GameObject look = Obj("BatsmanObject", g.transform);
 		look.AddComponent<Animator>();

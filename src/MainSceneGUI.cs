@@ -60,7 +60,10 @@ public static partial class MainScene
 		levelScreen.WinStreaktext = Label(t, "WinStreak", "WIN STREAK", 0.5f, 0.65f).gameObject;
 		levelScreen.WinNum = Ui("WinNum", levelScreen.WinStreaktext.transform, 0.65f, 0.65f).AddComponent<TextMesh>();
 		levelScreen.BonusPoint = Label(t, "BonusPoint", "STREAK BONUS", 0.5f, 0.6f).gameObject;
-		levelScreen.BonusCoin = Picture(t, "BonusCoin", "BonusCoin", 0.7f, 0.6f).gameObject;
+		Image bonusCoin = Picture(t, "BonusCoin", "BonusCoin", 0.7f, 0.6f);
+		levelScreen.BonusCoin = bonusCoin.gameObject;
+		bonusCoin.gameObject.AddComponent<BonusCoinTween>().coin = bonusCoin;
+		bonusCoin.gameObject.SetActive(false);
 		levelScreen.GetReady = Label(t, "GetReady", "GET READY", 0.5f, 0.75f).gameObject;
 		levelScreen.One = Picture(t, "One", "One", 0.5f, 0.7f).gameObject;
 		levelScreen.Level1 = Picture(t, "Level1", "Level1", 0.5f, 0.62f).gameObject;
@@ -113,13 +116,16 @@ public static partial class MainScene
 		diveButton = Click(t, "OnSwipe", null, 0.15f, 0.2f);
 		hudControl.diveButton = diveButton.gameObject;
 		hudControl.diveButton.SetActive(false);
-		hudControl.PerfectUI = Picture(t, "HudPerfect", "HudPerfect", 0.25f, 0.6f).gameObject;
+		// The HUD's "PERFECT" that flies into the six meter after the pop over the pitch.
+		hudControl.PerfectUI = Label(t, "HudPerfect", "PERFECT", 0.25f, 0.6f).gameObject;
+		HUDperfectScript toMeter = hudControl.PerfectUI.AddComponent<HUDperfectScript>();
 		hudControl.PerfectUI.SetActive(false);
 
 		// World texts over the pitch that the batsmen switch on; each hides itself after its pop.
 		GameObject perfect = Obj("PerfectText", t);
 		perfect.AddComponent<TextMesh>().text = "PERFECT RUN";
 		perfect.AddComponent<PerfectGUI>().hudPerfectui = hudControl.PerfectUI;
+		toMeter.perfectTextMesh = perfect.transform;
 		perfect.SetActive(false);
 		GameObject late = Obj("LateText", t);
 		late.AddComponent<TextMesh>().text = "LATE";

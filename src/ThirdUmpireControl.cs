@@ -60,7 +60,31 @@ public class ThirdUmpireControl : MonoBehaviour, IThirdUmpireControl {
 
 	private IEnumerator ShowDescisionPending(bool em)
 	{
-		yield break;
+		// The replay: the ball flies in to the stumps and the bat slides in to the crease from the
+		// side; the one that arrives first decides (em: not out).
+		seq.Kill (true);
+		seq1.Kill (true);
+		Stump.transform.GetComponent<Image>().sprite = NormalStump;
+		ThirdUmpire.SetActive (true);
+		ThirdUmpireAnim.SetActive (true);
+		DecisionPending.SetActive (true);
+		SoundControl.instance.PlayClip (SoundList.ThirdUmpireTickTock);
+		float ballTime = em ? 1.3f : 1f;
+		seq = DOTween.Sequence ();
+		seq.Join (Bowl.transform.DOMoveX (Screen.width, ballTime).From ());
+		seq.Join (BowlShadow.transform.DOMoveX (Screen.width, ballTime).From ());
+		seq1 = DOTween.Sequence ();
+		seq1.Append (Bat.transform.DOMoveX (0, 2.3f - ballTime).From ());
+		yield return new WaitForSeconds (ballTime);
+		if (!em) {
+			change ();
+		}
+		yield return new WaitForSeconds (2f);
+		if (em) {
+			ShowNotOut ();
+		} else {
+			ShowOut ();
+		}
 	}
 
 	private void change()
@@ -150,6 +174,7 @@ public class ThirdUmpireControl : MonoBehaviour, IThirdUmpireControl {
 	private void DrsPanelActive()
 	{
 		ThirdUmpireDRS.SetActive(true);
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.THIRD_UMPIRE;
 	}
 	public void DRSViewAdButton()
 	{

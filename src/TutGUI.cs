@@ -505,12 +505,13 @@ public class TutGUI : MonoBehaviour {
         {
             DOTween.defaultTimeScaleIndependent = true;
             // Slides out to 1.5 screen widths, then hides and resets. The back-button mode depends
-            // on which sprite was last shown.
+            // on which sprite was last shown: the level screen's tips (11, the objective reward) give
+            // it back to the main menu, the others to play.
             tutTweener = tutTexts.transform.DOMoveX(Screen.width + Screen.width * 0.5f, 0.5f).OnComplete(()=> {tutTexts.SetActive(false);
             tutTexts.transform.position = oldTextPos;
 
-            if (tutTexts.GetComponent<Image>().sprite == tutText11)
-                AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
+            if (tutTexts.GetComponent<Image>().sprite == tutText11 || tutTexts.GetComponent<Image>().sprite == objectiveReward)
+                AndroidBackButton.instance.CurrentState = AndroidBackButton.MAIN_MENU;
             else
                 AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_PLAY;
                });

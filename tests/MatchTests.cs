@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Soomla.Store;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The matches (jobs J3-J18), played through the scene as the example does: the player taps to run,
+/// swipes to dive, shakes or taps for a six, and reads the HUD and the screens.
+/// </summary>
+public class MatchTests
+{
+	/// The game's static fields (flags, speeds, found objects) as a new process starts them.
+	static readonly Dictionary<FieldInfo, object> Fresh = new Dictionary<FieldInfo, object>();
+
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void KeepFreshStatics()
+	{
+		foreach (Type t in typeof(GST).Assembly.GetTypes())
+			if (!t.ContainsGenericParameters)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsValueType || f.FieldType == typeof(string) || f.FieldType.IsInterface || typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)))
+						Fresh[f] = f.GetValue(null);
+	}
+
+	/// A fresh start of an install past the tutorial whose first perfect-run and slow-run tips were
+	/// seen, with more prefs. Loading the scene again does not reset the game's static fields as a new
+	/// process does (the batsmen would keep the first scene's HUD, a boosted speed...): they are reset.
+	static string Load(params string[] prefs)
+	{
+		foreach (KeyValuePair<FieldInfo, object> f in Fresh) f.Key.SetValue(null, f.Value);
+		return Play.Load(new[] { Play.TutorialDone, "shownPerfectRuns=1", "shownSlowRuns=1" }.Concat(prefs).ToArray());
+	}
+
+	static void Until(Func<bool> done, float seconds, string what)
+	{
+		for (int i = 0; i < seconds * 60; i++)
+		{
+			if (done()) return;
+			Host.Frame();
+		}
+		Assert.Fail("no " + what);
+	}
+
+	static float Z(string tag) { return Play.Where(tag).z; }
+
+	static bool Shows(string text) { return Play.Screen.Contains(text); }
+
+	/// The text shown at that path ("Canvas/HUD/Score"), or null.
+	static string Text(string path)
+	{
+		string line = Host.ReadScreen().FirstOrDefault(l => l.StartsWith(path + ": "));
+		return line == null ? null : line.Substring(path.Length + 2);
+	}
+
+	static int Number(string path) { return int.Parse(Text(path)); }
+
+	const string Score = "Canvas/HUD/Score", RunsNeeded = "Canvas/HUD/UP2/RunsNeeded", BallsLeft = "Canvas/HUD/UP2/BallsLeft";
+
+	static void Tap() { Host.Touch(540, 900); }
+
+	static void Swipe() { Host.Swipe(300, 900, 800, 900); }
+
+	/// The level screen has come up: tap to play.
+	static void StartMatch()
+	{
+		Host.Wait(2);
+		Until(() => Shows("GET READY"), 12, "level screen");
+		Until(() => Host.Tap("TapToPlay"), 5, "tap to play");
+	}
+
+	static bool AtTheStriker()
+	{
+		Vector3 b = Play.Where("Ball");
+		return Mathf.Abs(b.x) < 0.2f && b.z > 1.8f && b.z < 2.45f;
+	}
+
+	/// The ball reaches the striker, who plays it.
+	static void WaitForShot()
+	{
+		Until(AtTheStriker, 20, "the ball reached the striker");
+		Host.Wait(0.3f);
+	}
+
+	/// The batsman at the striker's end, who runs to the counting crease on the next tap.
+	static string AtStrikersEnd() { return Z("Batsman1") > Z("Batsman2") ? "Batsman1" : "Batsman2"; }
+
+	/// Runs once the ball is played; each further run starts with a tap as the runner reaches the
+	/// counting crease (a perfect run).
+	static void Runs(int n)
+	{
+		WaitForShot();
+		for (int i = 0; i < n; i++)
+		{
+			string runner = AtStrikersEnd();
+			if (i > 0) Until(() => Z(runner) < -1.6f, 5, "the runner reached the crease");
+			Tap();
+		}
+	}
+
+	/// Plays a ball as a careful player: a six when the six button shows, else one run, and a
+	/// perfect second run while the ball is still far out.
+	static void PlayBall()
+	{
+		bool six = false;
+		Until(() => AtTheStriker() || (six = Host.Tap("HitSix")), 20, "the next ball");
+		if (six)
+		{
+			Until(() => Shows("SIX!"), 20, "a six");
+			return;
+		}
+		Host.Wait(0.3f);
+		string runner = AtStrikersEnd();
+		Tap();
+		Until(() => Z(runner) < -1.6f, 5, "the runner reached the crease");
+		if (Play.Where("Ball").magnitude > 5) Tap();
+	}
+
+	[Fact]
+	public void TheStrikerPlaysTheBallAndAFielderThrowsItBackToAWicket()
+	{
+		Load();
+		StartMatch();
+		WaitForShot();
+		Vector3 shot = Play.Where("Ball");
+		Host.Wait(1);
+		Assert.True(Play.Where("Ball").magnitude > shot.magnitude + 1, "the shot goes out to the field");
+		Until(() => Mathf.Abs(Z("Ball")) > 2.4f && Mathf.Abs(Play.Where("Ball").x) < 0.5f, 8, "the ball came back to a wicket");
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ATapRunsBetweenTheWicketsAndTheHudCountsRunsAndBalls()
+	{
+		Load();
+		StartMatch();
+		int target = Number(RunsNeeded);
+		Assert.Equal("6", Text(BallsLeft));
+		Runs(1);
+		Until(() => Text(Score) == "1", 5, "a run");
+		Assert.Equal(target - 1, Number(RunsNeeded));
+		Until(() => Text(BallsLeft) == "5", 20, "the next ball");
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ATapAsTheRunnerMakesTheCreaseIsAPerfectRunThatFillsTheSixMeter()
+	{
+		Load();
+		StartMatch();
+		Runs(2);
+		Until(() => Shows("PERFECT RUN"), 1, "the perfect run text");
+		Until(() => Text("Canvas/HUD/HudPerfect") == "PERFECT", 2, "the HUD's perfect");
+		Until(() => Text(Score) == "2", 5, "two runs");
+		// One perfect run of the six the power shot needs.
+		Until(() => Mathf.Abs(GameObject.Find("MeterFill").transform.localScale.y - 1 / 6f) < 0.01f, 2, "the six meter filling");
+		Assert.Null(Text("Canvas/HUD/HudPerfect"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TurningBackShortOfTheCreaseShowsLateAndCountsAShortRun()
+	{
+		Load();
+		StartMatch();
+		Runs(2);
+		Until(() => Z("Batsman1") > 0.3f, 3, "the runner past halfway");
+		Tap();
+		Until(() => Shows("LATE"), 1, "the late text");
+		Assert.Equal(1, PlayerPrefs.GetInt("shortRunsPerGame"));
+		Host.Wait(1.5f);
+		Assert.Equal("1", Text(Score));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void APerfectRunEarnsThePowerShotAndTheSixButtonHitsTheBallOverTheCameraForSix()
+	{
+		Load("ObjectiveRewad_Sixes=1");
+		StartMatch();
+		Runs(2);
+		Until(() => Host.Tap("HitSix"), 20, "the six button");
+		Until(() => Shows("SIX!"), 20, "the six");
+		Until(() => Text(Score) == "8", 2, "six runs more");
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void ASwipeOrTheDiveButtonDivesForTheCreaseAndSpendsADive(bool button)
+	{
+		Load(button ? "DiveButtonActive=0" : "DiveButtonActive=1");
+		StoreInventory.GiveItem("dive_id", 2);
+		StartMatch();
+		Runs(1);
+		Until(() => Z("Batsman1") < 0, 3, "the runner past halfway");
+		if (button) Play.Tap("OnSwipe");
+		else Swipe();
+		Host.Wait(0.4f);
+		Assert.True(Z("Batsman1") < -1.5f, "the dive carried him to the crease");
+		Until(() => StoreInventory.GetItemBalance("dive_id") == 1, 3, "a dive spent");
+		Assert.Equal("1", Text("Canvas/CD/DiveIcon/DiveNumber"));
+		Assert.Empty(Host.Exceptions);
+	}
+}

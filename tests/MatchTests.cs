@@ -31,7 +31,20 @@ public class MatchTests
 	static string Load(params string[] prefs)
 	{
 		foreach (KeyValuePair<FieldInfo, object> f in Fresh) f.Key.SetValue(null, f.Value);
+		watch = null;
 		return Play.Load(new[] { Play.TutorialDone, "shownPerfectRuns=1", "shownSlowRuns=1" }.Concat(prefs).ToArray());
+	}
+
+	/// Looks at the screen each frame while the test waits.
+	static Action watch;
+
+	static void Wait(float seconds)
+	{
+		for (int i = 0; i < seconds * 60; i++)
+		{
+			Host.Frame();
+			if (watch != null) watch();
+		}
 	}
 
 	static void Until(Func<bool> done, float seconds, string what)
@@ -40,6 +53,7 @@ public class MatchTests
 		{
 			if (done()) return;
 			Host.Frame();
+			if (watch != null) watch();
 		}
 		Assert.Fail("no " + what);
 	}
@@ -97,6 +111,19 @@ public class MatchTests
 			string runner = AtStrikersEnd();
 			if (i > 0) Until(() => Z(runner) < -1.6f, 5, "the runner reached the crease");
 			Tap();
+		}
+	}
+
+	/// Runs on and on, ball after ball, until the batsmen are run out and the game is over.
+	static void RunUntilOut()
+	{
+		WaitForShot();
+		while (!Shows("YOU LOSE"))
+		{
+			string runner = AtStrikersEnd();
+			Tap();
+			Until(() => Z(runner) < -1.6f || Shows("YOU LOSE") || AtTheStriker(), 20, "a run, the next ball or the end");
+			if (AtTheStriker()) Host.Wait(0.3f);
 		}
 	}
 
@@ -203,6 +230,62 @@ public class MatchTests
 		Assert.True(Z("Batsman1") < -1.5f, "the dive carried him to the crease");
 		Until(() => StoreInventory.GetItemBalance("dive_id") == 1, 3, "a dive spent");
 		Assert.Equal("1", Text("Canvas/CD/DiveIcon/DiveNumber"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void CoinsAndDivesOnTheFieldGoToTheBatsmanWhoRunsThroughThem()
+	{
+		Load();
+		StartMatch();
+		bool coinShown = false, diveShown = false;
+		watch = () =>
+		{
+			coinShown |= GameObject.Find("Coin(Clone)") != null;
+			diveShown |= GameObject.Find("PowerUp(Clone)") != null;
+		};
+		for (int ball = 0; ball < 6 && StoreInventory.GetItemBalance("gold_coin") + StoreInventory.GetItemBalance("dive_id") < 2; ball++)
+		{
+			PlayBall();
+			Wait(4);
+		}
+		Assert.True(coinShown && diveShown, "a coin and a dive on the field");
+		Assert.Equal("1", Text("Canvas/CD/CoinIcon/CoinNumber"));
+		Assert.Equal("1", Text("Canvas/CD/DiveIcon/DiveNumber"));
+		Assert.Null(GameObject.Find("Coin(Clone)"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ARunOutEndsTheGameWithItsScoresAndOneFollowUpThenPlayAgain()
+	{
+		// The fourth launch: the game over asks for a rating.
+		Load("ratekro=3");
+		string score = null;
+		watch = () => score = Text(Score) ?? score;
+		StartMatch();
+		RunUntilOut();
+		Until(() => Shows("WIN STREAK"), 10, "the scores");
+		Assert.Equal(score, Text("Canvas/GameOver/Runs/ActualScore"));
+		Assert.Equal("TOP 0", Text("Canvas/GameOver/TopScore"));
+		Until(() => Shows("DO YOU LIKE ONE MORE RUN?"), 5, "the rate prompt");
+		Play.Tap("FeedBackNo");
+		Until(() => Host.Tap("AndroidBackButton_OnPlayButton"), 10, "play again");
+		Until(() => Shows("GET READY"), 10, "the level screen");
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void AnOverthrowSendsTheBallPastTheWicketForMoreRuns()
+	{
+		Load("ObjectiveRewad_Overthrow=100");
+		StartMatch();
+		Runs(1);
+		Until(() => Mathf.Abs(Z("Ball")) > 2.3f && Mathf.Abs(Play.Where("Ball").x) < 0.5f, 8, "the throw at a wicket");
+		Until(() => Play.Where("Ball").magnitude > 4, 2, "the ball going past");
+		Assert.Equal("1", Text(Score));
+		Tap();
+		Until(() => Text(Score) == "2", 4, "a run on the overthrow");
 		Assert.Empty(Host.Exceptions);
 	}
 }

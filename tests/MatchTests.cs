@@ -127,6 +127,41 @@ public class MatchTests
 		}
 	}
 
+	/// Starts one run timed from the fielder's throw so that the runner to the counting crease is at z
+	/// when the stumps are broken, half a second after the ball reaches them. A throw too short for
+	/// that is let go, and the next ball tried.
+	static void RunToBeAtTheBreak(float z)
+	{
+		for (int ball = 0; ball < 6; ball++)
+		{
+			WaitForShot();
+			Vector3 last = Play.Where("Ball"), speed = Vector3.zero;
+			float arrives = 0;
+			Until(() =>
+			{
+				Vector3 b = Play.Where("Ball"), flat = new Vector3(b.x, 0, b.z), v = new Vector3(b.x - last.x, 0, b.z - last.z) * 60;
+				bool thrown = flat.magnitude > 3 && Vector3.Dot(v, flat) < 0 && v.magnitude > 2 && (v - speed).magnitude < 0.1f;
+				last = b;
+				speed = v;
+				if (!thrown) return false;
+				// Along the throw to the wicket's trigger.
+				for (float t = 0; t < 4; t += 0.002f)
+				{
+					Vector3 p = flat + v * t;
+					if (Mathf.Abs(p.x) < 0.52f && Mathf.Abs(Mathf.Abs(p.z) - 2.6f) < 0.22f) { arrives = Time.time + t; break; }
+				}
+				return true;
+			}, 10, "the throw");
+			// The runner gets going a few frames after the tap.
+			float tap = arrives + 0.5f - (2.2f - (z - 0.07f)) / 2;
+			if (tap < Time.time) continue;
+			Until(() => Time.time >= tap - 0.001f, 5, "the moment to run");
+			Tap();
+			return;
+		}
+		Assert.Fail("no throw long enough to time a run");
+	}
+
 	/// Plays a ball as a careful player: a six when the six button shows, else one run, and a
 	/// perfect second run while the ball is still far out.
 	static void PlayBall()
@@ -286,6 +321,32 @@ public class MatchTests
 		Assert.Equal("1", Text(Score));
 		Tap();
 		Until(() => Text(Score) == "2", 4, "a run on the overthrow");
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Theory]
+	[InlineData(-1.55f, "NOT OUT")]
+	[InlineData(-1.45f, "OUT")]
+	[InlineData(-1f, "run out")]
+	public void WhereTheRunnerIsWhenTheStumpsBreakDecidesTheRunOutAndCloseCallsGoToTheThirdUmpire(float z, string call)
+	{
+		Load();
+		StartMatch();
+		RunToBeAtTheBreak(z);
+		if (call == "run out")
+		{
+			Until(() => Shows("YOU LOSE"), 10, "the game over");
+			Assert.False(Shows("THIRD UMPIRE"));
+		}
+		else
+		{
+			Until(() => Shows("DECISION PENDING"), 10, "the third umpire");
+			Assert.Contains("THIRD UMPIRE", Play.Screen);
+			Until(() => !Shows("DECISION PENDING"), 5, "the decision");
+			Assert.Equal(call, Text(call == "OUT" ? "Canvas/ThirdUmpire/Out" : "Canvas/ThirdUmpire/NotOut"));
+			if (call == "OUT") Until(() => Shows("YOU LOSE"), 10, "the game over");
+			else Until(AtTheStriker, 15, "the game going on with the next ball");
+		}
 		Assert.Empty(Host.Exceptions);
 	}
 }

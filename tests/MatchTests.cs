@@ -32,6 +32,7 @@ public class MatchTests
 	{
 		foreach (KeyValuePair<FieldInfo, object> f in Fresh) f.Key.SetValue(null, f.Value);
 		watch = null;
+		bowled = true;
 		return Play.Load(new[] { Play.TutorialDone, "shownPerfectRuns=1", "shownSlowRuns=1" }.Concat(prefs).ToArray());
 	}
 
@@ -85,16 +86,24 @@ public class MatchTests
 		Until(() => Host.Tap("TapToPlay"), 5, "tap to play");
 	}
 
-	static bool AtTheStriker()
+	/// Whether the ball has come from the bowler's end since the last delivery reached the striker
+	/// (a return throw to the keeper passes him too).
+	static bool bowled;
+
+	/// A ball bowled reaches the striker (once a delivery).
+	static bool Delivered()
 	{
 		Vector3 b = Play.Where("Ball");
-		return Mathf.Abs(b.x) < 0.2f && b.z > 1.8f && b.z < 2.45f;
+		if (b.z < -1.5f) bowled = true;
+		if (!bowled || Mathf.Abs(b.x) > 0.2f || b.z < 1.8f || b.z > 2.45f) return false;
+		bowled = false;
+		return true;
 	}
 
-	/// The ball reaches the striker, who plays it.
+	/// The next ball reaches the striker, who plays it.
 	static void WaitForShot()
 	{
-		Until(AtTheStriker, 20, "the ball reached the striker");
+		Until(Delivered, 20, "the ball bowled to the striker");
 		Host.Wait(0.3f);
 	}
 
@@ -114,16 +123,17 @@ public class MatchTests
 		}
 	}
 
-	/// Runs on and on, ball after ball, until the batsmen are run out and the game is over.
-	static void RunUntilOut()
+	/// Runs on and on, ball after ball, until the batsmen are run out and the screen shows the end.
+	static void RunUntil(string end)
 	{
 		WaitForShot();
-		while (!Shows("YOU LOSE"))
+		while (!Shows(end))
 		{
 			string runner = AtStrikersEnd();
 			Tap();
-			Until(() => Z(runner) < -1.6f || Shows("YOU LOSE") || AtTheStriker(), 20, "a run, the next ball or the end");
-			if (AtTheStriker()) Host.Wait(0.3f);
+			bool next = false;
+			Until(() => Z(runner) < -1.6f || Shows(end) || (next = Delivered()), 20, "a run, the next ball or " + end);
+			if (next) Host.Wait(0.3f);
 		}
 	}
 
@@ -162,12 +172,21 @@ public class MatchTests
 		Assert.Fail("no throw long enough to time a run");
 	}
 
+	/// Plays ball after ball until the match is won.
+	static void WinMatch()
+	{
+		Until(() => !Shows("YOU WON"), 20, "the match");
+		for (int ball = 0; ball < 8 && !Shows("YOU WON"); ball++) PlayBall();
+		Until(() => Shows("YOU WON"), 10, "the win");
+	}
+
 	/// Plays a ball as a careful player: a six when the six button shows, else one run, and a
 	/// perfect second run while the ball is still far out.
 	static void PlayBall()
 	{
-		bool six = false;
-		Until(() => AtTheStriker() || (six = Host.Tap("HitSix")), 20, "the next ball");
+		bool six = false, won = false;
+		Until(() => (won = Shows("YOU WON")) || Delivered() || (six = Host.Tap("HitSix")), 20, "the next ball");
+		if (won) return;
 		if (six)
 		{
 			Until(() => Shows("SIX!"), 20, "a six");
@@ -299,7 +318,7 @@ public class MatchTests
 		string score = null;
 		watch = () => score = Text(Score) ?? score;
 		StartMatch();
-		RunUntilOut();
+		RunUntil("YOU LOSE");
 		Until(() => Shows("WIN STREAK"), 10, "the scores");
 		Assert.Equal(score, Text("Canvas/GameOver/Runs/ActualScore"));
 		Assert.Equal("TOP 0", Text("Canvas/GameOver/TopScore"));
@@ -345,8 +364,30 @@ public class MatchTests
 			Until(() => !Shows("DECISION PENDING"), 5, "the decision");
 			Assert.Equal(call, Text(call == "OUT" ? "Canvas/ThirdUmpire/Out" : "Canvas/ThirdUmpire/NotOut"));
 			if (call == "OUT") Until(() => Shows("YOU LOSE"), 10, "the game over");
-			else Until(AtTheStriker, 15, "the game going on with the next ball");
+			else Until(Delivered, 15, "the game going on with the next ball");
 		}
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Theory]
+	[InlineData("DRSCoinButton")]
+	[InlineData("DRSShowIncentivisedVideoAdd")]
+	public void AfterTwoWinsAnOutCanBeReviewedForCoinsOrAVideoAndPlayGoesOn(string review)
+	{
+		// An install that has lost a game before (DRS is offered from the next game on).
+		Load("ObjectiveRewad_Sixes=1", "DrsCount=1");
+		StoreInventory.GiveItem("gold_coin", 100);
+		StartMatch();
+		WinMatch();
+		WinMatch();
+		RunUntil("REVIEW THE DECISION?");
+		Assert.Equal("OUT", Text("Canvas/ThirdUmpire/Out"));
+		int coins = StoreInventory.GetItemBalance("gold_coin");
+		Play.Tap(review);
+		Until(() => Shows("REVIEW"), 2, "the review");
+		Until(() => Shows("NOT OUT"), 5, "not out");
+		Until(Delivered, 15, "the game going on with the next ball");
+		Assert.Equal(review == "DRSCoinButton" ? coins - 100 : coins, StoreInventory.GetItemBalance("gold_coin"));
 		Assert.Empty(Host.Exceptions);
 	}
 }

@@ -12,7 +12,8 @@ using Xunit;
 /// </summary>
 public class MatchTests
 {
-	/// The game's static fields (flags, speeds, found objects) as a new process starts them.
+	/// The game's static fields (flags, speeds, found objects) as a new process starts them, kept when
+	/// the tests load, before any scene.
 	static readonly Dictionary<FieldInfo, object> Fresh = new Dictionary<FieldInfo, object>();
 
 	[System.Runtime.CompilerServices.ModuleInitializer]
@@ -25,14 +26,20 @@ public class MatchTests
 						Fresh[f] = f.GetValue(null);
 	}
 
-	/// A fresh start of an install past the tutorial whose first perfect-run and slow-run tips were
-	/// seen, with more prefs. Loading the scene again does not reset the game's static fields as a new
-	/// process does (the batsmen would keep the first scene's HUD, a boosted speed...): they are reset.
-	static string Load(params string[] prefs)
+	/// The app starts again: loading the scene does not reset the game's static fields as a new process
+	/// does (the batsmen would keep the last scene's HUD, a boosted speed...), so they are reset here.
+	static void Restarting()
 	{
 		foreach (KeyValuePair<FieldInfo, object> f in Fresh) f.Key.SetValue(null, f.Value);
 		watch = null;
 		bowled = true;
+	}
+
+	/// A fresh start of an install past the tutorial whose first perfect-run and slow-run tips were
+	/// seen, with more prefs.
+	static string Load(params string[] prefs)
+	{
+		Restarting();
 		return Play.Load(new[] { Play.TutorialDone, "shownPerfectRuns=1", "shownSlowRuns=1" }.Concat(prefs).ToArray());
 	}
 
@@ -388,6 +395,63 @@ public class MatchTests
 		Until(() => Shows("NOT OUT"), 5, "not out");
 		Until(Delivered, 15, "the game going on with the next ball");
 		Assert.Equal(review == "DRSCoinButton" ? coins - 100 : coins, StoreInventory.GetItemBalance("gold_coin"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ABallTheStrikerMissesForFiveSecondsIsAWideThatScoresOneAndIsBowledAgain()
+	{
+		Load();
+		StartMatch();
+		// No input keeps the striker from the ball; the five-second check is for a ball the physics
+		// lets through, as Unity's can between two steps: here the striker's collider is off for it.
+		BoxCollider striker = GameObject.FindGameObjectWithTag("Batsman1").GetComponent<BoxCollider>();
+		striker.enabled = false;
+		Until(Delivered, 20, "the ball at the striker");
+		Host.Wait(3);
+		Assert.False(Shows("WIDE"));
+		Until(() => Shows("WIDE"), 2, "the wide");
+		Assert.Equal("1", Text(Score));
+		striker.enabled = true;
+		Until(Delivered, 15, "the ball bowled again");
+		Assert.Equal("6", Text(BallsLeft));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ReachingTheTargetWinsWithTheStreakAndItsBonusAndTheNextLevelStartsByItself()
+	{
+		Load("ObjectiveRewad_Sixes=1");
+		StartMatch();
+		WinMatch();
+		int coins = StoreInventory.GetItemBalance("gold_coin");
+		string score = Text(Score);
+		Until(() => Shows("STREAK BONUS"), 10, "the streak bonus");
+		Assert.Equal("1", Text("Canvas/Level/WinStreak/WinNum"));
+		Until(() => StoreInventory.GetItemBalance("gold_coin") == coins + 1, 3, "the bonus coin");
+		Assert.Equal(int.Parse(score) + 1, Number(Score));
+		// The next level: 6 balls at a strike rate of 1.2 to 1.5.
+		Until(Delivered, 20, "the next match's first ball, with no tap");
+		Assert.InRange(Number(RunsNeeded), 7, 9);
+		Assert.Equal("6", Text(BallsLeft));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheHighScoreIsKeptAfterAWinAndShownOnGameOverAndAfterARestart()
+	{
+		string data = Load("ObjectiveRewad_Sixes=1");
+		StartMatch();
+		WinMatch();
+		Until(() => (Text("Canvas/HUD/BottomPanel/SocialName") ?? "").StartsWith("NEW TOP SCORE"), 10, "a new top score");
+		string top = Text("Canvas/HUD/BottomPanel/SocialName").Substring(14);
+		Until(() => Text(Score) == top, 3, "the score with the streak bonus");
+		RunUntil("YOU LOSE");
+		Until(() => Text("Canvas/GameOver/TopScore") == "TOP " + top, 10, "the top score on game over");
+		Restarting();
+		Play.Reload(data);
+		StartMatch();
+		Assert.Equal("TOP SCORE " + top, Text("Canvas/HUD/BottomPanel/SocialName"));
 		Assert.Empty(Host.Exceptions);
 	}
 }

@@ -379,7 +379,8 @@ public class MatchTests
 	[Theory]
 	[InlineData("DRSCoinButton")]
 	[InlineData("DRSShowIncentivisedVideoAdd")]
-	public void AfterTwoWinsAnOutCanBeReviewedForCoinsOrAVideoAndPlayGoesOn(string review)
+	[InlineData("back")]
+	public void AfterTwoWinsAnOutCanBeReviewedForCoinsOrAVideoOrLeftWithTheBackKey(string review)
 	{
 		// An install that has lost a game before (DRS is offered from the next game on).
 		Load("ObjectiveRewad_Sixes=1", "DrsCount=1");
@@ -390,6 +391,13 @@ public class MatchTests
 		RunUntil("REVIEW THE DECISION?");
 		Assert.Equal("OUT", Text("Canvas/ThirdUmpire/Out"));
 		int coins = StoreInventory.GetItemBalance("gold_coin");
+		if (review == "back")
+		{
+			Host.Back();
+			Until(() => Shows("YOU LOSE"), 10, "the game over");
+			Assert.False(Shows("REVIEW THE DECISION?"));
+			return;
+		}
 		Play.Tap(review);
 		Until(() => Shows("REVIEW"), 2, "the review");
 		Until(() => Shows("NOT OUT"), 5, "not out");
@@ -452,6 +460,144 @@ public class MatchTests
 		Play.Reload(data);
 		StartMatch();
 		Assert.Equal("TOP SCORE " + top, Text("Canvas/HUD/BottomPanel/SocialName"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ThePauseButtonOrTheBackKeyStopsPlayUntilResumed()
+	{
+		Load();
+		StartMatch();
+		Runs(1);
+		Play.Tap("TogglePause");
+		Until(() => Shows("PAUSED"), 2, "the pause panel");
+		Host.Wait(1);
+		Vector3 runner = Play.Where("Batsman1");
+		Host.Wait(2);
+		Assert.Equal(runner, Play.Where("Batsman1"));
+		Assert.Null(Text(Score));
+		Play.Tap("PausePanelTogglePause");
+		Host.Wait(1);
+		Assert.False(Shows("PAUSED"));
+		Assert.NotEqual(runner, Play.Where("Batsman1"));
+		Host.Back();
+		Until(() => Shows("PAUSED"), 2, "the pause panel by the back key");
+		Host.Back();
+		Host.Wait(1);
+		Assert.False(Shows("PAUSED"));
+		Assert.NotNull(Text(Score));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TheBackKeyLeavesEachScreenForTheOneBeforeAndTheMainMenuForTheBackground()
+	{
+		// The first missions were done: the level screen shows their tip first.
+		Load("unlockedFirstObjective=1");
+		System.IO.StringWriter printed = new System.IO.StringWriter();
+		System.IO.TextWriter console = Console.Out;
+		Console.SetOut(printed);
+		try
+		{
+			Func<int> sentBack = () => printed.ToString().Split("moveTaskToBack").Length - 1;
+			Host.Wait(2);
+			Until(() => Shows("GET READY"), 12, "the level screen");
+			Host.Wait(6);
+			Host.Back();
+			Assert.Equal(1, sentBack());
+			Assert.False(Shows("PAUSED"));
+			Play.Tap("SettingButton");
+			Assert.Contains("SETTINGS", Play.Screen);
+			Host.Back();
+			Assert.False(Shows("SETTINGS"));
+			Host.Back();
+			Assert.Equal(2, sentBack());
+
+			Until(() => Host.Tap("TapToPlay"), 5, "tap to play");
+			RunUntil("YOU LOSE");
+			Until(() => Host.Tap("GameOverSettingButton"), 15, "the game-over menu's settings");
+			Assert.Contains("SETTINGS", Play.Screen);
+			Host.Back();
+			Assert.False(Shows("SETTINGS"));
+			Until(() => Shows("WIN STREAK"), 1, "the game over");
+			Host.Back();
+			Until(() => !Shows("WIN STREAK"), 1, "the game over leaving");
+			Until(() => Shows("GET READY"), 12, "the level screen again");
+			Assert.Equal(2, sentBack());
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// The rules the matches rest on.
+
+	[Fact]
+	public void BallsRunningOutShortOfTheTargetLoseTheGame()
+	{
+		Load();
+		StartMatch();
+		for (int ball = 6; ball > 0; ball--)
+		{
+			Until(() => Text(BallsLeft) == ball.ToString(), 20, "ball " + ball);
+			Assert.False(Shows("YOU LOSE"));
+			WaitForShot();
+		}
+		Until(() => Shows("YOU LOSE"), 20, "the game over");
+		Until(() => Text("Canvas/GameOver/Runs/ActualScore") == "0", 3, "no runs");
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void EachLevelDrawsItsOverFromTheNextRowOfTheStressTableUpToTheCaps()
+	{
+		Load();
+		Host.Wait(8);
+		HUDControl hud = GameObject.FindGameObjectWithTag("GUI").GetComponent<GUIControl>().Hud.GetComponent<HUDControl>();
+		// Rows 0, 1, 2, 2, then the next cap (5) and the last (7): balls x strike rate, truncated.
+		int[][] targets = { new[] { 6, 7 }, new[] { 7, 9 }, new[] { 8, 10 }, new[] { 8, 10 }, new[] { 10, 15 }, new[] { 13, 18 } };
+		for (int level = 0; level < targets.Length; level++)
+		{
+			if (level > 0) GST.instance.SetState(GST.GAME_LEVEL);
+			Host.Frame();
+			Assert.InRange(int.Parse(hud.UpRequiredScore.text), targets[level][0], targets[level][1]);
+			Assert.InRange(int.Parse(hud.UpBallLeft.text), 6, 7);
+		}
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AShakeHitsASixOnlyOnceThePowerShotIsEarned(bool earned)
+	{
+		Load("ObjectiveRewad_Sixes=1");
+		StartMatch();
+		if (earned) Runs(2);
+		Until(() => Text(BallsLeft) == (earned ? "5" : "6"), 20, "the ball");
+		Host.Shake();
+		bool six = false;
+		watch = () => six |= Shows("SIX!");
+		Wait(10);
+		Assert.Equal(earned, six);
+		Assert.Equal(earned, Number(Score) >= 8);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ASwipeWithNoDivesLeftIsIgnored()
+	{
+		Load();
+		StartMatch();
+		Runs(1);
+		Until(() => Z("Batsman1") < 0, 3, "the runner past halfway");
+		Swipe();
+		Host.Wait(0.4f);
+		Assert.InRange(Z("Batsman1"), -1.2f, -0.6f);
+		Assert.Equal(0, StoreInventory.GetItemBalance("dive_id"));
+		Until(() => Text(Score) == "1", 2, "the run");
 		Assert.Empty(Host.Exceptions);
 	}
 }

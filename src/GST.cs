@@ -153,6 +153,8 @@ public class GST : MonoBehaviour {
 
 	private void GameStart() {
 		AndroidBackButton.instance.CurrentState = 1;
+		// The back key can leave the game-over screen before its menu slides in.
+		CancelInvoke("ShowPanel");
 		currentLevel = -1;
 		redraws = 0;
 		totalScore = 0;

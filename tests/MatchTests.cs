@@ -513,15 +513,24 @@ public class MatchTests
 			Host.Back();
 			Assert.Equal(2, sentBack());
 
+			// Out on a close call: the game-over screen comes at once, its menu seconds later.
+			Until(() => Host.Tap("TapToPlay"), 5, "tap to play");
+			RunToBeAtTheBreak(-1.45f);
+			Until(() => Shows("WIN STREAK"), 30, "the game over");
+			Host.Wait(1);
+			Host.Back();
+			Until(() => Shows("GET READY"), 12, "the level screen again");
+			Host.Wait(5);
+			Assert.Null(GameObject.Find("AndroidBackButton_OnPlayButton"));
+
 			Until(() => Host.Tap("TapToPlay"), 5, "tap to play");
 			RunUntil("YOU LOSE");
 			Until(() => Host.Tap("GameOverSettingButton"), 15, "the game-over menu's settings");
 			Assert.Contains("SETTINGS", Play.Screen);
 			Host.Back();
 			Assert.False(Shows("SETTINGS"));
-			Until(() => Shows("WIN STREAK"), 1, "the game over");
+			Assert.NotNull(GameObject.Find("AndroidBackButton_OnPlayButton"));
 			Host.Back();
-			Until(() => !Shows("WIN STREAK"), 1, "the game over leaving");
 			Until(() => Shows("GET READY"), 12, "the level screen again");
 			Assert.Equal(2, sentBack());
 		}

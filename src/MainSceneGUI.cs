@@ -72,7 +72,10 @@ public static partial class MainScene
 		levelScreen.nextMatch = Picture(t, "NextMatch", "NextMatch", 0.5f, 0.48f).gameObject;
 		tapToPlay = Click(t, "TapToPlay", null, 0.5f, 0.3f);
 		levelScreen.TapButton = tapToPlay.gameObject;
-		levelScreen.StoreButton = Click(t, "StoreButton", gui.StoreButton, 0.9f, 0.07f).gameObject;
+		// The store gives the back key its state as it opens, and its back button leaves it as the key does.
+		Button store = Click(t, "StoreButton", gui.StoreButton, 0.9f, 0.07f);
+		store.onClick.AddPersistentListener(() => backKey.CurrentState = AndroidBackButton.STORE);
+		levelScreen.StoreButton = store.gameObject;
 		leaderButton = Click(t, "ShowLeaderBoard", null, 0.9f, 0.17f);
 		levelScreen.LeaderButton = leaderButton.gameObject;
 		levelScreen.SettingPlay = Click(t, "SettingButton", gui.SettingButton, 0.1f, 0.07f).gameObject;

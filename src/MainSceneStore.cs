@@ -75,7 +75,7 @@ public static partial class MainScene
 	{
 		Transform s = Ui("ScrollPanel", canvas).transform;
 		s.gameObject.AddComponent<ScrollPanelControl>();
-		Click(s, "StoreBackButton", gui.StoreBackButton, 0.1f, 0.9f);
+		Click(s, "StoreBackButton", gui.StoreBackButton, 0.1f, 0.9f).onClick.AddPersistentListener(() => backKey.CurrentState = AndroidBackButton.MAIN_MENU);
 
 		ScrollRect scroll;
 		TeamGen teams = Carousel(s, "Team", 0.52f, out scroll).AddComponent<TeamGen>();

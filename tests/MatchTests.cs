@@ -510,6 +510,10 @@ public class MatchTests
 			Assert.Contains("SETTINGS", Play.Screen);
 			Host.Back();
 			Assert.False(Shows("SETTINGS"));
+			Play.Tap("StoreButton");
+			Assert.NotNull(GameObject.Find("StoreBackButton"));
+			Host.Back();
+			Assert.Null(GameObject.Find("StoreBackButton"));
 			Host.Back();
 			Assert.Equal(2, sentBack());
 

@@ -60,8 +60,8 @@ public class ThirdUmpireControl : MonoBehaviour, IThirdUmpireControl {
 
 	private IEnumerator ShowDescisionPending(bool em)
 	{
-		// The replay: the ball flies in to the stumps and the bat slides in to the crease from the
-		// side; the one that arrives first decides (em: not out).
+		// The replay: the ball and the bat come in from either side, the bat first when not out (em);
+		// on an out the stump breaks, then the decision shows.
 		seq.Kill (true);
 		seq1.Kill (true);
 		Stump.transform.GetComponent<Image>().sprite = NormalStump;

@@ -59,7 +59,10 @@ public static partial class MainScene
 		levelScreen.WinStreaktext = Label(t, "WinStreak", "WIN STREAK", 0.5f, 0.65f).gameObject;
 		levelScreen.WinNum = Ui("WinNum", levelScreen.WinStreaktext.transform, 0.65f, 0.65f).AddComponent<TextMesh>();
 		levelScreen.BonusPoint = Label(t, "BonusPoint", "STREAK BONUS", 0.5f, 0.6f).gameObject;
-		levelScreen.BonusCoin = Picture(t, "BonusCoin", "BonusCoin", 0.7f, 0.6f).gameObject;
+		Image bonusCoin = Picture(t, "BonusCoin", "BonusCoin", 0.7f, 0.6f);
+		levelScreen.BonusCoin = bonusCoin.gameObject;
+		bonusCoin.gameObject.AddComponent<BonusCoinTween>().coin = bonusCoin;
+		bonusCoin.gameObject.SetActive(false);
 		levelScreen.GetReady = Label(t, "GetReady", "GET READY", 0.5f, 0.75f).gameObject;
 		levelScreen.One = Picture(t, "One", "One", 0.5f, 0.7f).gameObject;
 		levelScreen.Level1 = Picture(t, "Level1", "Level1", 0.5f, 0.62f).gameObject;
@@ -68,7 +71,10 @@ public static partial class MainScene
 		levelScreen.nextMatch = Picture(t, "NextMatch", "NextMatch", 0.5f, 0.48f).gameObject;
 		tapToPlay = Click(t, "TapToPlay", null, 0.5f, 0.3f);
 		levelScreen.TapButton = tapToPlay.gameObject;
-		levelScreen.StoreButton = Click(t, "StoreButton", gui.StoreButton, 0.9f, 0.07f).gameObject;
+		// The store gives the back key its state as it opens, and its back button leaves it as the key does.
+		Button store = Click(t, "StoreButton", gui.StoreButton, 0.9f, 0.07f);
+		store.onClick.AddPersistentListener(() => backKey.CurrentState = AndroidBackButton.STORE);
+		levelScreen.StoreButton = store.gameObject;
 		leaderButton = Click(t, "ShowLeaderBoard", null, 0.9f, 0.17f);
 		levelScreen.LeaderButton = leaderButton.gameObject;
 		levelScreen.SettingPlay = Click(t, "SettingButton", gui.SettingButton, 0.1f, 0.07f).gameObject;
@@ -112,13 +118,16 @@ public static partial class MainScene
 		diveButton = Click(t, "OnSwipe", null, 0.15f, 0.2f);
 		hudControl.diveButton = diveButton.gameObject;
 		hudControl.diveButton.SetActive(false);
-		hudControl.PerfectUI = Picture(t, "HudPerfect", "HudPerfect", 0.25f, 0.6f).gameObject;
+		// The HUD's "PERFECT" that flies into the six meter after the pop over the pitch.
+		hudControl.PerfectUI = Label(t, "HudPerfect", "PERFECT", 0.25f, 0.6f).gameObject;
+		HUDperfectScript toMeter = hudControl.PerfectUI.AddComponent<HUDperfectScript>();
 		hudControl.PerfectUI.SetActive(false);
 
 		// World texts over the pitch that the batsmen switch on; each hides itself after its pop.
 		GameObject perfect = Obj("PerfectText", t);
 		perfect.AddComponent<TextMesh>().text = "PERFECT RUN";
 		perfect.AddComponent<PerfectGUI>().hudPerfectui = hudControl.PerfectUI;
+		toMeter.perfectTextMesh = perfect.transform;
 		perfect.SetActive(false);
 		GameObject late = Obj("LateText", t);
 		late.AddComponent<TextMesh>().text = "LATE";

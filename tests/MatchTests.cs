@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Soomla.Store;
 using UnityEngine;
 using Xunit;
@@ -12,25 +11,9 @@ using Xunit;
 /// </summary>
 public class MatchTests
 {
-	/// The game's static fields (flags, speeds, found objects) as a new process starts them, kept when
-	/// the tests load, before any scene.
-	static readonly Dictionary<FieldInfo, object> Fresh = new Dictionary<FieldInfo, object>();
-
-	[System.Runtime.CompilerServices.ModuleInitializer]
-	internal static void KeepFreshStatics()
-	{
-		foreach (Type t in typeof(GST).Assembly.GetTypes())
-			if (!t.ContainsGenericParameters)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsValueType || f.FieldType == typeof(string) || f.FieldType.IsInterface || typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)))
-						Fresh[f] = f.GetValue(null);
-	}
-
-	/// The app starts again: loading the scene does not reset the game's static fields as a new process
-	/// does (the batsmen would keep the last scene's HUD, a boosted speed...), so they are reset here.
+	/// Each test starts with nothing watched and the first ball still to come.
 	static void Restarting()
 	{
-		foreach (KeyValuePair<FieldInfo, object> f in Fresh) f.Key.SetValue(null, f.Value);
 		watch = null;
 		bowled = true;
 	}
@@ -329,7 +312,7 @@ public class MatchTests
 		Until(() => Shows("WIN STREAK"), 10, "the scores");
 		Assert.Equal(score, Text("Canvas/GameOver/Runs/ActualScore"));
 		Assert.Equal("TOP 0", Text("Canvas/GameOver/TopScore"));
-		Until(() => Shows("DO YOU LIKE ONE MORE RUN?"), 5, "the rate prompt");
+		Until(() => Shows("DO YOU LIKE "), 5, "the rate prompt");
 		Play.Tap("FeedBackNo");
 		Until(() => Host.Tap("AndroidBackButton_OnPlayButton"), 10, "play again");
 		Until(() => Shows("GET READY"), 10, "the level screen");

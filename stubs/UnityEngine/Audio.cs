@@ -9,8 +9,6 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour
 	{
 		public float volume = 1f;
-		public bool mute;
-		public AudioClip clip;
 
 		public AudioClip lastPlayed { get; private set; }
 
@@ -23,12 +21,6 @@ namespace UnityEngine
 
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-
-		public int GetInteger(string name)
-		{
-			object v;
-			return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0;
-		}
 	}
 
 	public class StateMachineBehaviour : Object { }

@@ -58,7 +58,6 @@ namespace UnityEngine
 		}
 
 		public string text { get { return ""; } }
-		public string error { get { return "no network"; } }
 	}
 
 	public class AndroidJavaObject

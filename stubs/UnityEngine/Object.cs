@@ -26,10 +26,6 @@ namespace UnityEngine
 
 		public static bool operator !=(Object x, Object y) { return !(x == y); }
 
-		public static implicit operator bool(Object o) { return o != null; }
-
-		public override string ToString() { return name; }
-
 		public static void Destroy(Object obj)
 		{
 			if (obj != null) Engine.destroyQueue.Add(obj);
@@ -120,27 +116,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public T[] GetComponents<T>()
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in components)
-				if (!c.destroyed && c is T) list.Add((T)(object)c);
-			return list.ToArray();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			if (!activeInHierarchy) return default(T);
-			T own = GetComponent<T>();
-			if (own != null) return own;
-			foreach (Transform child in transformValue.children)
-			{
-				T found = child.gameObject.GetComponentInChildren<T>();
-				if (found != null) return found;
-			}
-			return default(T);
-		}
-
 		public void SetActive(bool value)
 		{
 			if (activeSelfValue == value || destroyed) return;
@@ -150,8 +125,6 @@ namespace UnityEngine
 			if (value) Engine.Activate(Engine.ActiveSubtree(this));
 			else Engine.Deactivate(before);
 		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public static GameObject Find(string name)
 		{
@@ -174,13 +147,9 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-		public bool CompareTag(string t) { return owner.tag == t; }
 	}
 
 	public class Behaviour : Component

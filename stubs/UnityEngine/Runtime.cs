@@ -74,7 +74,6 @@ namespace UnityEngine
 	public sealed class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 
 		public static void LogException(Exception e)

@@ -1,6 +1,6 @@
 // Stand-in for Unity's UI (UnityEngine.UI) and events (UnityEngine.Events): Text, Image, Button with its
-// onClick (runtime listeners, and persistent ones that the scene adds and SetPersistentListenerState
-// switches), Graphic, Selectable and SpriteState. Nothing is drawn.
+// onClick (the persistent listeners that the scene adds and SetPersistentListenerState switches), Graphic,
+// Selectable and SpriteState. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 
@@ -14,7 +14,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction> persistent = new List<UnityAction>();
 		List<UnityEventCallState> states = new List<UnityEventCallState>();
-		List<UnityAction> runtime = new List<UnityAction>();
 
 		// What the scene sets in the inspector; the stand-in's scene adds them in code.
 		public void AddPersistentListener(UnityAction call)
@@ -25,15 +24,10 @@ namespace UnityEngine.Events
 
 		public void SetPersistentListenerState(int index, UnityEventCallState state) { states[index] = state; }
 
-		public void AddListener(UnityAction call) { runtime.Add(call); }
-
-		public void RemoveListener(UnityAction call) { runtime.Remove(call); }
-
 		public void Invoke()
 		{
 			for (int i = 0; i < persistent.Count; i++)
 				if (states[i] != UnityEventCallState.Off) Call(persistent[i]);
-			foreach (UnityAction a in runtime.ToArray()) Call(a);
 		}
 
 		static void Call(UnityAction a)

@@ -53,14 +53,7 @@ public class MatchTests
 
 	static bool Shows(string text) { return Play.Screen.Contains(text); }
 
-	/// The text shown at that path ("Canvas/HUD/Score"), or null.
-	static string Text(string path)
-	{
-		string line = Host.ReadScreen().FirstOrDefault(l => l.StartsWith(path + ": "));
-		return line == null ? null : line.Substring(path.Length + 2);
-	}
-
-	static int Number(string path) { return int.Parse(Text(path)); }
+	static int Number(string path) { return int.Parse(Play.Text(path)); }
 
 	const string Score = "Canvas/HUD/Score", RunsNeeded = "Canvas/HUD/UP2/RunsNeeded", BallsLeft = "Canvas/HUD/UP2/BallsLeft";
 
@@ -208,11 +201,11 @@ public class MatchTests
 		Load();
 		StartMatch();
 		int target = Number(RunsNeeded);
-		Assert.Equal("6", Text(BallsLeft));
+		Assert.Equal("6", Play.Text(BallsLeft));
 		Runs(1);
-		Until(() => Text(Score) == "1", 5, "a run");
+		Until(() => Play.Text(Score) == "1", 5, "a run");
 		Assert.Equal(target - 1, Number(RunsNeeded));
-		Until(() => Text(BallsLeft) == "5", 20, "the next ball");
+		Until(() => Play.Text(BallsLeft) == "5", 20, "the next ball");
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -223,11 +216,11 @@ public class MatchTests
 		StartMatch();
 		Runs(2);
 		Until(() => Shows("PERFECT RUN"), 1, "the perfect run text");
-		Until(() => Text("Canvas/HUD/HudPerfect") == "PERFECT", 2, "the HUD's perfect");
-		Until(() => Text(Score) == "2", 5, "two runs");
+		Until(() => Play.Text("Canvas/HUD/HudPerfect") == "PERFECT", 2, "the HUD's perfect");
+		Until(() => Play.Text(Score) == "2", 5, "two runs");
 		// One perfect run of the six the power shot needs.
 		Until(() => Mathf.Abs(GameObject.Find("MeterFill").transform.localScale.y - 1 / 6f) < 0.01f, 2, "the six meter filling");
-		Assert.Null(Text("Canvas/HUD/HudPerfect"));
+		Assert.Null(Play.Text("Canvas/HUD/HudPerfect"));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -242,7 +235,7 @@ public class MatchTests
 		Until(() => Shows("LATE"), 1, "the late text");
 		Assert.Equal(1, PlayerPrefs.GetInt("shortRunsPerGame"));
 		Host.Wait(1.5f);
-		Assert.Equal("1", Text(Score));
+		Assert.Equal("1", Play.Text(Score));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -254,7 +247,7 @@ public class MatchTests
 		Runs(2);
 		Until(() => Host.Tap("HitSix"), 20, "the six button");
 		Until(() => Shows("SIX!"), 20, "the six");
-		Until(() => Text(Score) == "8", 2, "six runs more");
+		Until(() => Play.Text(Score) == "8", 2, "six runs more");
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -273,7 +266,7 @@ public class MatchTests
 		Host.Wait(0.4f);
 		Assert.True(Z("Batsman1") < -1.5f, "the dive carried him to the crease");
 		Until(() => StoreInventory.GetItemBalance("dive_id") == 1, 3, "a dive spent");
-		Assert.Equal("1", Text("Canvas/CD/DiveIcon/DiveNumber"));
+		Assert.Equal("1", Play.Text("Canvas/CD/DiveIcon/DiveNumber"));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -294,8 +287,8 @@ public class MatchTests
 			Wait(4);
 		}
 		Assert.True(coinShown && diveShown, "a coin and a dive on the field");
-		Assert.Equal("1", Text("Canvas/CD/CoinIcon/CoinNumber"));
-		Assert.Equal("1", Text("Canvas/CD/DiveIcon/DiveNumber"));
+		Assert.Equal("1", Play.Text("Canvas/CD/CoinIcon/CoinNumber"));
+		Assert.Equal("1", Play.Text("Canvas/CD/DiveIcon/DiveNumber"));
 		Assert.Null(GameObject.Find("Coin(Clone)"));
 		Assert.Empty(Host.Exceptions);
 	}
@@ -306,12 +299,12 @@ public class MatchTests
 		// The fourth launch: the game over asks for a rating.
 		Load("ratekro=3");
 		string score = null;
-		watch = () => score = Text(Score) ?? score;
+		watch = () => score = Play.Text(Score) ?? score;
 		StartMatch();
 		RunUntil("YOU LOSE");
 		Until(() => Shows("WIN STREAK"), 10, "the scores");
-		Assert.Equal(score, Text("Canvas/GameOver/Runs/ActualScore"));
-		Assert.Equal("TOP 0", Text("Canvas/GameOver/TopScore"));
+		Assert.Equal(score, Play.Text("Canvas/GameOver/Runs/ActualScore"));
+		Assert.Equal("TOP 0", Play.Text("Canvas/GameOver/TopScore"));
 		Until(() => Shows("DO YOU LIKE "), 5, "the rate prompt");
 		Play.Tap("FeedBackNo");
 		Until(() => Host.Tap("AndroidBackButton_OnPlayButton"), 10, "play again");
@@ -327,9 +320,9 @@ public class MatchTests
 		Runs(1);
 		Until(() => Mathf.Abs(Z("Ball")) > 2.3f && Mathf.Abs(Play.Where("Ball").x) < 0.5f, 8, "the throw at a wicket");
 		Until(() => Play.Where("Ball").magnitude > 4, 2, "the ball going past");
-		Assert.Equal("1", Text(Score));
+		Assert.Equal("1", Play.Text(Score));
 		Tap();
-		Until(() => Text(Score) == "2", 4, "a run on the overthrow");
+		Until(() => Play.Text(Score) == "2", 4, "a run on the overthrow");
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -352,7 +345,7 @@ public class MatchTests
 			Until(() => Shows("DECISION PENDING"), 10, "the third umpire");
 			Assert.Contains("THIRD UMPIRE", Play.Screen);
 			Until(() => !Shows("DECISION PENDING"), 5, "the decision");
-			Assert.Equal(call, Text(call == "OUT" ? "Canvas/ThirdUmpire/Out" : "Canvas/ThirdUmpire/NotOut"));
+			Assert.Equal(call, Play.Text(call == "OUT" ? "Canvas/ThirdUmpire/Out" : "Canvas/ThirdUmpire/NotOut"));
 			if (call == "OUT") Until(() => Shows("YOU LOSE"), 10, "the game over");
 			else Until(Delivered, 15, "the game going on with the next ball");
 		}
@@ -372,7 +365,7 @@ public class MatchTests
 		WinMatch();
 		WinMatch();
 		RunUntil("REVIEW THE DECISION?");
-		Assert.Equal("OUT", Text("Canvas/ThirdUmpire/Out"));
+		Assert.Equal("OUT", Play.Text("Canvas/ThirdUmpire/Out"));
 		int coins = StoreInventory.GetItemBalance("gold_coin");
 		if (review == "back")
 		{
@@ -402,10 +395,10 @@ public class MatchTests
 		Host.Wait(3);
 		Assert.False(Shows("WIDE"));
 		Until(() => Shows("WIDE"), 2, "the wide");
-		Assert.Equal("1", Text(Score));
+		Assert.Equal("1", Play.Text(Score));
 		striker.enabled = true;
 		Until(Delivered, 15, "the ball bowled again");
-		Assert.Equal("6", Text(BallsLeft));
+		Assert.Equal("6", Play.Text(BallsLeft));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -416,15 +409,15 @@ public class MatchTests
 		StartMatch();
 		WinMatch();
 		int coins = StoreInventory.GetItemBalance("gold_coin");
-		string score = Text(Score);
+		string score = Play.Text(Score);
 		Until(() => Shows("STREAK BONUS"), 10, "the streak bonus");
-		Assert.Equal("1", Text("Canvas/Level/WinStreak/WinNum"));
+		Assert.Equal("1", Play.Text("Canvas/Level/WinStreak/WinNum"));
 		Until(() => StoreInventory.GetItemBalance("gold_coin") == coins + 1, 3, "the bonus coin");
 		Assert.Equal(int.Parse(score) + 1, Number(Score));
 		// The next level: 6 balls at a strike rate of 1.2 to 1.5.
 		Until(Delivered, 20, "the next match's first ball, with no tap");
 		Assert.InRange(Number(RunsNeeded), 7, 9);
-		Assert.Equal("6", Text(BallsLeft));
+		Assert.Equal("6", Play.Text(BallsLeft));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -434,15 +427,15 @@ public class MatchTests
 		string data = Load("ObjectiveRewad_Sixes=1");
 		StartMatch();
 		WinMatch();
-		Until(() => (Text("Canvas/HUD/BottomPanel/SocialName") ?? "").StartsWith("NEW TOP SCORE"), 10, "a new top score");
-		string top = Text("Canvas/HUD/BottomPanel/SocialName").Substring(14);
-		Until(() => Text(Score) == top, 3, "the score with the streak bonus");
+		Until(() => (Play.Text("Canvas/HUD/BottomPanel/SocialName") ?? "").StartsWith("NEW TOP SCORE"), 10, "a new top score");
+		string top = Play.Text("Canvas/HUD/BottomPanel/SocialName").Substring(14);
+		Until(() => Play.Text(Score) == top, 3, "the score with the streak bonus");
 		RunUntil("YOU LOSE");
-		Until(() => Text("Canvas/GameOver/TopScore") == "TOP " + top, 10, "the top score on game over");
+		Until(() => Play.Text("Canvas/GameOver/TopScore") == "TOP " + top, 10, "the top score on game over");
 		Restarting();
 		Play.Reload(data);
 		StartMatch();
-		Assert.Equal("TOP SCORE " + top, Text("Canvas/HUD/BottomPanel/SocialName"));
+		Assert.Equal("TOP SCORE " + top, Play.Text("Canvas/HUD/BottomPanel/SocialName"));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -458,7 +451,7 @@ public class MatchTests
 		Vector3 runner = Play.Where("Batsman1");
 		Host.Wait(2);
 		Assert.Equal(runner, Play.Where("Batsman1"));
-		Assert.Null(Text(Score));
+		Assert.Null(Play.Text(Score));
 		Play.Tap("PausePanelTogglePause");
 		Host.Wait(1);
 		Assert.False(Shows("PAUSED"));
@@ -468,7 +461,7 @@ public class MatchTests
 		Host.Back();
 		Host.Wait(1);
 		Assert.False(Shows("PAUSED"));
-		Assert.NotNull(Text(Score));
+		Assert.NotNull(Play.Text(Score));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -537,12 +530,12 @@ public class MatchTests
 		StartMatch();
 		for (int ball = 6; ball > 0; ball--)
 		{
-			Until(() => Text(BallsLeft) == ball.ToString(), 20, "ball " + ball);
+			Until(() => Play.Text(BallsLeft) == ball.ToString(), 20, "ball " + ball);
 			Assert.False(Shows("YOU LOSE"));
 			WaitForShot();
 		}
 		Until(() => Shows("YOU LOSE"), 20, "the game over");
-		Until(() => Text("Canvas/GameOver/Runs/ActualScore") == "0", 3, "no runs");
+		Until(() => Play.Text("Canvas/GameOver/Runs/ActualScore") == "0", 3, "no runs");
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -572,7 +565,7 @@ public class MatchTests
 		Load("ObjectiveRewad_Sixes=1");
 		StartMatch();
 		if (earned) Runs(2);
-		Until(() => Text(BallsLeft) == (earned ? "5" : "6"), 20, "the ball");
+		Until(() => Play.Text(BallsLeft) == (earned ? "5" : "6"), 20, "the ball");
 		Host.Shake();
 		bool six = false;
 		watch = () => six |= Shows("SIX!");
@@ -593,7 +586,7 @@ public class MatchTests
 		Host.Wait(0.4f);
 		Assert.InRange(Z("Batsman1"), -1.2f, -0.6f);
 		Assert.Equal(0, StoreInventory.GetItemBalance("dive_id"));
-		Until(() => Text(Score) == "1", 2, "the run");
+		Until(() => Play.Text(Score) == "1", 2, "the run");
 		Assert.Empty(Host.Exceptions);
 	}
 }

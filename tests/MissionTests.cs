@@ -65,8 +65,6 @@ public class MissionTests
 		return done();
 	}
 
-	static bool Shown(string name) { return GameObject.Find(name) != null; }
-
 	/// The coach's tip picture on the screen, or null.
 	static string Tip
 	{
@@ -170,9 +168,9 @@ public class MissionTests
 		Assert.Contains("Body/time: NEW MISSIONS IN : ", screen);
 		Assert.Equal(0.5f, Bar("Body", "objective1"), 3);
 		Assert.Equal("tick", Part("Body", "objective2", "num").GetComponent<Image>().sprite.name);
-		Assert.False(Shown("TapToPlay"));
+		Assert.False(Play.Showing("TapToPlay"));
 		Play.Tap("ObjectiveCloseButton");
-		Assert.False(Shown("MissionsPanel"));
+		Assert.False(Play.Showing("MissionsPanel"));
 		Play.Tap("TapToPlay");
 		Host.Wait(2);
 		Play.Tap("TogglePause");
@@ -181,7 +179,7 @@ public class MissionTests
 		Assert.Contains("PauseObjectives/time: NEW MISSIONS IN : ", screen);
 		Assert.Equal(0.5f, Bar("PauseObjectives", "objective1"), 3);
 		Play.Tap("PausePanelTogglePause");
-		Assert.False(Shown("PausePanel"));
+		Assert.False(Play.Showing("PausePanel"));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -220,8 +218,8 @@ public class MissionTests
 		Assert.Equal(level == 2 ? 5 : 6, PlayerPrefs.GetInt("ObjectiveRewad_Sixes"));
 		Assert.Equal(level == 3 ? 10 : 5, PlayerPrefs.GetInt("ObjectiveRewad_Overthrow"));
 		Play.Tap(back);
-		Assert.True(Shown("TapToPlay"));
-		Assert.True(Shown("ObjectiveOpenButton"));
+		Assert.True(Play.Showing("TapToPlay"));
+		Assert.True(Play.Showing("ObjectiveOpenButton"));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -237,8 +235,8 @@ public class MissionTests
 		Host.Wait(8);
 		Play.Tap("ObjectiveOpenButton");
 		Assert.False(Host.Tap("rewardButton"));
-		Assert.True(Shown("MissionsPanel"));
-		Assert.False(Shown("ObjectiveOverthrow"));
+		Assert.True(Play.Showing("MissionsPanel"));
+		Assert.False(Play.Showing("ObjectiveOverthrow"));
 		Assert.Equal(5, PlayerPrefs.GetInt("ObjectiveRewad_Overthrow"));
 	}
 
@@ -249,7 +247,7 @@ public class MissionTests
 	/// Waits for the coach's tap button with that tip, and taps it.
 	static void TapTip(string tip)
 	{
-		Assert.True(WaitFor(() => Shown("RegainOnTap"), 10), "no tap button for " + tip);
+		Assert.True(WaitFor(() => Play.Showing("RegainOnTap"), 10), "no tap button for " + tip);
 		Assert.Equal(tip, Tip);
 		Play.Tap("RegainOnTap");
 	}
@@ -274,11 +272,11 @@ public class MissionTests
 		Play.Tap("TapToPlay");
 		TapTip("tutText1");
 		TapTip("tutText2");
-		Assert.True(WaitFor(() => Shown("TapIcon"), 10), "no tap hint after the shot");
+		Assert.True(WaitFor(() => Play.Showing("TapIcon"), 10), "no tap hint after the shot");
 		Host.Wait(0.3f);
 		Host.Touch(540, 960);
 		Host.Wait(0.1f);
-		Assert.False(Shown("TapIcon"));
+		Assert.False(Play.Showing("TapIcon"));
 		Assert.True(WaitFor(() => Stage == 5, 10), "the first win did not move the tutorial on");
 		Assert.Empty(Host.Exceptions);
 	}
@@ -290,12 +288,12 @@ public class MissionTests
 		Host.Wait(8);
 		Play.Tap("TapToPlay");
 		TapTip("tutText6");
-		Assert.True(WaitFor(() => Shown("TapIcon"), 10), "no tap hint after the shot");
+		Assert.True(WaitFor(() => Play.Showing("TapIcon"), 10), "no tap hint after the shot");
 		Host.Wait(0.3f);
 		Host.Touch(540, 960);
-		Assert.True(WaitFor(() => Shown("SwipeIcon"), 10), "no swipe hint");
+		Assert.True(WaitFor(() => Play.Showing("SwipeIcon"), 10), "no swipe hint");
 		Host.Swipe(540, 600, 540, 1400);
-		Assert.False(Shown("SwipeIcon"));
+		Assert.False(Play.Showing("SwipeIcon"));
 		TapTip("tutText7");
 		TapTip("tutText8");
 		Assert.Equal(4, Stage);
@@ -314,8 +312,8 @@ public class MissionTests
 		RunAfterTheHit();
 		Assert.True(WaitFor(() => Play.Screen.Contains("HUD/Score: 1"), 5), "no run");
 		Host.Touch(540, 960);
-		Assert.True(WaitFor(() => Shown("RegainOnTap"), 5), "no power shot tip");
-		Assert.True(Shown("MeterUIAnimation"));
+		Assert.True(WaitFor(() => Play.Showing("RegainOnTap"), 5), "no power shot tip");
+		Assert.True(Play.Showing("MeterUIAnimation"));
 		TapTip("tutText9");
 		TapTip("tutText10");
 		Assert.Equal(1, Stage);
@@ -352,8 +350,8 @@ public class MissionTests
 		Play.Load(Play.TutorialDone, flag + "=1");
 		Assert.True(WaitFor(() => Tip == tip, 10), "no tip");
 		Host.Wait(1);
-		Assert.False(Shown("TapToPlay"));
-		Assert.True(WaitFor(() => Shown("TapToPlay"), 5), "no tap to play after the tip");
+		Assert.False(Play.Showing("TapToPlay"));
+		Assert.True(WaitFor(() => Play.Showing("TapToPlay"), 5), "no tap to play after the tip");
 		Assert.Equal(2, PlayerPrefs.GetInt(flag));
 		Assert.Empty(Host.Exceptions);
 	}
@@ -366,19 +364,19 @@ public class MissionTests
 		Missions(With(Today("SCORE 30 RUNS TODAY", 30, 0, "WIN 2 MATCHES TODAY", 2, 7, "PLAY 3 DOT BALLS TODAY", 3, 17),
 			RefreshIn(1), "scorePerDay=30", "winMatchesPerDay=2", "playDotBallsPerDay=2", "Objective1_Complete=1", "Objective2_Complete=1"));
 		Host.Wait(8);
-		Assert.False(Shown("DeactivateFinger"));
+		Assert.False(Play.Showing("DeactivateFinger"));
 		Play.Tap("TapToPlay");
-		Assert.True(WaitFor(() => Shown("AndroidBackButton_OnPlayButton"), 120), "the match never ended");
+		Assert.True(WaitFor(() => Play.Showing("AndroidBackButton_OnPlayButton"), 120), "the match never ended");
 		Assert.Equal(1, PlayerPrefs.GetInt("Objective_finger"));
 		Play.Tap("AndroidBackButton_OnPlayButton");
-		Assert.True(WaitFor(() => Shown("DeactivateFinger"), 15), "no finger");
+		Assert.True(WaitFor(() => Play.Showing("DeactivateFinger"), 15), "no finger");
 		Assert.Equal("objectiveReward", Tip);
 		float x = GameObject.Find("DeactivateFinger").transform.position.x;
 		Host.Wait(0.2f);
 		Assert.NotEqual(x, GameObject.Find("DeactivateFinger").transform.position.x);
 		Play.Tap("DeactivateFinger");
-		Assert.False(Shown("DeactivateFinger"));
-		Assert.True(Shown("ObjectiveOpenButton"));
+		Assert.False(Play.Showing("DeactivateFinger"));
+		Assert.True(Play.Showing("ObjectiveOpenButton"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Objective_finger"));
 		Assert.Empty(Host.Exceptions);
 	}

@@ -69,6 +69,25 @@ static class Play
 
 	public static string Screen { get { return string.Join("\n", Host.ReadScreen()); } }
 
+	/// The text shown at that path ("Canvas/HUD/Score"), or at a path ending in that name; null when
+	/// nothing shows there.
+	public static string Text(string path)
+	{
+		foreach (string line in Host.ReadScreen())
+		{
+			int colon = line.IndexOf(": ");
+			string at = line.Substring(0, colon);
+			if (at == path || at.EndsWith("/" + path)) return line.Substring(colon + 2);
+		}
+		return null;
+	}
+
+	/// An active object of that name is on the screen.
+	public static bool Showing(string name)
+	{
+		return GameObject.Find(name) != null;
+	}
+
 	public static void Tap(string name)
 	{
 		Assert.True(Host.Tap(name), "no button named " + name + " on the screen");

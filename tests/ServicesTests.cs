@@ -33,24 +33,11 @@ public class ServicesTests
 		File.WriteAllLines(Path.Combine(data, file), lines);
 	}
 
-	/// The text shown at that path, or null when nothing shows there.
-	static string Shown(string path)
-	{
-		foreach (string line in Host.ReadScreen())
-			if (line.StartsWith(path + ": ")) return line.Substring(path.Length + 2);
-		return null;
-	}
-
-	static bool Showing(string name)
-	{
-		return GameObject.Find(name) != null;
-	}
-
 	/// One frame; the coach's "tap to go on" is tapped as soon as it shows.
 	static void Step()
 	{
 		Host.Frame();
-		if (Showing("RegainOnTap")) Play.Tap("RegainOnTap");
+		if (Play.Showing("RegainOnTap")) Play.Tap("RegainOnTap");
 	}
 
 	static void StepUntil(Func<bool> done, float seconds)
@@ -73,9 +60,9 @@ public class ServicesTests
 		}
 		for (int r = 0; r < runs; r++)
 		{
-			string score = Shown("Canvas/HUD/Score");
+			string score = Play.Text("Canvas/HUD/Score");
 			Host.Touch(540, 900);
-			StepUntil(() => Shown("Canvas/HUD/Score") != score, 7);
+			StepUntil(() => Play.Text("Canvas/HUD/Score") != score, 7);
 		}
 	}
 
@@ -85,18 +72,18 @@ public class ServicesTests
 	static bool PerfectRunThenShake()
 	{
 		Run(2);
-		StepUntil(() => Showing("HitSix"), 15);
-		Assert.True(Showing("HitSix"), "the power shot is ready");
-		int before = int.Parse(Shown("Canvas/HUD/Score"));
+		StepUntil(() => Play.Showing("HitSix"), 15);
+		Assert.True(Play.Showing("HitSix"), "the power shot is ready");
+		int before = int.Parse(Play.Text("Canvas/HUD/Score"));
 		StepUntil(() => Play.Where("Ball").z < -1.5f, 5);
 		StepUntil(() => Play.Where("Ball").z > 0f, 5);
 		Host.Shake();
 		Run(0);
-		StepUntil(() => Showing("SixImage"), 5);
-		if (!Showing("SixImage")) return false;
-		Assert.Equal("SIX!", Shown("Canvas/SixImage/SixText"));
-		StepUntil(() => int.Parse(Shown("Canvas/HUD/Score") ?? "0") >= before + 6, 5);
-		Assert.Equal(before + 6, int.Parse(Shown("Canvas/HUD/Score")));
+		StepUntil(() => Play.Showing("SixImage"), 5);
+		if (!Play.Showing("SixImage")) return false;
+		Assert.Equal("SIX!", Play.Text("Canvas/SixImage/SixText"));
+		StepUntil(() => int.Parse(Play.Text("Canvas/HUD/Score") ?? "0") >= before + 6, 5);
+		Assert.Equal(before + 6, int.Parse(Play.Text("Canvas/HUD/Score")));
 		return true;
 	}
 
@@ -104,7 +91,7 @@ public class ServicesTests
 	static void LoseAMatch()
 	{
 		Play.Tap("TapToPlay");
-		StepUntil(() => Showing("AndroidBackButton_OnPlayButton"), 120);
+		StepUntil(() => Play.Showing("AndroidBackButton_OnPlayButton"), 120);
 		Host.Wait(1);
 	}
 
@@ -122,14 +109,14 @@ public class ServicesTests
 		Play.Tap("ToggleLEFT");
 		Assert.False(GameObject.Find("SoundControl").GetComponent<AudioSource>().enabled, "muted");
 		Play.Tap("SettingPlay");
-		Assert.False(Showing("SettingPanel"));
+		Assert.False(Play.Showing("SettingPanel"));
 
 		// The dive button slides in on the right while the batsmen run.
 		Play.Tap("TapToPlay");
 		Run(0);
 		Host.Touch(540, 900);
 		Host.Wait(0.7f);
-		Assert.True(Showing("OnSwipe"), "the dive button shows");
+		Assert.True(Play.Showing("OnSwipe"), "the dive button shows");
 		Assert.Equal(1080 * 0.85f, GameObject.Find("OnSwipe").transform.position.x, 1);
 
 		Play.Reload(data);
@@ -137,9 +124,9 @@ public class ServicesTests
 		Assert.False(GameObject.Find("SoundControl").GetComponent<AudioSource>().enabled, "still muted");
 		Play.Tap("SettingButton");
 		foreach (string shown in new[] { "MuteOff", "ShakeOn", "DiveOn", "ToggleRIGHT", "SettingPlay" })
-			Assert.True(Showing(shown), shown);
+			Assert.True(Play.Showing(shown), shown);
 		foreach (string hidden in new[] { "MuteOn", "ShakeOff", "DiveOff", "ToggleLEFT" })
-			Assert.False(Showing(hidden), hidden);
+			Assert.False(Play.Showing(hidden), hidden);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -176,16 +163,16 @@ public class ServicesTests
 		for (int i = 0; i < 2; i++)
 		{
 			Play.Tap("SettingButton");
-			Assert.True(Showing("SettingPlay"), "the way back from the settings");
+			Assert.True(Play.Showing("SettingPlay"), "the way back from the settings");
 			Play.Tap("CreditButton");
 			Play.Tap("UI_CreditBackButton");
 			Play.Tap("CreditButton");
 			Host.Back();
-			Assert.True(Showing("SettingPlay") && !Showing("CreditPanel"), "back in the settings");
+			Assert.True(Play.Showing("SettingPlay") && !Play.Showing("CreditPanel"), "back in the settings");
 			if (i == 0) Play.Tap("SettingPlay");
 			else Host.Back();
-			Assert.False(Showing("SettingPanel"));
-			Assert.True(Showing("TapToPlay"));
+			Assert.False(Play.Showing("SettingPanel"));
+			Assert.True(Play.Showing("TapToPlay"));
 		}
 		Host.Back();
 		Assert.Contains("moveTaskToBack", Printed);
@@ -197,16 +184,16 @@ public class ServicesTests
 		for (int i = 0; i < 2; i++)
 		{
 			Play.Tap("GameOverSettingButton");
-			Assert.True(Showing("BackButton"), "the way back from the settings");
+			Assert.True(Play.Showing("BackButton"), "the way back from the settings");
 			Play.Tap("CreditButton");
 			Play.Tap("OverUI_CreditBackButton");
 			Play.Tap("CreditButton");
 			Host.Back();
-			Assert.True(Showing("BackButton") && !Showing("CreditPanel"), "back in the settings");
+			Assert.True(Play.Showing("BackButton") && !Play.Showing("CreditPanel"), "back in the settings");
 			if (i == 0) Play.Tap("BackButton");
 			else Host.Back();
-			Assert.False(Showing("SettingPanel"));
-			Assert.True(Showing("AndroidBackButton_OnPlayButton"), "the game-over menu");
+			Assert.False(Play.Showing("SettingPanel"));
+			Assert.True(Play.Showing("AndroidBackButton_OnPlayButton"), "the game-over menu");
 		}
 		Assert.Empty(Host.Exceptions);
 	}
@@ -219,14 +206,14 @@ public class ServicesTests
 		Host.Wait(8);
 		Play.Tap("SettingButton");
 		Play.Tap("ResetButton");
-		Assert.False(Showing("SettingPanel"));
+		Assert.False(Play.Showing("SettingPanel"));
 		Assert.Equal(3, PlayerPrefs.GetInt("CurrentTutorialState")); // FirstTime
 		// The settings open again with their way back.
 		Play.Tap("SettingButton");
 		Play.Tap("SettingPlay");
 		Play.Tap("TapToPlay");
-		for (int f = 0; f < 600 && !Showing("RegainOnTap"); f++) Host.Frame();
-		Assert.True(Showing("Siddhu") && Showing("RegainOnTap"), "the coach stops the first ball");
+		for (int f = 0; f < 600 && !Play.Showing("RegainOnTap"); f++) Host.Frame();
+		Assert.True(Play.Showing("Siddhu") && Play.Showing("RegainOnTap"), "the coach stops the first ball");
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -238,21 +225,21 @@ public class ServicesTests
 		Host.Wait(8);
 		Play.Tap("SettingButton");
 		Play.Tap("CreditButton");
-		Assert.False(Showing("SettingPanel"));
-		Assert.True(Showing("CreditPanel"));
+		Assert.False(Play.Showing("SettingPanel"));
+		Assert.True(Play.Showing("CreditPanel"));
 		Play.Tap("OpenTwitter");
 		Assert.Contains("[device] open http://twitter.com/", Printed);
-		Assert.Equal("VERSION 1.0", Shown("Canvas/CreditPanel/Version"));
+		Assert.Equal("VERSION 1.0", Play.Text("Canvas/CreditPanel/Version"));
 		Play.Tap("VersionButton");
-		Assert.Equal("CODE VERSION 10", Shown("Canvas/CreditPanel/CodeVersion"));
+		Assert.Equal("CODE VERSION 10", Play.Text("Canvas/CreditPanel/CodeVersion"));
 		Play.Tap("VersionButton");
-		Assert.Equal("STORE VERSION 1.0", Shown("Canvas/CreditPanel/StoreVersion"));
+		Assert.Equal("STORE VERSION 1.0", Play.Text("Canvas/CreditPanel/StoreVersion"));
 		Play.Tap("VersionButton");
-		Assert.Equal("VERSION 1.0", Shown("Canvas/CreditPanel/Version"));
-		Assert.Null(Shown("Canvas/CreditPanel/StoreVersion"));
+		Assert.Equal("VERSION 1.0", Play.Text("Canvas/CreditPanel/Version"));
+		Assert.Null(Play.Text("Canvas/CreditPanel/StoreVersion"));
 		Play.Tap("UI_CreditBackButton");
-		Assert.False(Showing("CreditPanel"));
-		Assert.True(Showing("SettingPlay"));
+		Assert.False(Play.Showing("CreditPanel"));
+		Assert.True(Play.Showing("SettingPlay"));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -263,12 +250,12 @@ public class ServicesTests
 		Load(Play.TutorialDone, "ratekro=3", "GlobalRate=1");
 		Host.Wait(8);
 		LoseAMatch();
-		Assert.StartsWith("DO YOU LIKE ", Shown("Canvas/GameOver/FeedBack/FeedBackText"));
+		Assert.StartsWith("DO YOU LIKE ", Play.Text("Canvas/GameOver/FeedBack/FeedBackText"));
 		Play.Tap("FeedBackYes");
-		Assert.Equal("WOULD YOU LIKE TO RATE US?", Shown("Canvas/GameOver/FeedBack/FeedBackText"));
+		Assert.Equal("WOULD YOU LIKE TO RATE US?", Play.Text("Canvas/GameOver/FeedBack/FeedBackText"));
 		Play.Tap("FeedBackYes");
 		Assert.Contains("[device] open market://details?id=", Printed);
-		Assert.False(Showing("FeedBack"));
+		Assert.False(Play.Showing("FeedBack"));
 		Assert.Equal(0, PlayerPrefs.GetInt("GlobalRate"));
 
 		Play.Tap("GameOverSettingButton");
@@ -289,10 +276,10 @@ public class ServicesTests
 		Load((Play.TutorialDone + " " + prefs).Split(' '));
 		Host.Wait(8);
 		LoseAMatch();
-		Assert.Equal(prompt, Showing("FeedBack"));
+		Assert.Equal(prompt, Play.Showing("FeedBack"));
 		if (!prompt) return;
 		Play.Tap("FeedBackNo");
-		Assert.Equal("WOULD YOU LIKE TO GIVE US FEEDBACK?", Shown("Canvas/GameOver/FeedBack/FeedBackText"));
+		Assert.Equal("WOULD YOU LIKE TO GIVE US FEEDBACK?", Play.Text("Canvas/GameOver/FeedBack/FeedBackText"));
 		Play.Tap("FeedBackYes");
 		Assert.Contains("[device] open mailto:support@", Printed);
 		Assert.Equal(0, PlayerPrefs.GetInt("GlobalRate"));
@@ -307,14 +294,14 @@ public class ServicesTests
 		Play.Reload(data);
 		Host.Wait(8);
 		LoseAMatch();
-		Assert.Equal("GREAT SCORE", Shown("Canvas/GameOver/SharePanel/UpText"));
+		Assert.Equal("GREAT SCORE", Play.Text("Canvas/GameOver/SharePanel/UpText"));
 		Play.Tap("UI_GameOverShare");
 		Assert.Contains("I just scored 0 in ", Printed);
 		Play.Tap("ShareCloseButton");
-		Assert.False(Showing("SharePanel"));
+		Assert.False(Play.Showing("SharePanel"));
 
 		Play.Tap("CoinButton");
-		StepUntil(() => Showing("UI_GiftShare"), 10);
+		StepUntil(() => Play.Showing("UI_GiftShare"), 10);
 		Play.Tap("UI_GiftShare");
 		Assert.Contains("I just won an amazing prize in ", Printed);
 		Assert.Empty(Host.Exceptions);
@@ -328,14 +315,14 @@ public class ServicesTests
 		Host.Wait(8);
 		LoseAMatch();
 		Play.Tap("ToggleScreenShot");
-		Assert.True(Showing("ScreenShot"));
+		Assert.True(Play.Showing("ScreenShot"));
 		Assert.NotNull(GameObject.Find("ScreenShot").GetComponent<Image>().sprite);
-		Assert.False(Showing("Frame"), "the frame only shows while capturing");
+		Assert.False(Play.Showing("Frame"), "the frame only shows while capturing");
 		Host.Wait(1.9f);
-		Assert.True(Showing("ScreenShot"));
+		Assert.True(Play.Showing("ScreenShot"));
 		Host.Wait(0.2f);
-		Assert.False(Showing("ScreenShot"));
-		Assert.True(Showing("AndroidBackButton_OnPlayButton"));
+		Assert.False(Play.Showing("ScreenShot"));
+		Assert.True(Play.Showing("AndroidBackButton_OnPlayButton"));
 	}
 
 	// J37
@@ -353,14 +340,14 @@ public class ServicesTests
 		// Won with a six (7 to get): the score and a streak of one are posted.
 		Play.Tap("TapToPlay");
 		Assert.True(PerfectRunThenShake());
-		StepUntil(() => Shown("Canvas/Level/YouWon") != null, 10);
+		StepUntil(() => Play.Text("Canvas/Level/YouWon") != null, 10);
 		Host.Wait(3);
 		Assert.Contains("[play] score 8 posted to " + Board + ": new best", Printed);
 		Assert.Contains("[play] score 1 posted to " + StreakBoard + ": first score", Printed);
 
 		// The next match starts by itself; the bottom panel rises with the rival as the bowler runs in.
 		StepUntil(() => Play.Where("Bowlerr").z > -6f && GameObject.Find("BottomPanel").transform.position.y > -1f, 15);
-		Assert.Equal("NEXT: BOB  25", Shown("Canvas/HUD/BottomPanel/SocialName"));
+		Assert.Equal("NEXT: BOB  25", Play.Text("Canvas/HUD/BottomPanel/SocialName"));
 		Assert.True(GameObject.Find("SocialName").transform.position.y > 0, "the rival is on the screen");
 		Assert.Empty(Host.Exceptions);
 	}
@@ -377,7 +364,7 @@ public class ServicesTests
 		Play.Tap("ObjectiveOpenButton");
 		Play.Tap("rewardButton");
 		Host.Wait(3.5f);
-		Assert.Equal("NOTIFY YOU WHEN NEW MISSIONS ARRIVE?", Shown("Canvas/ObjectiveSixes/AskNotification/AskText"));
+		Assert.Equal("NOTIFY YOU WHEN NEW MISSIONS ARRIVE?", Play.Text("Canvas/ObjectiveSixes/AskNotification/AskText"));
 		Play.Tap("YesButton");
 		Play.Tap("SixesObjectiveBackButton");
 
@@ -417,7 +404,7 @@ public class ServicesTests
 		Load(Play.TutorialDone);
 		Assert.Contains("ticker.txt: no network", Printed);
 		Host.Wait(8);
-		string tips = Shown("Canvas/Level/Ticker");
+		string tips = Play.Text("Canvas/Level/Ticker");
 		Assert.StartsWith("PERFECT RUNS GIVE YOU A SPEED BOOST ON THE NEXT RUN\t\tEARN POWER SHOTS", tips);
 		Assert.EndsWith("EACH DIVE CONSUMES ONE DIVE TOKEN", tips);
 	}

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text.RegularExpressions;
 using Soomla.Store;
 using UnityEngine;
 using Xunit;
@@ -51,12 +50,6 @@ public class StoreTests
 	static int Dives { get { return StoreInventory.GetItemBalance("dive_id"); } }
 
 	/// The text after "path: " on the screen, or null.
-	static string Text(string path)
-	{
-		Match m = Regex.Match(Play.Screen, "(^|\n)[^\n]*" + Regex.Escape(path) + ": ([^\n]*)");
-		return m.Success ? m.Groups[2].Value : null;
-	}
-
 	/// A gift time as the game saves it: the local time in the culture's format.
 	static string GiftIn(int minutes)
 	{
@@ -80,15 +73,15 @@ public class StoreTests
 		Install(None);
 		Play.Tap("StoreButton");
 		Host.Wait(1);
-		Assert.Equal("REMOVE ADS", Text("StoreTeamName"));
-		Assert.Equal("DIVES x3", Text("StoreDiveName"));
+		Assert.Equal("REMOVE ADS", Play.Text("StoreTeamName"));
+		Assert.Equal("DIVES x3", Play.Text("StoreDiveName"));
 		Host.Swipe(540, TeamRow, 440, TeamRow);
 		Host.Wait(0.5f);
-		Assert.Equal("PUNJAB", Text("StoreTeamName"));
-		Assert.Equal("$0.99", Text("StoreTeamPrice"));
+		Assert.Equal("PUNJAB", Play.Text("StoreTeamName"));
+		Assert.Equal("$0.99", Play.Text("StoreTeamPrice"));
 		Host.Swipe(540, DiveRow, 340, DiveRow);
 		Host.Wait(0.5f);
-		Assert.Equal("DIVES x8", Text("StoreDiveName"));
+		Assert.Equal("DIVES x8", Play.Text("StoreDiveName"));
 		Play.Tap("StoreBackButton");
 		Assert.DoesNotContain("ScrollPanel", Play.Screen);
 		Assert.Contains("GET READY", Play.Screen);
@@ -103,11 +96,11 @@ public class StoreTests
 		Host.Wait(1);
 		Host.Swipe(540, TeamRow, 440, TeamRow);
 		Host.Wait(0.5f);
-		Assert.Equal("PUNJAB", Text("StoreTeamName"));
-		Assert.Null(Text("StoreTeamPrice"));
+		Assert.Equal("PUNJAB", Play.Text("StoreTeamName"));
+		Assert.Null(Play.Text("StoreTeamPrice"));
 		Play.Tap("BuyOrChooseCurrentTeam");
 		Assert.DoesNotContain("ScrollPanel", Play.Screen);
-		Assert.StartsWith("PUN VS ", Text("MatchLabel"));
+		Assert.StartsWith("PUN VS ", Play.Text("MatchLabel"));
 		Assert.Equal(TeamID.KXIP, TeamHandler.instance.GetStoredBatsmen());
 		Assert.Empty(Host.Exceptions);
 	}
@@ -119,14 +112,14 @@ public class StoreTests
 		Play.Tap("StoreButton");
 		Host.Wait(1);
 		Play.Tap("BuyOrChooseCurrentTeam");
-		Assert.Equal("CANNOT CONNECT, TRY LATER", Text("LoadingText"));
+		Assert.Equal("CANNOT CONNECT, TRY LATER", Play.Text("LoadingText"));
 		Host.Wait(2.5f);
-		Assert.Null(Text("LoadingText"));
+		Assert.Null(Play.Text("LoadingText"));
 		Play.Tap("DiveBuyOrChooseCurrentTeam");
 		Host.Wait(1);
 		Assert.Equal(0, StoreInventory.GetItemBalance("remove_ads"));
 		Assert.Equal(0, Dives);
-		Assert.Equal("REMOVE ADS", Text("StoreTeamName"));
+		Assert.Equal("REMOVE ADS", Play.Text("StoreTeamName"));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -140,11 +133,11 @@ public class StoreTests
 		Play.Tap("StoreButton");
 		Host.Wait(1);
 		Play.Tap("RestorePurchases");
-		Assert.Equal("CONNECTING..", Text("LoadingText"));
+		Assert.Equal("CONNECTING..", Play.Text("LoadingText"));
 		Host.Wait(0.1f);
-		Assert.Equal(result, Text("LoadingText"));
+		Assert.Equal(result, Play.Text("LoadingText"));
 		Host.Wait(2.5f);
-		Assert.Null(Text("LoadingText"));
+		Assert.Null(Play.Text("LoadingText"));
 	}
 
 	[Fact]
@@ -153,22 +146,22 @@ public class StoreTests
 		// The sixth session: every second loss may bring the promo.
 		Install(None, "SessionCount=6");
 		LoseAMatch();
-		Assert.Null(Text("StorePushName"));
+		Assert.Null(Play.Text("StorePushName"));
 		PlayAgain();
 		LoseAMatch();
-		Assert.Equal("TRY THE NEXT GAME WITH", Text("StorePushUpText"));
-		string team = Text("StorePushName");
+		Assert.Equal("TRY THE NEXT GAME WITH", Play.Text("StorePushUpText"));
+		string team = Play.Text("StorePushName");
 		Play.Tap("PlayPickClicked");
 		Assert.Equal(team, TeamHandler.instance.GetTeamName(TeamHandler.instance.GetStoredBatsmen()));
 		PlayAgain();
 		LoseAMatch();
-		Assert.StartsWith("BUY THIS TEAM NOW AND GET BONUS", Text("StorePushUpText"));
-		Assert.Equal(team, Text("StorePushName"));
-		Assert.Equal("$0.99", Text("StorePushPriceText"));
+		Assert.StartsWith("BUY THIS TEAM NOW AND GET BONUS", Play.Text("StorePushUpText"));
+		Assert.Equal(team, Play.Text("StorePushName"));
+		Assert.Equal("$0.99", Play.Text("StorePushPriceText"));
 		Play.Tap("PlayPickClicked");
-		Assert.Equal("CANNOT CONNECT, TRY LATER", Text("LoadingText"));
+		Assert.Equal("CANNOT CONNECT, TRY LATER", Play.Text("LoadingText"));
 		Play.Tap("Closebutton");
-		Assert.Null(Text("StorePushName"));
+		Assert.Null(Play.Text("StorePushName"));
 		Assert.Equal(TeamID.DEF, TeamHandler.instance.GetStoredBatsmen());
 		Assert.Equal(0, Coins);
 		Assert.Empty(Host.Exceptions);
@@ -179,21 +172,21 @@ public class StoreTests
 	{
 		Install(new[] { "gold_coin=10" }, GiftIn(-5), "mini=4", "FirstMoM=1");
 		LoseAMatch();
-		Assert.Equal("WIN PRIZE", Text("PrizeTimer"));
+		Assert.Equal("WIN PRIZE", Play.Text("PrizeTimer"));
 		Play.Tap("PrizeButton");
 		Host.Wait(2);
 		Assert.Contains("TAP TO OPEN", Play.Screen);
 		Play.Tap("TakeGiftButton");
 		Host.Wait(6);
-		int paid = int.Parse(Text("CoinGiftText"));
+		int paid = int.Parse(Play.Text("CoinGiftText"));
 		Assert.InRange(paid, 40, 200);
 		Assert.Equal(10 + paid, Coins);
-		Assert.Equal("NEXT GIFT IN 00:06", Text("NextGiftText"));
+		Assert.Equal("NEXT GIFT IN 00:06", Play.Text("NextGiftText"));
 		Play.Tap("PlayGiftButton");
 		Assert.Contains("PrizeTimer: PRIZE\n00:06", Play.Screen);
 		// Not due again: the prize button tells how long to wait and the gift stays shut.
 		Play.Tap("PrizeButton");
-		Assert.Equal("NEXT PRIZE IN 00:06", Text("UpDownText"));
+		Assert.Equal("NEXT PRIZE IN 00:06", Play.Text("UpDownText"));
 		Host.Wait(3);
 		Assert.DoesNotContain("TAP TO OPEN", Play.Screen);
 		Assert.Equal(10 + paid, Coins);
@@ -208,18 +201,18 @@ public class StoreTests
 		TakeTheGift();
 		Assert.Equal(100, Coins);
 		Play.Tap("GiftPrizeButton");
-		Assert.Equal("GET READY FOR A NEW TEAM!", Text("RandomText"));
+		Assert.Equal("GET READY FOR A NEW TEAM!", Play.Text("RandomText"));
 		Play.Tap("TossButton");
 		Host.Wait(4);
-		Assert.Equal("NEW ITEM", Text("ItemText"));
+		Assert.Equal("NEW ITEM", Play.Text("ItemText"));
 		Assert.Equal(100, Coins);
 		Play.Tap("TeamGiftCoinButton");
 		Assert.Equal(0, Coins);
 		Host.Wait(4);
-		Assert.Equal(Text("TeamNameText"), TeamHandler.instance.GetTeamName(TeamHandler.instance.GetStoredBatsmen()));
+		Assert.Equal(Play.Text("TeamNameText"), TeamHandler.instance.GetTeamName(TeamHandler.instance.GetStoredBatsmen()));
 		Assert.False(Host.Tap("TeamGiftCoinButton"), "no toss again without 100 coins");
 		Host.Back();
-		Assert.Null(Text("TeamNameText"));
+		Assert.Null(Play.Text("TeamNameText"));
 		Assert.DoesNotContain("NEXT GIFT IN", Play.Screen);
 		Assert.Contains("GameOverMenu/PrizeButton/PrizeTimer", Play.Screen);
 		Assert.Empty(Host.Exceptions);
@@ -233,18 +226,18 @@ public class StoreTests
 		TakeTheGift();
 		Play.Tap("RotateCoinSetState1");
 		Host.Wait(1);
-		Assert.Equal("HEADS", Text("Heads"));
-		Assert.Equal("TAILS", Text("Tails"));
+		Assert.Equal("HEADS", Play.Text("Heads"));
+		Assert.Equal("TAILS", Play.Text("Tails"));
 		Play.Tap("RotateCoinSetState2");
 		Assert.Equal(0, Coins);
 		Host.Wait(6);
 		// The first toss is heads: a team.
-		Assert.Equal("NEW ITEM", Text("TryOrNew"));
+		Assert.Equal("NEW ITEM", Play.Text("TryOrNew"));
 		TeamID won = TeamHandler.instance.GetStoredBatsmen();
 		Assert.Equal(1, StoreInventory.GetItemBalance(STI.GetTeamID(won)));
 		Assert.NotEqual(TeamID.DEF, won);
 		Play.Tap("RotateCoinClose");
-		Assert.Null(Text("TryOrNew"));
+		Assert.Null(Play.Text("TryOrNew"));
 		Assert.Contains("GameOverMenu/PrizeButton/PrizeTimer", Play.Screen);
 		Assert.Empty(Host.Exceptions);
 	}
@@ -256,11 +249,11 @@ public class StoreTests
 		LoseAMatch();
 		Play.Tap("ShowIncentivisedVideoAdd");
 		Assert.Equal(50, Coins);
-		Assert.Equal("+20 COINS", Text("AdNumCoin"));
-		Assert.Equal("50", Text("CoinNumber"));
+		Assert.Equal("+20 COINS", Play.Text("AdNumCoin"));
+		Assert.Equal("50", Play.Text("CoinNumber"));
 		Assert.DoesNotContain("GameOverMenu", Play.Screen);
 		Host.Wait(4.5f);
-		Assert.Null(Text("AdNumCoin"));
+		Assert.Null(Play.Text("AdNumCoin"));
 		Assert.Contains("GameOverMenu", Play.Screen);
 		Assert.Empty(Host.Exceptions);
 	}
@@ -294,18 +287,18 @@ public class StoreTests
 		Install(new[] { "gold_coin=30" }, GiftIn(30), "mini=31");
 		LoseAMatch();
 		Play.Tap("Vide");
-		Assert.Equal("PLEASE TRY AGAIN LATER", Text("UpDownText"));
+		Assert.Equal("PLEASE TRY AGAIN LATER", Play.Text("UpDownText"));
 		Play.Tap("Team");
-		Assert.Equal("70 COINS TO GO", Text("UpDownText"));
+		Assert.Equal("70 COINS TO GO", Play.Text("UpDownText"));
 		Play.Tap("PrizeButton");
-		Assert.Equal("NEXT PRIZE IN 00:29", Text("UpDownText"));
+		Assert.Equal("NEXT PRIZE IN 00:29", Play.Text("UpDownText"));
 		// A toss needs 100 coins: with 30 the menu says how many more, and nothing is taken or given.
 		Host.Wait(2);
 		Play.Tap("CoinButton");
-		Assert.Equal("70 COINS TO GO", Text("UpDownText"));
+		Assert.Equal("70 COINS TO GO", Play.Text("UpDownText"));
 		Host.Wait(5);
 		Assert.Equal(30, Coins);
-		Assert.Null(Text("TeamNameText"));
+		Assert.Null(Play.Text("TeamNameText"));
 		Assert.Equal(TeamID.DEF, TeamHandler.instance.GetStoredBatsmen());
 		Assert.Empty(Host.Exceptions);
 	}
@@ -314,13 +307,13 @@ public class StoreTests
 	public void J30_TheCountersShowTheBalancesAndBounceWhenTheyChange()
 	{
 		Install(new[] { "gold_coin=30", "dive_id=2" });
-		Assert.Equal("30", Text("CoinNumber"));
-		Assert.Equal("2", Text("DiveNumber"));
+		Assert.Equal("30", Play.Text("CoinNumber"));
+		Assert.Equal("2", Play.Text("DiveNumber"));
 		Play.Tap("StoreButton");
 		Host.Wait(1);
 		SoomlaStore.MarketAnswersPaid = true;
 		Play.Tap("DiveBuyOrChooseCurrentTeam");
-		Assert.Equal("5", Text("DiveNumber"));
+		Assert.Equal("5", Play.Text("DiveNumber"));
 		Host.Wait(0.15f);
 		Transform dive = GameObject.Find("DiveIcon").transform;
 		Assert.True(dive.localScale.x < 0.9f, "the dive counter bounces");
@@ -346,11 +339,11 @@ public class StoreTests
 		SoomlaStore.MarketAnswersPaid = true;
 		Play.Tap("BuyOrChooseCurrentTeam");
 		Assert.Equal(1, StoreInventory.GetItemBalance("team_ipl_punjab"));
-		Assert.Equal("NEW TEAM UNLOCKED!", Text("StoreItemText"));
-		Assert.Equal("PUNJAB", Text("StoreItemTeamName"));
+		Assert.Equal("NEW TEAM UNLOCKED!", Play.Text("StoreItemText"));
+		Assert.Equal("PUNJAB", Play.Text("StoreItemTeamName"));
 		Play.Tap("StoreItemBack");
 		Host.Wait(0.5f);
-		Assert.Null(Text("StoreTeamPrice"));
+		Assert.Null(Play.Text("StoreTeamPrice"));
 		// Remove ads: owned, and the ads stop.
 		Host.Swipe(540, TeamRow, 640, TeamRow);
 		Host.Wait(0.5f);
@@ -396,7 +389,7 @@ public class StoreTests
 			toss = "RotateCoinSetState3";
 			Host.Wait(7);
 			Assert.Equal(coins - 100, Coins);
-			string prize = Text("TossPrizeName");
+			string prize = Play.Text("TossPrizeName");
 			Assert.Equal(0, StoreInventory.GetItemBalance("remove_ads"));
 			if (prize == null || !prize.Contains("DIVE")) continue;
 			int named = int.Parse(prize.Split(' ')[0]);
@@ -419,7 +412,7 @@ public class StoreTests
 		{
 			promo.SetActive(true);
 			Host.Frame();
-			string team = Text("StorePushName");
+			string team = Play.Text("StorePushName");
 			Assert.True(team == null || team == "PUNJAB", "offered " + team);
 			if (team != null)
 			{

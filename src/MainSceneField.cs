@@ -275,7 +275,9 @@ public static partial class MainScene
 		Obj("BatsmanBody", look.transform).AddComponent<SpriteRenderer>();
 		Obj("BatsmanShadow", look.transform);
 		g.AddComponent<BatsmanAnimation>();
-		g.AddComponent<BatsmanMovement>().maxSpeed = 3.5f;
+		// As fast as a dive (speed 2 + diveSpeed 3): SetSpeed caps from the speed before it, so a lower
+		// cap would slow the second batsman's dive and part the pair's ends.
+		g.AddComponent<BatsmanMovement>().maxSpeed = 5;
 		g.AddComponent<BatsmanInput>();
 		Batsman b = g.AddComponent<Batsman>();
 		b.strikerEnd = striker;

@@ -265,6 +265,7 @@ public class MatchTests
 		else Swipe();
 		Host.Wait(0.4f);
 		Assert.True(Z("Batsman1") < -1.5f, "the dive carried him to the crease");
+		Assert.True(Z("Batsman2") > 1.5f, "and his partner, as fast, to the other");
 		Until(() => StoreInventory.GetItemBalance("dive_id") == 1, 3, "a dive spent");
 		Assert.Equal("1", Play.Text("Canvas/CD/DiveIcon/DiveNumber"));
 		Assert.Empty(Host.Exceptions);

@@ -314,12 +314,18 @@ public static partial class MainScene
 		umpire.ThirdUmpireDRS = d.gameObject;
 		DRSControl drs = d.gameObject.AddComponent<DRSControl>();
 		Label(d, "DRSText", "REVIEW THE DECISION?", 0.5f, 0.65f);
-		drs.CoinObject = Click(d, "DRSCoinButton", umpire.DRSCoinButton, 0.35f, 0.5f).gameObject;
+		// As on the game-over menu: the review for coins from 100 coins, with fewer the hint; the video's
+		// hint lies beneath its button.
+		drs.CoinObject = Click(d, "DRSCoinButton", () => { if (Soomla.Store.StoreInventory.GetItemBalance("gold_coin") >= 100) umpire.DRSCoinButton(); else drs.CoinButton(); }, 0.35f, 0.5f).gameObject;
 		Label(drs.CoinObject.transform, "DRSCoinText", "100 COINS", 0.35f, 0.5f);
+		Click(d, "AdButton", drs.AdButton, 0.65f, 0.5f);
 		drsVideo = Click(d, "DRSShowIncentivisedVideoAdd", null, 0.65f, 0.5f);
 		drs.AdObject = drsVideo.gameObject;
 		Label(drs.AdObject.transform, "DRSVideoText", "WATCH A VIDEO", 0.65f, 0.5f);
 		Click(d, "DRSCloseButton", drs.CloseButton, 0.85f, 0.7f);
+		drs.UpDownTextPanel = Picture(d, "UpDownTextPanel", "UpDown", 0.5f, 0f).gameObject;
+		drs.UpdownText = Label(drs.UpDownTextPanel.transform, "UpdownText", "", 0.5f, 0f);
+		drs.UpDownTextPanel.SetActive(false);
 		d.gameObject.SetActive(false);
 	}
 

@@ -357,11 +357,12 @@ public class MatchTests
 	[InlineData("DRSCoinButton")]
 	[InlineData("DRSShowIncentivisedVideoAdd")]
 	[InlineData("back")]
+	[InlineData("too few coins")]
 	public void AfterTwoWinsAnOutCanBeReviewedForCoinsOrAVideoOrLeftWithTheBackKey(string review)
 	{
 		// An install that has lost a game before (DRS is offered from the next game on).
 		Load("ObjectiveRewad_Sixes=1", "DrsCount=1");
-		StoreInventory.GiveItem("gold_coin", 100);
+		if (review != "too few coins") StoreInventory.GiveItem("gold_coin", 100);
 		StartMatch();
 		WinMatch();
 		WinMatch();
@@ -373,6 +374,16 @@ public class MatchTests
 			Host.Back();
 			Until(() => Shows("YOU LOSE"), 10, "the game over");
 			Assert.False(Shows("REVIEW THE DECISION?"));
+			return;
+		}
+		if (review == "too few coins")
+		{
+			Play.Tap("DRSCoinButton");
+			Assert.Equal(100 - coins + " COINS TO GO", Play.Text("DRSPanel/UpDownTextPanel/UpdownText"));
+			Assert.Equal(coins, StoreInventory.GetItemBalance("gold_coin"));
+			Assert.True(Shows("REVIEW THE DECISION?"));
+			Play.Tap("DRSCloseButton");
+			Until(() => Shows("YOU LOSE"), 10, "the game over");
 			return;
 		}
 		Play.Tap(review);

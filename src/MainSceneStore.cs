@@ -171,14 +171,12 @@ public static partial class MainScene
 		c.GiftPlayButton = Click(g, "PlayGiftButton", gui.PlayGiftButton, 0.35f, 0.15f).gameObject;
 		// After the coins, the free prize toss (FreeTeamGift), and heads or tails for the coins just won (the
 		// tutorial makes the first toss heads). Each closes the gift as it opens, so that leaving the toss goes
-		// back to the game-over menu.
+		// back to the game-over menu. Heads or tails costs 100 coins (RotateCoin.SecState takes them): with fewer
+		// its tap does nothing, as the game-over menu offers the toss only from 100.
 		Button prize = Click(g, "GiftPrizeButton", gui.BackGiftButton, 0.65f, 0.15f);
 		prize.onClick.AddPersistentListener(gui.PrizeButton);
 		c.GiftPlayButton2 = prize.gameObject;
-		Button toss = Click(c.NextGift.transform, "RotateCoinSetState1", gui.BackGiftButton, 1.5f, 0.22f);
-		toss.onClick.AddPersistentListener(() => gui.PanelToggle(true));
-		toss.onClick.AddPersistentListener(() => gui.SwitchCD(2));
-		toss.onClick.AddPersistentListener(() => coin.SetState(1));
+		Click(c.NextGift.transform, "RotateCoinSetState1", () => { if (Soomla.Store.StoreInventory.GetItemBalance("gold_coin") < 100) return; gui.BackGiftButton(); gui.PanelToggle(true); gui.SwitchCD(2); coin.SetState(1); }, 1.5f, 0.22f);
 		c.GetGiftButton.SetActive(false);
 		c.GetGiftButton2.SetActive(false);
 		g.gameObject.SetActive(false);

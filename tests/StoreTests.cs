@@ -224,6 +224,13 @@ public class StoreTests
 		Install(None);
 		LoseAMatch();
 		TakeTheGift();
+		// A toss costs 100: with fewer it does not start.
+		StoreInventory.TakeItem("gold_coin", 1);
+		Play.Tap("RotateCoinSetState1");
+		Host.Wait(1);
+		Assert.Null(Play.Text("Heads"));
+		Assert.Equal(99, Coins);
+		StoreInventory.GiveItem("gold_coin", 1);
 		Play.Tap("RotateCoinSetState1");
 		Host.Wait(1);
 		Assert.Equal("HEADS", Play.Text("Heads"));

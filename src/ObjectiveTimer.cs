@@ -34,27 +34,27 @@ public class ObjectiveTimer : MonoBehaviour
             {
                 TimeSpan difference = nextDay - DateTime.Now;
                 string timerText = string.Empty;
-                if (difference.Hours <= 0 && difference.Minutes <= 0)
+                if ((int)difference.TotalHours <= 0 && difference.Minutes <= 0)
                 {
                     // Under a minute left still shows 00:01, never 00:00.
                     timerText = "00:01";
                 }
-                else if (difference.Hours < 10 && difference.Minutes < 10)
+                else if ((int)difference.TotalHours < 10 && difference.Minutes < 10)
                 {
                     // e.g. 3 h 5 min shows "03:05".
-                    timerText = "0" + difference.Hours + ":0" + difference.Minutes;
+                    timerText = "0" + (int)difference.TotalHours + ":0" + difference.Minutes;
                     UnityEngine.Debug.Log("here11");
                 }
                 else if (difference.Minutes < 10)
                 {
 
                     // e.g. 12 h 5 min shows "12:05".
-                    timerText = difference.Hours + ":0" + difference.Minutes;
+                    timerText = (int)difference.TotalHours + ":0" + difference.Minutes;
 
                 }
                 else
                 {
-                    timerText = difference.Hours + ":" + difference.Minutes;
+                    timerText = (int)difference.TotalHours + ":" + difference.Minutes;
                     UnityEngine.Debug.Log("here12");
                 }
                 objectiveTimerText.text = "NEW MISSIONS IN : " + timerText;

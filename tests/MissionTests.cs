@@ -160,12 +160,13 @@ public class MissionTests
 	[Fact]
 	public void TheMissionsPanelOpensFromTheMenuAndOnPause()
 	{
-		Missions(With(LevelOne, RefreshIn(1), "scorePerDay=15", "Objective2_Complete=1"));
+		// The next missions more than a day off: the countdown shows all the hours left.
+		Missions(With(LevelOne, "nextDayInString=" + DateTime.Now.AddMinutes(30 * 60 + 20.5), "scorePerDay=15", "Objective2_Complete=1"));
 		Host.Wait(8);
 		Play.Tap("ObjectiveOpenButton");
 		string screen = Play.Screen;
 		Assert.Contains("Body/objective1/text: SCORE 30 RUNS TODAY", screen);
-		Assert.Contains("Body/time: NEW MISSIONS IN : ", screen);
+		Assert.Contains("Body/time: NEW MISSIONS IN : 30:20", screen);
 		Assert.Equal(0.5f, Bar("Body", "objective1"), 3);
 		Assert.Equal("tick", Part("Body", "objective2", "num").GetComponent<Image>().sprite.name);
 		Assert.False(Play.Showing("TapToPlay"));
@@ -176,7 +177,7 @@ public class MissionTests
 		Play.Tap("TogglePause");
 		screen = Play.Screen;
 		Assert.Contains("PausePanel/PauseObjectives/objective3/text: TAKE 5 PERFECT RUNS TODAY", screen);
-		Assert.Contains("PauseObjectives/time: NEW MISSIONS IN : ", screen);
+		Assert.Contains("PauseObjectives/time: NEW MISSIONS IN : 30:20", screen);
 		Assert.Equal(0.5f, Bar("PauseObjectives", "objective1"), 3);
 		Play.Tap("PausePanelTogglePause");
 		Assert.False(Play.Showing("PausePanel"));

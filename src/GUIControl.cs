@@ -157,6 +157,7 @@ public class GUIControl : MonoBehaviour
     {
         if (em)
         {
+            hudControl.StoreHighscore(sc);
             overControl.SetState(1);
             ToggleHUD(false);
             ToggleLevel(false);

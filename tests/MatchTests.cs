@@ -298,14 +298,14 @@ public class MatchTests
 	public void ARunOutEndsTheGameWithItsScoresAndOneFollowUpThenPlayAgain()
 	{
 		// The fourth launch: the game over asks for a rating.
-		Load("ratekro=3");
+		Load("ratekro=3", "highscore=40");
 		string score = null;
 		watch = () => score = Play.Text(Score) ?? score;
 		StartMatch();
 		RunUntil("YOU LOSE");
 		Until(() => Shows("WIN STREAK"), 10, "the scores");
 		Assert.Equal(score, Play.Text("Canvas/GameOver/Runs/ActualScore"));
-		Assert.Equal("TOP 0", Play.Text("Canvas/GameOver/TopScore"));
+		Assert.Equal("TOP 40", Play.Text("Canvas/GameOver/TopScore"));
 		Until(() => Shows("DO YOU LIKE "), 5, "the rate prompt");
 		Play.Tap("FeedBackNo");
 		Until(() => Host.Tap("AndroidBackButton_OnPlayButton"), 10, "play again");
@@ -433,16 +433,24 @@ public class MatchTests
 		Assert.Empty(Host.Exceptions);
 	}
 
-	[Fact]
-	public void TheHighScoreIsKeptAfterAWinAndShownOnGameOverAndAfterARestart()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void TheHighScoreIsKeptAfterAWinOrALossAndShownOnGameOverAndAfterARestart(bool win)
 	{
 		string data = Load("ObjectiveRewad_Sixes=1");
+		string top = null;
+		watch = () => top = Play.Text(Score) ?? top;
 		StartMatch();
-		WinMatch();
-		Until(() => (Play.Text("Canvas/HUD/BottomPanel/SocialName") ?? "").StartsWith("NEW TOP SCORE"), 10, "a new top score");
-		string top = Play.Text("Canvas/HUD/BottomPanel/SocialName").Substring(14);
-		Until(() => Play.Text(Score) == top, 3, "the score with the streak bonus");
+		if (win)
+		{
+			WinMatch();
+			Until(() => (Play.Text("Canvas/HUD/BottomPanel/SocialName") ?? "").StartsWith("NEW TOP SCORE"), 10, "a new top score");
+			string best = Play.Text("Canvas/HUD/BottomPanel/SocialName").Substring(14);
+			Until(() => Play.Text(Score) == best, 3, "the score with the streak bonus");
+		}
 		RunUntil("YOU LOSE");
+		Assert.NotEqual("0", top);
 		Until(() => Play.Text("Canvas/GameOver/TopScore") == "TOP " + top, 10, "the top score on game over");
 		Restarting();
 		Play.Reload(data);

@@ -289,14 +289,19 @@ public class ServicesTests
 	[Fact]
 	public void ShareTheScoreAndAGiftThenCloseTheSharePanel()
 	{
-		string data = Load(Play.TutorialDone, "highscore=150", "oldScore=10");
+		string data = Load(Play.TutorialDone, "highscore=40");
 		Save(data, "SoomlaStore.txt", "gold_coin\t100");
 		Play.Reload(data);
 		Host.Wait(8);
-		LoseAMatch();
-		Assert.Equal("GREAT SCORE", Play.Text("Canvas/GameOver/SharePanel/UpText"));
+		// A game that has reached 70 runs in its earlier matches: a new best over 50.
+		Play.Tap("TapToPlay");
+		GST.instance.UpdateScore(70);
+		StepUntil(() => Play.Showing("AndroidBackButton_OnPlayButton"), 120);
+		Host.Wait(1);
+		Assert.Equal("TOP SCORE", Play.Text("Canvas/GameOver/SharePanel/UpText"));
+		Assert.Equal("70 RUNS!", Play.Text("Canvas/GameOver/SharePanel/DownText"));
 		Play.Tap("UI_GameOverShare");
-		Assert.Contains("I just scored 0 in ", Printed);
+		Assert.Contains("I just scored 70 in ", Printed);
 		Play.Tap("ShareCloseButton");
 		Assert.False(Play.Showing("SharePanel"));
 

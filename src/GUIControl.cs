@@ -357,6 +357,7 @@ public class GUIControl : MonoBehaviour
         TogglePanel(false);
         SwitchCD(-1);
         ToggleGift(true,1);
+        AndroidBackButton.instance.CurrentState = AndroidBackButton.FREE_GIFT;
     }
 
     /// <summary>

@@ -530,8 +530,15 @@ public class MatchTests
 			Host.Back();
 			Assert.False(Shows("SETTINGS"));
 			Assert.NotNull(GameObject.Find("AndroidBackButton_OnPlayButton"));
+			// The gift, unopened: back closes it as its play button does.
+			Play.Tap("PrizeButton");
+			Until(() => Shows("TAP TO OPEN"), 3, "the gift");
+			Host.Back();
+			Assert.False(Play.Showing("Motm"), "the gift closed");
+			Until(() => GameObject.Find("AndroidBackButton_OnPlayButton") != null, 3, "the game-over menu");
 			Host.Back();
 			Until(() => Shows("GET READY"), 12, "the level screen again");
+			Assert.False(Play.Showing("Motm"), "no gift over the level screen");
 			Assert.Equal(2, sentBack());
 		}
 		finally

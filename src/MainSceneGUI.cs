@@ -79,7 +79,7 @@ public static partial class MainScene
 		levelScreen.LeaderButton = leaderButton.gameObject;
 		levelScreen.SettingPlay = Click(t, "SettingButton", gui.SettingButton, 0.1f, 0.07f).gameObject;
 		levelScreen.Ticker = Ui("Ticker", t, 0.5f, 0.04f);
-		// Active at load, so its download starts and its Start runs before it first draws.
+		// Active, so its download starts when the level screen first shows and its Start runs before it draws.
 		levelScreen.Ticker.AddComponent<TickerControl>();
 
 		levelScreen.SignIn = Picture(t, "SignIn", "SignIn", 0.5f, 0.5f).gameObject;
@@ -87,6 +87,8 @@ public static partial class MainScene
 		Click(levelScreen.SignIn.transform, "SignInHere", levelScreen.SignInHere, 0.35f, 0.45f);
 		Click(levelScreen.SignIn.transform, "ResumeSequence", levelScreen.ResumeSequence, 0.65f, 0.45f);
 		levelScreen.SignIn.SetActive(false);
+		// At load the screen is hidden, as LevelGUIControl.switchingOff leaves it; its states show each part.
+		foreach (GameObject o in new[] { levelScreen.YouWon, levelScreen.WinStreaktext, levelScreen.BonusPoint, levelScreen.GetReady, levelScreen.TapButton, t.gameObject }) o.SetActive(false);
 	}
 
 	/// The HUD: score, runs needed and balls left, the bottom panel (top score or rival), pause, the
@@ -98,7 +100,7 @@ public static partial class MainScene
 		gui.Hud = g;
 		hudControl = g.AddComponent<HUDControl>();
 		Transform t = g.transform;
-		hudControl.currentScore = Label(t, "Score", "0", 0.5f, 0.93f);
+		hudControl.currentScore = Label(t, "Score", "", 0.5f, 0.93f);
 		hudControl.UP2 = Ui("UP2", t, 0.5f, 0.85f);
 		hudControl.UpRequiredScore = Label(hudControl.UP2.transform, "RunsNeeded", "", 0.4f, 0.85f);
 		hudControl.UpBallLeft = Label(hudControl.UP2.transform, "BallsLeft", "", 0.6f, 0.85f);
@@ -167,6 +169,8 @@ public static partial class MainScene
 		gameOver.Over2 = Picture(t, "Over2", "Over2", 0.5f, 0.55f).gameObject;
 		gameOver.Streak = Label(t, "Streak", "WIN STREAK", 0.5f, 0.55f).gameObject;
 		gameOver.WinStreak = Ui("WinStreak", gameOver.Streak.transform, 0.65f, 0.55f).AddComponent<TextMesh>();
+		// Active at load for its Awake (the launch count); its parts are hidden until FirstState shows them.
+		foreach (GameObject o in new[] { gameOver.YouLose, gameOver.Over1, gameOver.Score, gameOver.TopScore, gameOver.Over2, gameOver.Streak }) o.SetActive(false);
 
 		Transform share = Picture(t, "SharePanel", "SharePanel").transform;
 		gameOver.ShareScreen = share.gameObject;

@@ -7,6 +7,11 @@ public class LaunchTests
 	public void LaunchShowsTheLevelScreenAfterTheIntro()
 	{
 		Play.Load();
+		// The first frame: no text of the level screen, the HUD's score or game over, and no tap to play.
+		Assert.DoesNotContain("Canvas/Level/", Play.Screen);
+		Assert.DoesNotContain("Canvas/HUD/Score", Play.Screen);
+		Assert.DoesNotContain("Canvas/GameOver/", Play.Screen);
+		Assert.False(Host.Tap("TapToPlay"));
 		Host.Wait(2);
 		Assert.DoesNotContain("GET READY", Play.Screen);
 		Host.Wait(6);

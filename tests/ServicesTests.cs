@@ -407,8 +407,8 @@ public class ServicesTests
 	public void TheTickerShowsTheBuiltInTipsWhenTheDownloadFails()
 	{
 		Load(Play.TutorialDone);
-		Assert.Contains("ticker.txt: no network", Printed);
 		Host.Wait(8);
+		Assert.Contains("ticker.txt: no network", Printed);
 		string tips = Play.Text("Canvas/Level/Ticker");
 		Assert.StartsWith("PERFECT RUNS GIVE YOU A SPEED BOOST ON THE NEXT RUN\t\tEARN POWER SHOTS", tips);
 		Assert.EndsWith("EACH DIVE CONSUMES ONE DIVE TOKEN", tips);

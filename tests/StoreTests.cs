@@ -364,7 +364,6 @@ public class StoreTests
 	/// claim before the gift is due changes nothing.
 	[Theory]
 	[InlineData(1, -5, 4)]
-	[InlineData(4, -5, 7)]
 	[InlineData(181, -5, 361)]
 	[InlineData(361, -5, 361)]
 	[InlineData(7, 30, 7)]

@@ -167,9 +167,9 @@ public class AdControl : MonoBehaviour
     {
     	AdNumCoin.SetActive(false);
     	GST.instance.ReallyShowPanel(true);
-    	// Cancels every pending Invoke on this object, so RemoveCoins does not run if the panel
-    	// has already shown.
-    	CancelInvoke();
+    	// Cancels a second pending showing of the panel; RemoveCoins still turns the coin
+    	// particles off at 6 s.
+    	CancelInvoke("ShowPanelYo");
     }
 
 

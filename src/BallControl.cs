@@ -24,6 +24,8 @@ public class BallControl : MonoBehaviour
     private Sequence tweenControl;
 
     private bool directHit = false;
+
+    private Coroutine toggleTrail;
     // Use this for initialization
     void Start()
     {
@@ -35,13 +37,13 @@ public class BallControl : MonoBehaviour
     {
 
         // Stops the earlier toggle so a delayed show cannot override a later hide.
-        StopCoroutine("ToggleTrail");
+        if (toggleTrail != null) StopCoroutine(toggleTrail);
 
         float time = 0.1f;
         // Hiding happens at once; showing waits 0.1 s.
         if (!em) time = 0;
 
-        StartCoroutine(ToggleTrail(em, time));
+        toggleTrail = StartCoroutine(ToggleTrail(em, time));
     }
 
     public string getStatus()
@@ -148,16 +150,16 @@ public class BallControl : MonoBehaviour
         // that distance over the speed.
         if (bouncesLeft > 0)
         {
-            if (vX > minVelThreshold || vZ > minVelThreshold)
+            if (Mathf.Abs(vX) > minVelThreshold || Mathf.Abs(vZ) > minVelThreshold)
             {
                 Vector3 vFinalPos = currentTarget - ballBody.position;
-                float distanceX = vFinalPos.x < minDistanceX ? vFinalPos.x : minDistanceX;
-                float distanceZ = vFinalPos.z < minDistanceZ ? vFinalPos.z : minDistanceZ;
+                float distanceX = Mathf.Abs(vFinalPos.x) < Mathf.Abs(minDistanceX) ? vFinalPos.x : minDistanceX;
+                float distanceZ = Mathf.Abs(vFinalPos.z) < Mathf.Abs(minDistanceZ) ? vFinalPos.z : minDistanceZ;
 
 
                 float minTime = 0.1f;
 
-                if (vZ < minVelThreshold)
+                if (Mathf.Abs(vZ) < minVelThreshold)
                 {
                     minTime = (distanceX / vX) / 2;
 

@@ -115,25 +115,26 @@ public class Batsman : MonoBehaviour, IBatsman
     movementControl = GetComponent<IMoveable>();
     inputControl = GetComponent<IInputable>();
 
-    // These references are static and looked up only once, by the first batsman to wake, then
-    // reused by the others.
-    if (creaseGlow == null) {
+    // These references are static and looked up by the first batsman to wake in each scene load,
+    // then reused by the others; a component of an unloaded scene compares equal to null as an
+    // Object.
+    if (creaseGlow as Object == null) {
       creaseGlow = GameObject.FindGameObjectWithTag("Crease").GetComponent<IGlowable>();
     }
 
-    if (coinSpawner == null) {
+    if (coinSpawner as Object == null) {
       coinSpawner = GameObject.FindGameObjectWithTag("CoinSpawner").GetComponent<ICoinSpawner>();
     }
 
-    if (keeper == null) {
+    if (keeper as Object == null) {
       keeper = GameObject.FindGameObjectWithTag("Keeper").GetComponent<IWicketKeeper>();
     }
 
-    if (baller == null) {
+    if (baller as Object == null) {
       baller = GameObject.FindGameObjectWithTag("Bowlerr").GetComponent<IBowler>();
     }
 
-    if (hudControl == null) {
+    if (hudControl as Object == null) {
       hudControl = GameObject.FindGameObjectWithTag("HudObject").GetComponent<IHUDControl>();
     }
 

@@ -65,9 +65,9 @@ public class BatsmanAnimation : MonoBehaviour, IAnimatable
   public void SetShadow()
   {
     if (transform.Find("BatsmanObject/BatsmanBody").localScale.x == -1) {
-      transform.Find("BatsmanObject/BatsmanShadow").position = new Vector3(0.09f, 0.1f, 0);
+      transform.Find("BatsmanObject/BatsmanShadow").localPosition = new Vector3(-0.09f, 0.1f, 0);
     } else {
-      transform.Find("BatsmanObject/BatsmanShadow").position = new Vector3(0.09f, 0.1f, 0);
+      transform.Find("BatsmanObject/BatsmanShadow").localPosition = new Vector3(0.09f, 0.1f, 0);
     }
   }
 

@@ -95,8 +95,8 @@ public class BatsmanMovement : MonoBehaviour, IMoveable
 
   public void SetSpeed(float sp)
   {
-    // The cap is checked against the old speed, so one call can still set a value above maxSpeed.
-    if (speed < maxSpeed)
+    // The new speed is capped at maxSpeed.
+    if (sp < maxSpeed)
       speed = sp;
     else
       speed = maxSpeed;

@@ -11,7 +11,7 @@ public class BonusStreak : MonoBehaviour
   {
     // Restores full scale when hidden so the next show starts from normal size.
     transform.localScale = new Vector3(1, 1, 1);
-    GetComponent<Text>().DOFade(255, 0.1f);
+    GetComponent<Text>().DOFade(1, 0.1f);
     seq.Kill();
   }
 }

@@ -435,7 +435,7 @@ public class Bowl : MonoBehaviour {
 							Invoke ("DoThis", 2);
 
 							LevelGenerator.instance.ThirdUmpireOut ();
-						}else if ((a1PosZ < -1.4f && a1PosZ > -1.6f) || (b2.GetPositionZ() < -1.4f && b2.GetPositionZ() > -1.6f) && isRedrawBall) {
+						}else if (((a1PosZ < -1.4f && a1PosZ > -1.6f) || (b2.GetPositionZ() < -1.4f && b2.GetPositionZ() > -1.6f)) && isRedrawBall) {
 							goingToThirdUmpire = true;
 							Invoke ("DoThis", 2);
 
@@ -485,7 +485,7 @@ public class Bowl : MonoBehaviour {
 			return true;
 		}
 
-		if ((a1PosZ < -1.4f && a1PosZ > -1.6f) || (b2.GetPositionZ() < -1.4f && b2.GetPositionZ() > -1.6f) && b1.DidStartRunning() && b2.DidStartRunning()) {
+		if (((a1PosZ < -1.4f && a1PosZ > -1.6f) || (b2.GetPositionZ() < -1.4f && b2.GetPositionZ() > -1.6f)) && b1.DidStartRunning() && b2.DidStartRunning()) {
 			return true;
 		}
 

@@ -47,12 +47,12 @@ public class CoinSpawner : MonoBehaviour, ICoinSpawner
         // power-up.
         if (n >= probabilites.Length)
             return;
-        // StopCoroutine takes a string here, but the coroutines are started from IEnumerator
-        // calls, so these lines do not stop coroutines that are already running.
+        // The coroutines are started by name, so these lines stop one that is still waiting and
+        // the new item replaces it.
         StopCoroutine("PlaceCoin");
         StopCoroutine("PlacePowerUp");
         if (n < 0)
-            StartCoroutine(PlacePowerUp());
+            StartCoroutine("PlacePowerUp");
         else
         {
             float p = probabilites[n];
@@ -64,11 +64,11 @@ public class CoinSpawner : MonoBehaviour, ICoinSpawner
                 // range. Dives never spawn during the tutorial.
                 if (r2 < diveProbs[n] && !TutorialControl.instance.IsTutorial())
                 {
-                    StartCoroutine(PlacePowerUp());
+                    StartCoroutine("PlacePowerUp");
                 }
                 else
                 {
-                    StartCoroutine(PlaceCoin());
+                    StartCoroutine("PlaceCoin");
                 }
             }
         }
@@ -80,6 +80,7 @@ public class CoinSpawner : MonoBehaviour, ICoinSpawner
     public void ResetCoins()
     {
         StopCoroutine("PlaceCoin");
+        StopCoroutine("PlacePowerUp");
         for (int i = transform.childCount - 1; i >= 0; i--)
         {
             CoolSpawner c = transform.GetChild(i).GetComponent<CoolSpawner>();

@@ -59,8 +59,13 @@ public class DiveGen : MonoBehaviour
     void Awake()
     {
         list = GUIControl.list;
-        // Subscribes to purchase events and never unsubscribes.
+        // Subscribes to purchase events until destroyed.
         StoreEvents.OnMarketPurchase += onMarketPurchase;
+    }
+
+    void OnDestroy()
+    {
+        StoreEvents.OnMarketPurchase -= onMarketPurchase;
     }
 
     /*! \brief Returns Sprite name based on the team needed
@@ -142,8 +147,7 @@ public class DiveGen : MonoBehaviour
         // The touch rect is resized after one second, presumably once the layout has sized the
         // parent.
         Invoke("UpdateRect", 1);
-        // DOFade expects alpha from 0 to 1, so 255 is far past full opacity.
-        mainGuy.GetComponent<Image>().DOFade(255, 0.1f);
+        mainGuy.GetComponent<Image>().DOFade(1, 0.1f);
     }
 
     // Updates the rect to help in detecting touch.

@@ -31,6 +31,8 @@ public class FielderControl : MonoBehaviour, IFielder {
 
 	private bool hasTouchedBall;
 
+	private Coroutine chase;
+
 	private GameObject smilie;
 	private TextMesh textControl;
 
@@ -55,9 +57,8 @@ public class FielderControl : MonoBehaviour, IFielder {
 	}
 
 	public void StopChasing() {
-		// Stopping by name only affects coroutines started by name; chaseIt is started from an
-		// IEnumerator, so this call does not stop it.
-		StopCoroutine("chaseIt");
+		// chaseIt is started from an IEnumerator, so it is stopped through its Coroutine.
+		if (chase != null) StopCoroutine(chase);
 		chaseBall = false;
 	}
 
@@ -70,11 +71,11 @@ public class FielderControl : MonoBehaviour, IFielder {
 	/// arrives.
 	/// </summary>
 	public void ChaseBall(Vector3 target, float t, bool reallyChase) {
-		StopCoroutine("chaseIt");
+		if (chase != null) StopCoroutine(chase);
 		chaseBall = true;
 		hasTouchedBall = false;
 		if (reallyChase) {
-			StartCoroutine(chaseIt(target,t));
+			chase = StartCoroutine(chaseIt(target,t));
 		}
 	}
 
@@ -206,12 +207,12 @@ public class FielderControl : MonoBehaviour, IFielder {
 		TutorialControl.instance.ChoosingPosition(ref tbfanbp);
 
 		// The tutorial can force a point 6 units from the origin toward the fielder, skipping the
-		// random search; only x and y are used here.
+		// random search; only x and z, the field plane, are used here.
 		if (tbfanbp) {
-			Vector3 vec = new Vector3(transform.position.x - v.x, transform.position.y - v.y);
+			Vector3 vec = new Vector3(transform.position.x - v.x, 0, transform.position.z - v.z);
 			vec.Normalize();
 			int step = 6;
-			v = new Vector3(v.x + step*vec.x, v.y + step*vec.y);
+			v = new Vector3(v.x + step*vec.x, 0, v.z + step*vec.z);
 			a = true;
 		}
 		// Rejection sampling inside a square of side 2*radius; this never ends if no point in that

@@ -32,7 +32,7 @@ public class FielderMovement : MonoBehaviour, IMoveable, IBowlerMoveable {
 			// Duration is distance divided by speed, so a move of 10 units at speed 5 takes 2
 			// seconds regardless of the distance left in any killed tween.
 			float finalSpeed = Vector3.Distance(target, transform.position) / speed;
-			moveTween = transform.DOMove(target, finalSpeed).SetEase(DG.Tweening.Ease.Linear);
+			moveTween = transform.DOMove(target, finalSpeed).SetEase(DG.Tweening.Ease.Linear).OnComplete(CallBack);
 		}
 	}
 
@@ -54,8 +54,7 @@ public class FielderMovement : MonoBehaviour, IMoveable, IBowlerMoveable {
 	}
 	
 	/// <summary>
-	/// The callback is stored, but nothing shown calls CallBack, so it is never invoked from this
-	/// class.
+	/// The callback is stored and called when the move ends.
 	/// </summary>
 	public void MoveTo(Vector3 pos, callback b) {
 		Target = new Vector3(pos.x, transform.localScale.y/2, pos.z);

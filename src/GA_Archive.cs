@@ -53,6 +53,8 @@ public class GA_Archive
 		if(reader != null)
 		{
 			string line = null;
+			try
+			{
 			while((line = reader.ReadLine()) != null)
 			{
 				string[] lineValue = line.Split(new char[] {' '});
@@ -76,9 +78,10 @@ public class GA_Archive
 					}
 					
 					if(validCategory){
-						// The JSON must be an array of objects.
-						ArrayList dataSet = (ArrayList) GA_MiniJSON.JsonDecode(jsonData);
+						// The JSON must be an array of objects; a line that is not is skipped.
+						ArrayList dataSet = GA_MiniJSON.JsonDecode(jsonData) as ArrayList;
 						
+						if(dataSet != null)
 						foreach(Hashtable data in dataSet)
 						{
 							GA_Submit.Item item = new GA_Submit.Item()
@@ -93,8 +96,11 @@ public class GA_Archive
 					}
 				}
 			}
-			
+			}
+			finally
+			{
 			reader.Close();
+			}
 			// The file is deleted after reading, so each stored line is returned only once.
 			File.Delete(filePath);
 		}

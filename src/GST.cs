@@ -546,14 +546,15 @@ public class GST : MonoBehaviour {
 			if ((int) currentLevel >= maxLevelList[currentMaxNo]) {
 				qrCount ++;
 				// Always uses qrList[0], so currentQRNo has no effect; three matches at the cap
-				// move up to the next cap tier.
+				// move up to the next cap tier, and the level drops to climb to it.
 				if (qrCount >= qrList[0]) {
 					currentMaxNo = currentMaxNo >= maxLevelList.Length-1 ? maxLevelList.Length-1 : currentMaxNo+1;
 					resetLevels();
+					qrCount = 0;
+				} else {
+					// Otherwise the level stays at the cap.
+					currentLevel = maxLevelList[currentMaxNo];
 				}
-				// After resetLevels this overwrites the dropped level, so the level stays at the
-				// new cap.
-				currentLevel = maxLevelList[currentMaxNo];
 			}
 			redraws=0;
 		}

@@ -65,6 +65,8 @@ public class GUIControl : MonoBehaviour
         storeItemControl = StoreItem.GetComponent<IStoreItemControl>();
         screenShotControl = ScreenSht.GetComponent<IScreenShotControl>();
 
+        // The list is static, so a scene loaded again starts it afresh.
+        list.Clear();
         list.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems1"));
         list.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems2"));
         list.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems3"));

@@ -26,8 +26,8 @@ public class GiftControl : MonoBehaviour, IGiftControl {
     private int[] coinList = {40, 65, 70, 75, 80, 90, 100, 120, 150, 200};
 
     /// <summary>
-    /// Hiding parks every panel off screen so the next show can tween it back in; the two loops are
-    /// killed only when both have been created.
+    /// Hiding parks every panel off screen so the next show can tween it back in; each loop that has
+    /// been created is killed.
     /// </summary>
     public void ToggleActivate(bool em) {
         this.gameObject.SetActive(em);
@@ -36,7 +36,7 @@ public class GiftControl : MonoBehaviour, IGiftControl {
             Motm.transform.position = new Vector3(Screen.width/2, 0);
             NextGift.transform.position = new Vector3(Screen.width, NextGift.transform.position.y);
             CoinGift.transform.position = new Vector3(Screen.width + Screen.width/2, Screen.height/2);
-            if(mySequence != null && mySequence2 != null) {
+            if(mySequence != null || mySequence2 != null) {
                 mySequence.Kill();
                 mySequence2.Kill();
             }

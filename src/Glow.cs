@@ -8,6 +8,7 @@ public class Glow : MonoBehaviour, IGlowable {
 
     private bool canGlow = true;
     private Tweener t1, t2;
+    private Sequence mySequence, mySequence2;
     private Material rend1, rend2;
     public float fadeOutTime = 1f;
     private GameObject g1, g2;
@@ -35,6 +36,9 @@ public class Glow : MonoBehaviour, IGlowable {
         if(fadeTime > -1)
             fo = fadeTime;
 
+        // A fade out still running is finished first, so its reset cannot wipe the new colour.
+        mySequence.Kill(true);
+        mySequence2.Kill(true);
         rend1.SetColor("_Color", new Color(r, g, b, startOpacity));
         rend2.SetColor("_Color", new Color(r, g, b, startOpacity));
         
@@ -63,10 +67,10 @@ public class Glow : MonoBehaviour, IGlowable {
         float a = 0.5f;
         Vector3 goingTo = new Vector3(g1.transform.localScale.x + g1.transform.localScale.x*a, g1.transform.localScale.y + g1.transform.localScale.y*a, g1.transform.localScale.z + g1.transform.localScale.z*a);
         float t = 0.4f;
-        Sequence mySequence = DOTween.Sequence();
+        mySequence = DOTween.Sequence();
         mySequence.Append(g1.transform.DOScale(goingTo, t));
         mySequence.Join(DOTween.ToAlpha(() => rend1.GetColor("_Color"), x => rend1.SetColor("_Color", x), 0f, t).SetEase(Ease.OutExpo));
-        Sequence mySequence2 = DOTween.Sequence();
+        mySequence2 = DOTween.Sequence();
         mySequence2.Append(g2.transform.DOScale(goingTo, t));
         mySequence2.Join(DOTween.ToAlpha(() => rend2.GetColor("_Color"), x => rend2.SetColor("_Color", x), 0f, t).SetEase(Ease.OutExpo));
         // Only the second sequence restores scale and colour; both run for the same 0.4s so they

@@ -216,7 +216,7 @@ public class HUDControl : MonoBehaviour,IHUDControl
             mLoc = t1 + t2 / 2;
             underLine.SetActive(true);
             s1.Append(NT.transform.DOLocalMoveX(0, t1, false).SetEase(Ease.OutQuad));
-            s1.Insert(mLoc, NT.transform.DOMoveX(-Screen.width, t1, false).SetEase(Ease.InQuad)).OnComplete(this.NextTargetTaxt);
+            s1.Insert(mLoc, NT.transform.DOMoveX(-Screen.width, t1, false).SetEase(Ease.InQuad).OnComplete(this.NextTargetTaxt));
         }
 
         else if (ns.playerName != "none" && GST.instance.GetScore() > SocialControl.instance.GetTargetScore() && PlayerPrefs.GetInt("FirstOver", 0) == 1)
@@ -227,7 +227,7 @@ public class HUDControl : MonoBehaviour,IHUDControl
             NT.SetActive(true);
             mLoc = t1 + t2 / 2;
             s1.Append(NT.transform.DOLocalMoveX(0, t1, false).SetEase(Ease.OutQuad));
-            s1.Insert(mLoc, NT.transform.DOMoveX(-Screen.width, t1, false).SetEase(Ease.InQuad)).OnComplete(this.NextTargetTaxt);
+            s1.Insert(mLoc, NT.transform.DOMoveX(-Screen.width, t1, false).SetEase(Ease.InQuad).OnComplete(this.NextTargetTaxt));
         }
         else
         {
@@ -242,9 +242,8 @@ public class HUDControl : MonoBehaviour,IHUDControl
         s1.Append(UP2.transform.DOScale(new Vector3(1f, 1f, 1f), 0.3f).SetEase(Ease.OutQuad));
         s1.Insert(mLoc + t1 + t2, UP2.transform.DOScale(new Vector3(0f, 0f, 0f), 0.3f).SetEase(Ease.InQuad));
 
-        // This OnComplete replaces the one set earlier in this method. Both entry paths chain
-        // OnComplete onto the sequence returned by Insert, so only ResetUPHud runs when it ends,
-        // not NextTargetTaxt.
+        // The sequence ends with ResetUPHud; NextTargetTaxt hides the overlay when its slide-out
+        // ends.
         s1.OnComplete(ResetUPHud);
     }
 
@@ -297,9 +296,10 @@ public class HUDControl : MonoBehaviour,IHUDControl
 
     public void ToggleDiveButton(bool em)
     {
-        if (PlayerPrefs.GetInt("DiveButtonActive", 1) == 1)
+        // The button is on unless the setting is 0 (off), as the settings panel shows it.
+        if (PlayerPrefs.GetInt("DiveButtonActive", 1) == 0)
         {
-            PlayerPrefs.SetInt("DiveButtonActive", 1);
+            PlayerPrefs.SetInt("DiveButtonActive", 0);
             PlayerPrefs.Save();
         }
         else
@@ -482,7 +482,7 @@ public class HUDControl : MonoBehaviour,IHUDControl
 
     public void OnOffDiveButton()
     {
-        if(PlayerPrefs.GetInt("DiveButtonActive",0)==0)
+        if(PlayerPrefs.GetInt("DiveButtonActive",1)==0)
         {
             PlayerPrefs.SetInt("DiveButtonActive",1);
             PlayerPrefs.Save();

@@ -198,10 +198,12 @@ public class LevelGUIControl : MonoBehaviour , ILevelGUIControl
 		sequOn.Append(YouWon.transform.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.15f));
 		sequOn.Append(YouWon.transform.DOScale(new Vector3(1f, 1f, 1f), 0.15f));
 		// The streak text is added inside OnComplete, so it appears only after the bounce of
-		// YouWon and a pause of waitTime.
+		// YouWon and a pause of waitTime; its pop is a new sequence, as the ended one takes no
+		// more tweens.
 		sequOn.AppendInterval (waitTime).OnComplete( () => {
 			WinNum.text = ""+GST.instance.GetStreak();
 			WinStreaktext.SetActive (em);
+			sequOn = DOTween.Sequence ();
 			sequOn.Append(WinStreaktext.transform.DOScale(new Vector3(2f, 2f, 2f), 0.2f));
 			sequOn.Append(WinStreaktext.transform.DOScale(new Vector3(1f, 1f, 1f), 0.2f));
 		});

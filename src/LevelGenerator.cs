@@ -188,9 +188,8 @@ public class LevelGenerator : MonoBehaviour {
             else
             {
                 int remainingBalls = totalBalls - currentBall;
-                // Integer division happens before the float conversion, e.g. 7 runs over 2 balls
-                // gives 3, not 3.5.
-                float requiredMinimum = (totalRunsRequired - currentRuns) / remainingBalls;
+                // e.g. 7 runs over 2 balls gives 3.5.
+                float requiredMinimum = (float)(totalRunsRequired - currentRuns) / remainingBalls;
                 int actualScoreThisOver = runsTaken[currentBall - 1];
                 float expectedScoreThisOver = runs[currentBall - 1];
                 if(requiredMinimum < giveUpThreshold && expectedScoreThisOver > actualScoreThisOver)
@@ -344,13 +343,13 @@ public class LevelGenerator : MonoBehaviour {
     }
 
     /// <summary>
-    /// A wide does not use up a ball, and gives one run.
+    /// A wide does not use up a ball, and gives one run, counted on the wide ball's own slot.
     /// </summary>
     public void WideBall()
     {
+        incrementScore(1);
         --currentBall;
         hudControl.UpdateBalls(currentBall);
-        incrementScore(1);
     }
 
     public void ThirdUmpireOut()

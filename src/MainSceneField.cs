@@ -275,8 +275,8 @@ public static partial class MainScene
 		Obj("BatsmanBody", look.transform).AddComponent<SpriteRenderer>();
 		Obj("BatsmanShadow", look.transform);
 		g.AddComponent<BatsmanAnimation>();
-		// As fast as a dive (speed 2 + diveSpeed 3): SetSpeed caps from the speed before it, so a lower
-		// cap would slow the second batsman's dive and part the pair's ends.
+		// As fast as a dive (speed 2 + diveSpeed 3): SetSpeed caps at it, so a lower cap would slow the
+		// dives.
 		g.AddComponent<BatsmanMovement>().maxSpeed = 5;
 		g.AddComponent<BatsmanInput>();
 		Batsman b = g.AddComponent<Batsman>();

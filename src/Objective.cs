@@ -63,6 +63,9 @@ public class ObjectiveScript : MonoBehaviour {
     int[] _hasObjectiveData;
     int _hasObjectiveNumber;
 
+    /// Modes whose detail flags were backed up this round, each before its first pick.
+    List<string> _backedUpModes = new List<string>();
+
     //Instance object
     public static ObjectiveScript instance { get; set; }
 
@@ -142,6 +145,7 @@ public class ObjectiveScript : MonoBehaviour {
         // The taken list starts filled with 90. An index below 90 is therefore not seen as taken
         // until it is really picked.
         _hasObjectiveNumber = 0;
+        _backedUpModes.Clear();
 
         //get current level and set objective completion as false
         int current = PlayerPrefs.GetInt("Objective_currentLevel", 1);
@@ -717,9 +721,18 @@ public class ObjectiveScript : MonoBehaviour {
         // This string is the one AssignObjectiveText set up for the mode.
         string str = PlayerPrefs.GetString(string.Concat(currentObjective.modeName, "ObjectiveDetails"));
 
-        // A copy is kept before any change, so CurrentObjectives can restore it if the round is
-        // not completed.
-        PlayerPrefs.SetString(string.Concat("temp", currentObjective.modeName, "ObjectiveDetails"), str);
+        // A copy is kept before the round's first change, so CurrentObjectives can restore it if
+        // the round is not completed.
+        if (!_backedUpModes.Contains(currentObjective.modeName))
+        {
+            _backedUpModes.Add(currentObjective.modeName);
+            PlayerPrefs.SetString(string.Concat("temp", currentObjective.modeName, "ObjectiveDetails"), str);
+        }
+        // An objective with no details has no flag to mark.
+        if (currentObjective.objectives[objectiveNum].details.Length == 0)
+        {
+            return 2;
+        }
         if (str[placeNum - 1] == '1')
         {
             return 1;

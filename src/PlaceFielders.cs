@@ -85,7 +85,8 @@ public class PlaceFielders : MonoBehaviour
         //Add list of fielders to be put in upper right quadrant;
         List<int> uRC = addFielders(upperRightFielders, upperRightQuadrant, "upperRight", listIndexULC);
         List<int> bRC = addFielders(bottomRightFielders, bottomRightQuadrant, "bottomRight", uRC);
-        bRC.Add(listIndexULC[0]);
+        if (listIndexULC.Count > 0)
+            bRC.Add(listIndexULC[0]);
         List<int> bLC = addFielders(bottomLeftFielders, bottomLeftQuadrant, "bottomLeft", bRC);
         AddCenterFielders(centerFielders, centerBox, "center");
 
@@ -128,7 +129,7 @@ public class PlaceFielders : MonoBehaviour
             List<int> indexes = new List<int>();
             while (indexes.Count < n)
             {
-                int ind = Random.Range(0, childs - 1);
+                int ind = Random.Range(0, childs);
                 if (indexes.Contains(ind))
                     continue;
                 else

@@ -226,8 +226,8 @@ public class RotateCoin : MonoBehaviour {
             case TeamID.UAE: return "U.A.E.";
             case TeamID.WestIndies: return "WEST INDIES";
             case TeamID.Zimbabwe: return "ZIMBABWE";
-            case TeamID.HongKong: return "";
-            case TeamID.Oman: return "";
+            case TeamID.HongKong: return "HONG KONG";
+            case TeamID.Oman: return "OMAN";
             case TeamID.BMU: return "BERMUDA";
             case TeamID.CAN: return "CANADA";
             case TeamID.KEN: return "KENYA";

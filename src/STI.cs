@@ -30,6 +30,11 @@ public class STI : MonoBehaviour {
 		coinsOriginalScale = coins.transform.localScale;
 	}
 
+	void OnDestroy () {
+		StoreEvents.OnGoodBalanceChanged -= onGoodBalanceChanged;
+		StoreEvents.OnCurrencyBalanceChanged -= onCurrencyBalanceChanged;
+	}
+
 	/// <summary>
 	/// Any value not listed maps to the plain "dive" id.
 	/// </summary>

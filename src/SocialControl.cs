@@ -92,6 +92,8 @@ public class SocialControl : MonoBehaviour {
 			GooglePlayServicesBinding.displayAllLeaderborads ();
 		}
 		else {
+			// Removed first, so asking again before signing in adds the handler only once.
+			GooglePlayServicesListener.onSignInSucceededEvent -= ShowLeaderBoardAfterSignIn;
 			GooglePlayServicesListener.onSignInSucceededEvent += ShowLeaderBoardAfterSignIn;
 			GooglePlayServicesBinding.signIn();
 		}

@@ -65,8 +65,12 @@ public class TimeControl : MonoBehaviour
 
     public void CoinParticle(bool em)
     {
+        // A new shower replaces the one still falling, so one call with false stops them all.
         if (em == true)
+        {
+            CoinParticle(false);
             CreateCoinParticle = Instantiate(Resources.Load("CoinParticale"), new Vector3(0, 12.7f, 13.9f), Quaternion.Euler(90, 0, 0)) as GameObject;
+        }
         else if (CreateCoinParticle != null)
             Destroy(CreateCoinParticle);
     }

@@ -71,8 +71,9 @@ public class TutGUI : MonoBehaviour {
     /// </summary>
     public void ToggleSiddhu(bool em,bool showPanel=true)
     {
+        // A slide still running is finished first, so a slide out puts the coach back in place.
         if (SidduTween != null)
-            SidduTween.Kill();
+            SidduTween.Kill(true);
 
         if (em)
         {

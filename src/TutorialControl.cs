@@ -630,8 +630,9 @@ public class TutorialControl : MonoBehaviour
     
     private void FielderShouldChaseNow()
     {
-    	// Throws if currentFielder is null; it is set only by FielderChosen in FirstTime and
-    	// cleared after each use.
+    	// currentFielder is set only by FielderChosen in FirstTime and cleared after each use, so
+    	// a later arrival at the crease has no held-back chase to start.
+    	if (currentFielder == null) return;
     	currentFielder.ChaseBall(toPos,0,true);
         currentFielder = null;
     }

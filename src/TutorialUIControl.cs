@@ -23,7 +23,7 @@ public partial class TutorialUIControl : MonoBehaviour {
 	
 	void ToggleActivate(bool em)
 	{
-		Siddhu.SetActive(em); Tutorial0.SetActive(em); Tutorial1.SetActive(em); Tutorial2.SetActive(em); Tutorial3.SetActive(em); Tutorial4.SetActive(em); Tutorial5.SetActive(em); Tutorial6.SetActive(em); Tutorial7.SetActive(em); Tapbutton.SetActive(em);TapTap.SetActive(em);Swipe.SetActive(em); BG.SetActive(em);
+		Siddhu.SetActive(em); Tutorial0.SetActive(em); Tutorial1.SetActive(em); Tutorial2.SetActive(em); Tutorial3.SetActive(em); Tutorial4.SetActive(em); Tutorial5.SetActive(em); Tutorial6.SetActive(em); Tutorial7.SetActive(em); Tutorial8.SetActive(em); Tapbutton.SetActive(em);TapTap.SetActive(em);Swipe.SetActive(em); BG.SetActive(em);
 	}
 	
 	/// <summary>
@@ -213,8 +213,8 @@ public partial class TutorialUIControl : MonoBehaviour {
 	
 	IEnumerator SeventhEnd()
 	{
-		// WaitForSeconds uses scaled time, so while timeScale is 0 this does not go on.
-		yield return new WaitForSeconds(2);
+		// Real time, so this goes on while timeScale is 0, as the guide's tweens do.
+		yield return new WaitForSecondsRealtime(2);
 		TutorialEnd(ref Tutorial7);
 		SiddhuOut();	
 	}
@@ -223,7 +223,7 @@ public partial class TutorialUIControl : MonoBehaviour {
 	{
 		SiddhuIn();
 		TutorialStart(ref Tutorial8, false);
-		yield return new WaitForSeconds(2);
+		yield return new WaitForSecondsRealtime(2);
 		TutorialEnd(ref Tutorial8);
 		SiddhuOut();
 	}

@@ -195,6 +195,53 @@ public class MatchTests
 		Assert.Empty(Host.Exceptions);
 	}
 
+	/// The ball shown and at once hidden stays hidden; played the other way, it bounces as often.
+	[Fact]
+	public void TheBallHiddenRightAfterItShowsStaysHiddenAndBouncesAlikeEitherWay()
+	{
+		Load();
+		Host.Wait(8);
+		BallControl ball = GameObject.FindGameObjectWithTag("Ball").GetComponent<BallControl>();
+		ball.ShowBall(true);
+		ball.ShowBall(false);
+		Host.Wait(0.5f);
+		Assert.False(ball.GetComponent<MeshRenderer>().enabled, "the ball is hidden");
+		int[] bounces = new int[2];
+		for (int way = 0; way < 2; way++)
+		{
+			float s = way == 0 ? 1 : -1;
+			ball.setPos(new Vector3(0, 0.2f, 0));
+			ball.MoveToPos(new Vector3(5 * s, 0, 5 * s), 3, 30, 3, 4);
+			bool down = false;
+			for (int f = 0; f < 240; f++)
+			{
+				Host.Frame();
+				float y = Play.Where("Ball").y;
+				if (down && y > 0.19f) bounces[way]++;
+				down = y < 0.15f || (down && y < 0.19f);
+			}
+		}
+		Assert.Equal(2, bounces[0]);
+		Assert.Equal(bounces[0], bounces[1]);
+	}
+
+	/// A crease glow started while the last one still fades out keeps its colour.
+	[Fact]
+	public void AGlowStartedAsTheLastFadesOutKeepsItsColour()
+	{
+		Load();
+		Host.Wait(8);
+		Glow glow = GameObject.FindGameObjectWithTag("Crease").GetComponent<Glow>();
+		Material m = glow.transform.Find("Crease1Glow").GetComponent<Renderer>().material;
+		glow.FadeOut();
+		Host.Wait(0.1f);
+		glow.StartGlow(1, 0, 0, 1);
+		Host.Wait(0.5f);
+		Color c = m.GetColor("_Color");
+		Assert.Equal(1, c.r);
+		Assert.InRange(c.a, 0.1f, 0.5f);
+	}
+
 	[Fact]
 	public void ATapRunsBetweenTheWicketsAndTheHudCountsRunsAndBalls()
 	{
@@ -256,11 +303,12 @@ public class MatchTests
 	[InlineData(true)]
 	public void ASwipeOrTheDiveButtonDivesForTheCreaseAndSpendsADive(bool button)
 	{
-		Load(button ? "DiveButtonActive=0" : "DiveButtonActive=1");
+		Load(button ? "DiveButtonActive=1" : "DiveButtonActive=0");
 		StoreInventory.GiveItem("dive_id", 2);
 		StartMatch();
 		Runs(1);
 		Until(() => Z("Batsman1") < 0, 3, "the runner past halfway");
+		Assert.Equal(button, Play.Showing("OnSwipe"));
 		if (button) Play.Tap("OnSwipe");
 		else Swipe();
 		Host.Wait(0.4f);
@@ -331,9 +379,11 @@ public class MatchTests
 	[InlineData(-1.55f, "NOT OUT")]
 	[InlineData(-1.45f, "OUT")]
 	[InlineData(-1f, "run out")]
-	public void WhereTheRunnerIsWhenTheStumpsBreakDecidesTheRunOutAndCloseCallsGoToTheThirdUmpire(float z, string call)
+	[InlineData(-1.45f, "run out", 4)]
+	public void WhereTheRunnerIsWhenTheStumpsBreakDecidesTheRunOutAndCloseCallsGoToTheThirdUmpire(float z, string call, int tutorial = 1)
 	{
-		Load();
+		// Saved tutorial state 4: the power-shot lesson, where close calls get no review.
+		Load("CurrentTutorialState=" + tutorial);
 		StartMatch();
 		RunToBeAtTheBreak(z);
 		if (call == "run out")
@@ -572,8 +622,11 @@ public class MatchTests
 		Load();
 		Host.Wait(8);
 		HUDControl hud = GameObject.FindGameObjectWithTag("GUI").GetComponent<GUIControl>().Hud.GetComponent<HUDControl>();
-		// Rows 0, 1, 2, 2, then the next cap (5) and the last (7): balls x strike rate, truncated.
-		int[][] targets = { new[] { 6, 7 }, new[] { 7, 9 }, new[] { 8, 10 }, new[] { 8, 10 }, new[] { 10, 15 }, new[] { 13, 18 } };
+		// Rows 0, 1, 2, 2; the third match at the cap drops to 0, the steeper slope climbs 1, 3, 4 to
+		// the next cap (5), where the count starts afresh: 5, 5, then 0 again. Balls x strike rate,
+		// truncated.
+		int[][] row = { new[] { 6, 7 }, new[] { 7, 9 }, new[] { 8, 10 }, new[] { 9, 12 }, new[] { 9, 14 }, new[] { 10, 15 } };
+		int[][] targets = Array.ConvertAll(new[] { 0, 1, 2, 2, 0, 1, 3, 4, 5, 5, 0 }, r => row[r]);
 		for (int level = 0; level < targets.Length; level++)
 		{
 			if (level > 0) GST.instance.SetState(GST.GAME_LEVEL);

@@ -97,12 +97,14 @@ public class MissionTests
 
 	/// The level rises on the new day only when all three were done. Missions new at the level come
 	/// first; the three always differ; a used target is not offered again, and a mission whose targets
-	/// are all used gives way to another.
+	/// are all used gives way to another; no mission marks a target it was not given (the high score's
+	/// has none).
 	[Theory]
 	[InlineData(1, 2, "", new int[0], "SCORE", "WIN", "PERFECT")]
 	[InlineData(1, 0, "Easy1", new[] { 0, 1, 14, 15 })]
 	[InlineData(7, 3, "Medium1", new[] { 40 }, "TAKE 6 SHORT RUNS IN ONE GAME")]
 	[InlineData(19, 3, "", new int[0])]
+	[InlineData(4, 3, "", new int[0], "BEAT YOUR HIGH SCORE TODAY")]
 	public void TheDrawOffersThreeDifferentMissionsOfTheLevel(int level, int done, string mode, int[] used, params string[] offered)
 	{
 		string[] prefs = { RefreshIn(-1), "Objective_currentLevel=" + level, "AssignedDetails=1", "", "", "", "", "", "", "",
@@ -122,6 +124,9 @@ public class MissionTests
 		Assert.Equal(3, new HashSet<string>(drawn).Count);
 		string all = string.Join(" | ", drawn);
 		foreach (string mission in offered) Assert.Contains(mission, all);
+		int marked = 0;
+		foreach (string m in modes) foreach (char c in PlayerPrefs.GetString(m + "ObjectiveDetails")) if (c == '1') marked++;
+		Assert.InRange(marked, used.Length, used.Length + Array.FindAll(drawn, d => Regex.IsMatch(d, @"\d")).Length);
 		Assert.Equal(done == 3 ? level + 1 : level, PlayerPrefs.GetInt("Objective_currentLevel"));
 		Assert.Empty(Host.Exceptions);
 	}

@@ -105,13 +105,12 @@ public class ServicesTests
 		Play.Tap("SettingButton");
 		Play.Tap("MuteOn");
 		Play.Tap("ShakeOff");
-		Play.Tap("DiveOff");
 		Play.Tap("ToggleLEFT");
 		Assert.False(GameObject.Find("SoundControl").GetComponent<AudioSource>().enabled, "muted");
 		Play.Tap("SettingPlay");
 		Assert.False(Play.Showing("SettingPanel"));
 
-		// The dive button slides in on the right while the batsmen run.
+		// The dive button, on by default, slides in on the right while the batsmen run.
 		Play.Tap("TapToPlay");
 		Run(0);
 		Host.Touch(540, 900);
@@ -123,10 +122,19 @@ public class ServicesTests
 		Host.Wait(8);
 		Assert.False(GameObject.Find("SoundControl").GetComponent<AudioSource>().enabled, "still muted");
 		Play.Tap("SettingButton");
-		foreach (string shown in new[] { "MuteOff", "ShakeOn", "DiveOn", "ToggleRIGHT", "SettingPlay" })
+		foreach (string shown in new[] { "MuteOff", "ShakeOn", "DiveOff", "ToggleRIGHT", "SettingPlay" })
 			Assert.True(Play.Showing(shown), shown);
-		foreach (string hidden in new[] { "MuteOn", "ShakeOff", "DiveOff", "ToggleLEFT" })
+		foreach (string hidden in new[] { "MuteOn", "ShakeOff", "DiveOn", "ToggleLEFT" })
 			Assert.False(Play.Showing(hidden), hidden);
+
+		// Turned off, the dive button stays away while the batsmen run.
+		Play.Tap("DiveOff");
+		Play.Tap("SettingPlay");
+		Play.Tap("TapToPlay");
+		Run(0);
+		Host.Touch(540, 900);
+		Host.Wait(0.7f);
+		Assert.False(Play.Showing("OnSwipe"), "the dive button is off");
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -448,6 +456,12 @@ public class ServicesTests
 		Assert.Equal(GA_Submit.CategoryType.GA_Purchase, items[2].Type);
 		Assert.Equal("199", items[2].Parameters["amount"]);
 		Assert.Empty(archive.GetArchivedData());
+
+		// A line cut short is passed over; the rest is read and the file goes.
+		archive.ArchiveData("[{\"gender\":\"F\"", GA_Submit.CategoryType.GA_User);
+		archive.ArchiveData("[{\"gender\":\"M\"}]", GA_Submit.CategoryType.GA_User);
+		Assert.Equal("M", Assert.Single(archive.GetArchivedData()).Parameters["gender"]);
+		Assert.False(File.Exists(Path.Combine(data, "GA_archive")));
 	}
 
 	/// A user with nothing known about them is refused with a warning and nothing is queued.

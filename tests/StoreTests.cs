@@ -176,6 +176,13 @@ public class StoreTests
 		Play.Tap("PrizeButton");
 		Host.Wait(2);
 		Assert.Contains("TAP TO OPEN", Play.Screen);
+		// Closed unopened with the back key, the bouncing gift stays parked above the screen.
+		Transform gift = GameObject.Find("FreeGift").transform;
+		Host.Back();
+		Host.Wait(1);
+		Assert.Equal(1920, gift.position.y);
+		Play.Tap("PrizeButton");
+		Host.Wait(2);
 		Play.Tap("TakeGiftButton");
 		Host.Wait(6);
 		int paid = int.Parse(Play.Text("CoinGiftText"));
@@ -262,6 +269,9 @@ public class StoreTests
 		Host.Wait(4.5f);
 		Assert.Null(Play.Text("AdNumCoin"));
 		Assert.Contains("GameOverMenu", Play.Screen);
+		Assert.True(Play.Showing("CoinParticale(Clone)"));
+		Host.Wait(2);
+		Assert.False(Play.Showing("CoinParticale(Clone)"), "the coins stop falling");
 		Assert.Empty(Host.Exceptions);
 	}
 

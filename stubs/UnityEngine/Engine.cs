@@ -1,7 +1,7 @@
 // The stand-in engine's loop: it keeps the scene, sends Unity's messages in Unity's order (Awake and
 // OnEnable on activation, every Awake of the scene before any Start, Start before the first Update, then
-// physics, Update, coroutines, Invoke, tweens, LateUpdate and OnGUI each frame) and destroys objects at the
-// end of the frame.
+// physics, Update, coroutines, Invoke, tweens, LateUpdate, OnGUI and coroutines waiting for the end of the
+// frame each frame) and destroys objects at the end of the frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -222,6 +222,8 @@ namespace UnityEngine
 				Send(mb, "OnGUI");
 			}
 			GUI.drawing = null;
+			foreach (Coroutine c in coroutines.ToArray())
+				if (!c.done && c.WaitsForEndOfFrame && !c.owner.destroyed) c.ResumeAfterFixedUpdate();
 			DestroyQueued();
 			UI.HorizontalLayoutGroup.LayOut();
 		}
@@ -247,6 +249,10 @@ namespace UnityEngine
 							d.destroyed = true;
 							objects.Remove(d);
 						}
+					}
+					else if (!(o is Component))
+					{
+						o.destroyed = true;
 					}
 					else
 					{

@@ -1,4 +1,5 @@
-// Stand-in for Unity's MonoBehaviour and its coroutines (Coroutine, WaitForSeconds, WaitForFixedUpdate):
+// Stand-in for Unity's MonoBehaviour and its coroutines (Coroutine, WaitForSeconds, WaitForSecondsRealtime,
+// WaitForFixedUpdate, WaitForEndOfFrame):
 // StartCoroutine runs to the first yield at once; the engine's loop resumes the rest.
 using System;
 using System.Collections;
@@ -49,6 +50,11 @@ namespace UnityEngine
 				if (c.owner == this && c.methodName == methodName) c.done = true;
 		}
 
+		public void StopCoroutine(Coroutine routine)
+		{
+			if (routine.owner == this) routine.done = true;
+		}
+
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in Engine.coroutines)
@@ -87,6 +93,15 @@ namespace UnityEngine
 
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+	public sealed class WaitForSecondsRealtime : YieldInstruction
+	{
+		internal float seconds;
+
+		public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
+	}
+
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
@@ -106,12 +121,15 @@ namespace UnityEngine
 
 		internal bool WaitsForFixedUpdate { get { return waitingFor is WaitForFixedUpdate; } }
 
+		internal bool WaitsForEndOfFrame { get { return waitingFor is WaitForEndOfFrame; } }
+
 		internal bool Ready
 		{
 			get
 			{
-				if (done || Time.frameCount < resumeFrame || waitingFor is WaitForFixedUpdate) return false;
+				if (done || Time.frameCount < resumeFrame || waitingFor is WaitForFixedUpdate || waitingFor is WaitForEndOfFrame) return false;
 				if (waitingFor is WaitForSeconds) return Time.time >= resumeTime;
+				if (waitingFor is WaitForSecondsRealtime) return Time.realtimeSinceStartup >= resumeTime;
 				Coroutine other = waitingFor as Coroutine;
 				return other == null || other.done;
 			}
@@ -151,10 +169,13 @@ namespace UnityEngine
 				resumeFrame = Time.frameCount + 1;
 				WaitForSeconds w = y as WaitForSeconds;
 				if (w != null) resumeTime = Time.time + w.seconds;
+				WaitForSecondsRealtime r = y as WaitForSecondsRealtime;
+				if (r != null) resumeTime = Time.realtimeSinceStartup + r.seconds;
 				return;
 			}
 		}
 
+		// After the fixed step or at the end of the frame.
 		internal void ResumeAfterFixedUpdate()
 		{
 			waitingFor = null;

@@ -50,9 +50,11 @@ namespace UnityEngine
 
 	public sealed class Sprite : Object
 	{
+		public Texture2D texture { get; private set; }
+
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { name = texture.name };
+			return new Sprite { name = texture.name, texture = texture };
 		}
 	}
 

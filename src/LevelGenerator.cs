@@ -188,7 +188,7 @@ public class LevelGenerator : MonoBehaviour {
             else
             {
                 int remainingBalls = totalBalls - currentBall;
-                // e.g. 7 runs over 2 balls gives 3.5.
+                // The runs still needed a ball, e.g. 7 runs over 2 balls gives 3.5.
                 float requiredMinimum = (float)(totalRunsRequired - currentRuns) / remainingBalls;
                 int actualScoreThisOver = runsTaken[currentBall - 1];
                 float expectedScoreThisOver = runs[currentBall - 1];

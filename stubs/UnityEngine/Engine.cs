@@ -197,7 +197,7 @@ namespace UnityEngine
 				SendToStarted("FixedUpdate");
 				Physics.Step(Physics.FixedStep);
 				foreach (Coroutine c in coroutines.ToArray())
-					if (!c.done && c.WaitsForFixedUpdate) c.ResumeAfterFixedUpdate();
+					if (!c.done && c.WaitsForFixedUpdate) c.ResumeAfterWait();
 			}
 			SendToStarted("Update");
 			foreach (Coroutine c in coroutines.ToArray())
@@ -223,7 +223,7 @@ namespace UnityEngine
 			}
 			GUI.drawing = null;
 			foreach (Coroutine c in coroutines.ToArray())
-				if (!c.done && c.WaitsForEndOfFrame && !c.owner.destroyed) c.ResumeAfterFixedUpdate();
+				if (!c.done && c.WaitsForEndOfFrame && !c.owner.destroyed) c.ResumeAfterWait();
 			DestroyQueued();
 			UI.HorizontalLayoutGroup.LayOut();
 		}

@@ -175,8 +175,8 @@ namespace UnityEngine
 			}
 		}
 
-		// After the fixed step or at the end of the frame.
-		internal void ResumeAfterFixedUpdate()
+		// After the fixed step or at the end of the frame, whichever it waited for.
+		internal void ResumeAfterWait()
 		{
 			waitingFor = null;
 			Step();

@@ -73,7 +73,7 @@ public class AndroidBackButton : MonoBehaviour {
 				TutorialControl.instance.TogglePause ();
 				break;
             case GAME_OVER:
-                GST.instance.CurrentState = 1;
+                GST.instance.CurrentState = GST.GAME_START;
                 GST.instance.StreakToZero();
 	            GST.instance.GameOverScreenDone();
                 gui.AndroidBackButton_OnPlayButton();

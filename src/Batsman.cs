@@ -598,9 +598,9 @@ public class Batsman : MonoBehaviour, IBatsman
     CancelInvoke();
     didStartRunning = false;
     inputControl.ToggleTouch(false);
-    float tt = 0;
+    float waitTime = 0;
     if (isDiving) {
-      tt = 1;
+      waitTime = 1;
       if (strikerEnd) {
         StoreInventory.TakeItem("dive_id", 1);
         TutorialControl.instance.GotUpAfterDive();
@@ -612,19 +612,19 @@ public class Batsman : MonoBehaviour, IBatsman
     hudControl.ToggleDiveButton(false);
     hudControl.ToggleSixButton(false);
 
-    // s is the state character will go to
-    // S is the position to which character will be moved
-    int s = strikerEnd ? (outHoGaya ? 11 : 13) : (outHoGaya ? 8 : 15);
+    // resetState is the state character will go to
+    // resetPos is the position to which character will be moved
+    int resetState = strikerEnd ? (outHoGaya ? 11 : 13) : (outHoGaya ? 8 : 15);
     // The striker's X is mirrored by batting hand, e.g. x 0.5 with scaleX 1 becomes -0.5.
     Vector3 pos = new Vector3(initStrikerPos.x * -1 * scaleX, initStrikerPos.y, initStrikerPos.z);
-    Vector3 S = outHoGaya ? 
+    Vector3 resetPos = outHoGaya ? 
         (strikerEnd ? pos : initRunnerPos) :
         (strikerEnd ? pos : initRunnerPos);
     movementControl.ResetSpeed();
     w1.ResetBails();
     w2.ResetBails();
 
-    StartCoroutine(moveToResetPos(tt, s, S));
+    StartCoroutine(moveToResetPos(waitTime, resetState, resetPos));
   }
 
   private IEnumerator moveToResetPos(float waitTime, int st, Vector3 toPos) {

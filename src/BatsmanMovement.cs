@@ -18,7 +18,7 @@ public class BatsmanMovement : MonoBehaviour, IMoveable
   public float boostInc = 0.3f;
 
   private Tweener moveTween;
-  private callback bc;
+  private callback moveCallback;
   
   public Vector3 Target
   {
@@ -33,8 +33,8 @@ public class BatsmanMovement : MonoBehaviour, IMoveable
         moveTween.Kill();
       // Duration is distance over speed, e.g. 4 units at speed 2 takes 2 seconds with linear
       // easing.
-      float mt = Vector3.Distance(target, transform.position) / speed;
-      moveTween = transform.DOMove(target, mt).SetEase(Ease.Linear).OnComplete(() => OnMoveComplete());
+      float moveTime = Vector3.Distance(target, transform.position) / speed;
+      moveTween = transform.DOMove(target, moveTime).SetEase(Ease.Linear).OnComplete(() => OnMoveComplete());
     }
   }
 
@@ -42,7 +42,7 @@ public class BatsmanMovement : MonoBehaviour, IMoveable
   {
     defaultPos = transform.position;
     baseSpeed = speed;
-    bc = null;
+    moveCallback = null;
   }
 
   private IEnumerator Movement(Vector3 target)
@@ -58,13 +58,13 @@ public class BatsmanMovement : MonoBehaviour, IMoveable
   {
     // Y is pinned to 0.12 whatever height is passed.
     Target = new Vector3(pos.x, .12f, pos.z);
-    bc = null;
+    moveCallback = null;
   }
 
   public void MoveTo(Vector3 pos, callback b)
   {
     Target = new Vector3(pos.x, .12f, pos.z);
-    bc = b;
+    moveCallback = b;
   }
 
   public void StopNow()
@@ -73,13 +73,13 @@ public class BatsmanMovement : MonoBehaviour, IMoveable
     Target = transform.position;
     if (moveTween != null)
       moveTween.Kill();
-    bc = null;
+    moveCallback = null;
   }
 
   public void MoveToDefault()
   {
     Target = defaultPos;
-    bc = null;
+    moveCallback = null;
     ResetSpeed();
   }
 
@@ -107,10 +107,10 @@ public class BatsmanMovement : MonoBehaviour, IMoveable
   }
 
   void OnMoveComplete() {
-    if (this.bc != null) {
+    if (this.moveCallback != null) {
       // Cleared after calling so a completion fires its callback at most once.
-      bc();
-      bc = null;
+      moveCallback();
+      moveCallback = null;
     }
   }
 }

@@ -32,7 +32,7 @@ public class Bowl : MonoBehaviour {
 
 	private int currentBallRuns;
 
-	private IFielder p;
+	private IFielder chaser;
 
 	private ICoinSpawner coinSp;
 
@@ -133,7 +133,7 @@ public class Bowl : MonoBehaviour {
 			templist.Add (fieldList.upperLeftFielderList [i]);
 		}
 
-		// A fielder only becomes the chaser if its point is closer than 100 units; if none is, p
+		// A fielder only becomes the chaser if its point is closer than 100 units; if none is, chaser
 		// stays the fielder from the previous delivery.
 		float minDist = 100;
 		Vector3 tempPos = Vector3.zero;
@@ -145,13 +145,13 @@ public class Bowl : MonoBehaviour {
 			// the stumps to the opposite side.
 			float localDist = Vector3.Distance (-lastPlayerPosition, tempV3);
 			if (localDist < minDist) {
-				p = templist [i];
+				chaser = templist [i];
 				minDist = localDist;
 				tempPos = tempV3;
 			}
 		}
 
-		int realShit = 4;
+		int zPush = 4;
 
 		tempV3 = -lastPlayerPosition;
 
@@ -160,45 +160,45 @@ public class Bowl : MonoBehaviour {
 		// 2), giving -(4, 0, 2) + (0, 0, 2) = (-4, 0, 0).
 		if (Mathf.Abs (lastPlayerPosition.x) > 6 || Mathf.Abs (lastPlayerPosition.z) > 6) {
 			lastPlayerPosition = new Vector3 (lastPlayerPosition.x / 2, lastPlayerPosition.y, lastPlayerPosition.z / 2);
-			realShit = 2;
+			zPush = 2;
 		}
 
 		if (lastPlayerPosition.z > 0 && lastPlayerPosition.x > 0) {
-			tempV3 = -lastPlayerPosition + new Vector3 (0, 0, realShit);
+			tempV3 = -lastPlayerPosition + new Vector3 (0, 0, zPush);
 		} else if (lastPlayerPosition.z < 0 && lastPlayerPosition.x > 0) {
-			tempV3 = -lastPlayerPosition - new Vector3 (0, 0, realShit);
+			tempV3 = -lastPlayerPosition - new Vector3 (0, 0, zPush);
 		}else if (lastPlayerPosition.z < 0 && lastPlayerPosition.x < 0) {
-			tempV3 = -lastPlayerPosition - new Vector3 (0, 0, realShit);
+			tempV3 = -lastPlayerPosition - new Vector3 (0, 0, zPush);
 		}else if (lastPlayerPosition.z > 0 && lastPlayerPosition.x < 0) {
-			tempV3 = -lastPlayerPosition + new Vector3 (0, 0, realShit);
+			tempV3 = -lastPlayerPosition + new Vector3 (0, 0, zPush);
 		}
 
-		int xShit = 0;
+		int xOffset = 0;
 
-		int yShit = 3;
+		int zOffset = 3;
 
 		if (tempV3.x > 0) {
-			xShit = 2;
+			xOffset = 2;
 		} else {
-			xShit = -2;
+			xOffset = -2;
 		}
 
 		if (tempV3.z > 0) {
-			yShit = 3;
+			zOffset = 3;
 		} else {
-			yShit = -3;
+			zOffset = -3;
 		}
 
 		// The fielder is moved only when its nearest point is more than 2 units off, so it starts
 		// within reach instead of running across the field.
 		if (minDist > 2) {
-			p.SetPosition (tempV3 + new Vector3 (xShit, 0, yShit));
+			chaser.SetPosition (tempV3 + new Vector3 (xOffset, 0, zOffset));
 		}
 
 		bool localOverThrowNotHit = true;
-		TutorialControl.instance.FielderChosen (ref p,  tempV3, ref localOverThrowNotHit);
-		p.ChaseBall (tempV3, fielderReaction, localOverThrowNotHit);
-		throwBackTime = p.GetReturnTime (tempV3);
+		TutorialControl.instance.FielderChosen (ref chaser,  tempV3, ref localOverThrowNotHit);
+		chaser.ChaseBall (tempV3, fielderReaction, localOverThrowNotHit);
+		throwBackTime = chaser.GetReturnTime (tempV3);
 		// The flight time is what is left of the chosen total once the throw back is taken out; it
 		// is capped at maxTime, and below minTime both times fall back to fixed minimums.
 		finalPosTime = t - throwBackTime;
@@ -213,13 +213,13 @@ public class Bowl : MonoBehaviour {
 		}
 
 		fielderPos = tempV3;
-		int tstyle = Random.Range (1, 4);
+		int minBounces = Random.Range (1, 4);
 
 
-		int f = Random.Range (30, 80);
-		// The first style is 1 to 3 and the second is at least the first, because Random.Range
+		int minBouncePercent = Random.Range (30, 80);
+		// minBounces is 1 to 3 and the maximum is at least minBounces, because Random.Range
 		// with int bounds leaves out the upper value 4.
-		ball.MoveToPos (tempV3, finalPosTime, f, tstyle, Random.Range(tstyle, 4));
+		ball.MoveToPos (tempV3, finalPosTime, minBouncePercent, minBounces, Random.Range(minBounces, 4));
 	}
 
 	/// <summary>
@@ -264,11 +264,11 @@ public class Bowl : MonoBehaviour {
 			//code for center fielders
 			targetFielderList = fieldList.centerFielderList;
 		} else{
-			int r = UnityEngine.Random.Range(1, 5);
+			int quadrant = UnityEngine.Random.Range(1, 5);
 
-			TutorialControl.instance.ChooseFielder (ref r);
+			TutorialControl.instance.ChooseFielder (ref quadrant);
 
-			switch(r) {
+			switch(quadrant) {
 				case 1:
 					targetFielderList = fieldList.upperLeftFielderList;
 					break;
@@ -290,14 +290,14 @@ public class Bowl : MonoBehaviour {
 		}
 		// The index is drawn from the list chosen before the empty check, so with an empty list it
 		// is 0 and the fallback list must have at least one fielder.
-		int X = UnityEngine.Random.Range(0,targetFielderList.Count);
+		int fielderIndex = UnityEngine.Random.Range(0,targetFielderList.Count);
 
 		if (targetFielderList.Count == 0) {
 			targetFielderList = fieldList.upperLeftFielderList;
 		}
 
 
-		p = targetFielderList[X];
+		chaser = targetFielderList[fielderIndex];
 
 
 		// Choose final destination
@@ -305,15 +305,15 @@ public class Bowl : MonoBehaviour {
 		bool isMidPitch = t >= 5 ? true : false;
 		bool localisMidPitch = false;
 		TutorialControl.instance.ShotPositionChosen (ref localisMidPitch);
-		Vector3 target = p.getRandomPointAround(isMidPitch, localisMidPitch);
+		Vector3 target = chaser.getRandomPointAround(isMidPitch, localisMidPitch);
 		bool localChaseBall = true;
-		TutorialControl.instance.FielderChosen (ref p, target, ref localChaseBall);
+		TutorialControl.instance.FielderChosen (ref chaser, target, ref localChaseBall);
 
 		// Kept so that OverThrow can mirror it.
 		lastPlayerPosition = target;
-		p.ChaseBall(target, fielderReaction, localChaseBall);
+		chaser.ChaseBall(target, fielderReaction, localChaseBall);
 
-		throwBackTime = p.GetReturnTime(target);
+		throwBackTime = chaser.GetReturnTime(target);
 
 		finalPosTime = t - throwBackTime;
 
@@ -382,14 +382,14 @@ public class Bowl : MonoBehaviour {
 		willBat ();
 		willBowl = true;
 
-		bool W = false;
+		bool gotOut = false;
 
 		if (!LevelGenerator.instance.gameWon) {
-			float a1PosZ = b1.GetPositionZ ();
-			float a2PosZ = b2.GetPositionZ ();
+			float b1PosZ = b1.GetPositionZ ();
+			float b2PosZ = b2.GetPositionZ ();
 
 			// The non-striker's z decides how close the pair were to completing a run.
-			float minVal = b1.IsStriker () ? a2PosZ : a1PosZ;
+			float nonStrikerZ = b1.IsStriker () ? b2PosZ : b1PosZ;
 
 
 			bool isRedrawBall = true;
@@ -400,7 +400,7 @@ public class Bowl : MonoBehaviour {
 			if ((b1.GetCreaseStatus () && b2.GetCreaseStatus ())) {
 				
 				LevelGenerator.instance.redrawOver (ref isRedrawBall);
-				if (minVal > -1.6f && b1.DidStartRunning() && b2.DidStartRunning() && isRedrawBall) {
+				if (nonStrikerZ > -1.6f && b1.DidStartRunning() && b2.DidStartRunning() && isRedrawBall) {
 
 					// Ask for third umpire
 					goingToThirdUmpire = true;
@@ -420,7 +420,7 @@ public class Bowl : MonoBehaviour {
 
 					if (localsWicket) {
 
-						W = true;
+						gotOut = true;
 
 
 						int minimumOpenGames = 1;
@@ -435,7 +435,7 @@ public class Bowl : MonoBehaviour {
 							Invoke ("DoThis", 2);
 
 							LevelGenerator.instance.ThirdUmpireOut ();
-						}else if (((a1PosZ < -1.4f && a1PosZ > -1.6f) || (b2.GetPositionZ() < -1.4f && b2.GetPositionZ() > -1.6f)) && isRedrawBall) {
+						}else if (((b1PosZ < -1.4f && b1PosZ > -1.6f) || (b2.GetPositionZ() < -1.4f && b2.GetPositionZ() > -1.6f)) && isRedrawBall) {
 							goingToThirdUmpire = true;
 							Invoke ("DoThis", 2);
 
@@ -456,7 +456,7 @@ public class Bowl : MonoBehaviour {
 
 			}
 
-			resetBatsmen (W);
+			resetBatsmen (gotOut);
 
 		}
 
@@ -475,17 +475,17 @@ public class Bowl : MonoBehaviour {
 	/// </summary>
 	public bool BatsmenInRed() {
 
-		float a1PosZ = b1.GetPositionZ ();
-		float a2PosZ = b2.GetPositionZ ();
+		float b1PosZ = b1.GetPositionZ ();
+		float b2PosZ = b2.GetPositionZ ();
 
-		float minVal = b1.IsStriker () ? a2PosZ : a1PosZ;
+		float nonStrikerZ = b1.IsStriker () ? b2PosZ : b1PosZ;
 
 
-		if (b1.GetCreaseStatus () && minVal > -1.6f && b1.DidStartRunning() && b2.DidStartRunning()) {
+		if (b1.GetCreaseStatus () && nonStrikerZ > -1.6f && b1.DidStartRunning() && b2.DidStartRunning()) {
 			return true;
 		}
 
-		if (((a1PosZ < -1.4f && a1PosZ > -1.6f) || (b2.GetPositionZ() < -1.4f && b2.GetPositionZ() > -1.6f)) && b1.DidStartRunning() && b2.DidStartRunning()) {
+		if (((b1PosZ < -1.4f && b1PosZ > -1.6f) || (b2.GetPositionZ() < -1.4f && b2.GetPositionZ() > -1.6f)) && b1.DidStartRunning() && b2.DidStartRunning()) {
 			return true;
 		}
 
@@ -500,8 +500,8 @@ public class Bowl : MonoBehaviour {
 		ball.setPos (bowlerPos);
 		LevelGenerator.instance.incrementScore (6);
 
-		bool x = false;
-		LevelGenerator.instance.redrawOver (ref x);
+		bool isRedrawBall = false;
+		LevelGenerator.instance.redrawOver (ref isRedrawBall);
 
 
 		Invoke ("HitCamra", 1);

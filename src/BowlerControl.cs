@@ -49,7 +49,7 @@ public class BowlerControl : MonoBehaviour, IStumper, IBowler
 	void Update() {
 		if (ForceBowl) {
 			// The forced wide only fires in game state 3, the same state StartBowling needs.
-			if (GST.instance.CurrentState == 3) {
+			if (GST.instance.CurrentState == GST.GAME_PLAY) {
 				if (Time.time > ForceBowlTime) {
 					DoForceBowling ();
 				}
@@ -59,7 +59,7 @@ public class BowlerControl : MonoBehaviour, IStumper, IBowler
 
 	public void StartBowling ()
 	{
-		if (GST.instance.CurrentState != 3) {
+		if (GST.instance.CurrentState != GST.GAME_PLAY) {
 			return;
 		}
 

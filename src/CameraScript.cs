@@ -242,22 +242,22 @@ public class CameraScript : MonoBehaviour, ICamera
     }
 
     /*!  \brief   This method is used to move the camera ALONG with the ball.
-    * \param   cam  Ball position(?)
+    * \param   ballPos  Ball position(?)
 
 * This method is used to move the camera ALONG with the ball.
 * */
-    public void MoveCamera(Vector3 cam)
+    public void MoveCamera(Vector3 ballPos)
     {
         if (state == "follow")
         {
             // maxY only grows, so the camera keeps rising as the ball goes farther and never drops
             // back until a zoom clears it.
-            dist = Vector3.Distance(cam, Vector3.zero);
+            dist = Vector3.Distance(ballPos, Vector3.zero);
             if (maxY < dist)
                 maxY = dist;
             // The camera follows at half the ball's x and z. Example: for a ball at (6, 0, 8) the
             // distance is 10, so with an initial position of (0, 5, -2) the target is (3, 16, 2).
-            Vector3 newPosition = new Vector3(cam.x / 2, maxY + initialPosition.y + Mathf.Abs(cam.x / 6), cam.z / 2 + initialPosition.z);
+            Vector3 newPosition = new Vector3(ballPos.x / 2, maxY + initialPosition.y + Mathf.Abs(ballPos.x / 6), ballPos.z / 2 + initialPosition.z);
             // step is roughly the half-width of ground seen at height y. Example: at y = 16 with a
             // 30 degree half angle, step is about 9.2.
             float step = Mathf.Abs(newPosition.y * Mathf.Tan(angle * Mathf.Deg2Rad));

@@ -8,7 +8,7 @@ public class CoinSpawner : MonoBehaviour, ICoinSpawner
 {
 
     /// The batsman batting on the creases.
-    private IBatsman b1;
+    private IBatsman batsman1;
     /// The probability of a coin spawning on each run.
     public float[] probabilites = new float[0];
     /// The probability of a dive spawning on each run.
@@ -32,7 +32,7 @@ public class CoinSpawner : MonoBehaviour, ICoinSpawner
     {
         coin = Resources.Load(coinName) as GameObject;
         powerup = Resources.Load(powerUpName) as GameObject;
-        b1 = GameObject.FindGameObjectWithTag("Batsman1").GetComponent<IBatsman>();
+        batsman1 = GameObject.FindGameObjectWithTag("Batsman1").GetComponent<IBatsman>();
     }
 
     /*! \brief This method spawns a certain coin or powerup on a random location. It is usually spawned depending on the probability.
@@ -98,7 +98,7 @@ public class CoinSpawner : MonoBehaviour, ICoinSpawner
         int r = Random.Range(0, 100);
         if (r > 50)
             sign = -1;
-        if (b1.IsStriker())
+        if (batsman1.IsStriker())
             sign = 1;
         else
             sign = -1;
@@ -119,7 +119,7 @@ public class CoinSpawner : MonoBehaviour, ICoinSpawner
         int r = Random.Range(0, 100);
         if (r > 50)
             sign = -1;
-        if (b1.IsStriker())
+        if (batsman1.IsStriker())
             sign = 1;
         else
             sign = -1;

@@ -20,15 +20,15 @@ public class FielderAnimation : MonoBehaviour, IAnimatable
     /// Animator object for the fielder.
 	Animator anim;
     /// Animator fielder instance.
-	AnimatorFielder fat;
+	AnimatorFielder animatorFielder;
     /// SpriteRenderer instance
-	SpriteRenderer sp;
+	SpriteRenderer bodyRenderer;
     /// Old position
 	Vector3 oldPos;
     /// Current state in the fielder animation
 	int currentState;
     /// Old sprite instance.
-	Sprite oldSp;
+	Sprite oldSprite;
     /// Old name
 	string oldName;
     /// Forward direction. "FRONT" or "BACK" 
@@ -60,13 +60,13 @@ public class FielderAnimation : MonoBehaviour, IAnimatable
     /*! This method is called at first. This method sets the default animation and values of the fielder */
 	void Start ()
 	{
-		sp = transform.Find("FielderObject/Body/FielderBody").GetComponent<SpriteRenderer>();
-		fat = transform.Find("FielderObject").GetComponent<AnimatorFielder>();
+		bodyRenderer = transform.Find("FielderObject/Body/FielderBody").GetComponent<SpriteRenderer>();
+		animatorFielder = transform.Find("FielderObject").GetComponent<AnimatorFielder>();
 		fielderBody = transform.Find("FielderObject/Body/FielderBody").transform;
 		oldPos = transform.position;
 		currentState = 0;
 		anim.enabled = true;
-		oldSp = null;
+		oldSprite = null;
 		alreadyStanding = false;
 		isPickingUp = false;
 		// The list is reloaded if the team handler's list has changed since LoadList ran.
@@ -155,15 +155,15 @@ public class FielderAnimation : MonoBehaviour, IAnimatable
 			{
 				if (Mathf.Abs(pos.z) < pos.x)
 				{
-					fat.SetSprite("Fielder_StandSide");
+					animatorFielder.SetSprite("Fielder_StandSide");
 				}
 				else if (pos.z > 0)
 				{
-					fat.SetSprite("Fielder_Front");
+					animatorFielder.SetSprite("Fielder_Front");
 				}
 				else 
 				{
-					fat.SetSprite("Fielder_Back");
+					animatorFielder.SetSprite("Fielder_Back");
 				}
 				fielderBody.localScale = new Vector3(-1, 1, 1);
 			}
@@ -171,15 +171,15 @@ public class FielderAnimation : MonoBehaviour, IAnimatable
 			{
 				if (Mathf.Abs(pos.z) < -(pos.x))
 				{
-					fat.SetSprite("Fielder_StandSide");
+					animatorFielder.SetSprite("Fielder_StandSide");
 				}
 				else if (pos.z > 0)
 				{
-					fat.SetSprite("Fielder_Front");
+					animatorFielder.SetSprite("Fielder_Front");
 				}
 				else 
 				{
-					fat.SetSprite("Fielder_Back");
+					animatorFielder.SetSprite("Fielder_Back");
 				}
 				fielderBody.localScale = new Vector3(1, 1, 1);
 				
@@ -192,17 +192,17 @@ public class FielderAnimation : MonoBehaviour, IAnimatable
 	{
 		// The sprite is looked up by name only when the animator's chosen name changes; otherwise
 		// the cached sprite is reapplied each frame.
-		if (list != null && oldName != fat.GetCurrentSprite()) {
+		if (list != null && oldName != animatorFielder.GetCurrentSprite()) {
 			for (int i = 0; i < list.Length; i ++) {
-				if (list [i].name == fat.GetCurrentSprite()) {
-					sp.sprite = list [i];
-					oldSp = list [i];
+				if (list [i].name == animatorFielder.GetCurrentSprite()) {
+					bodyRenderer.sprite = list [i];
+					oldSprite = list [i];
 					break;
 				}
 			}
-			oldName = fat.GetCurrentSprite();
+			oldName = animatorFielder.GetCurrentSprite();
 		} else {
-			sp.sprite = oldSp;
+			bodyRenderer.sprite = oldSprite;
 		}
 	}
     /*! \brief Helps in enabling and disabling animator

@@ -24,7 +24,7 @@ public class FielderControl : MonoBehaviour, IFielder {
 	private bool chaseBall = false;
 
 	public BoxCollider collider;
-	private BallControl b;
+	private BallControl ball;
 
 	public Vector3 batsmanPos;
 	public float minDistanceFromBatsman;
@@ -93,7 +93,7 @@ public class FielderControl : MonoBehaviour, IFielder {
 
 	public void OnTriggerEnter(Collider other) {
 		if (other.gameObject.name == ballName) {
-			b = other.gameObject.GetComponent<BallControl>();
+			ball = other.gameObject.GetComponent<BallControl>();
 			if (chaseBall) {
 				animationControl.SetEnabled(true);
 				collider.enabled = false;
@@ -138,21 +138,21 @@ public class FielderControl : MonoBehaviour, IFielder {
 		yield return new WaitForSeconds(del);
 		chaseBall = false;
 		hasTouchedBall = true;
-		if (b != null) {
-			b.setPos(new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z + 0.5f));
-			Vector3 p = b.getPos();
+		if (ball != null) {
+			ball.setPos(new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z + 0.5f));
+			Vector3 ballPos = ball.getPos();
 			// Random.Range with integer arguments excludes the maximum, so Range(2,3) always
 			// yields 2; the upper bound passed to MoveToPos below is also always 2.
-			int min = (int) Random.Range(2,3);
+			int minBounces = Random.Range(2,3);
 			// Flight time is measured from the world origin, not from this fielder to the chosen
 			// wicket, so it matches GetReturnTime for the same position.
-			float fT = Vector3.Distance(transform.position, Vector3.zero)/throwBackSpeed;
+			float flightTime = Vector3.Distance(transform.position, Vector3.zero)/throwBackSpeed;
 			bool hitDirectly = isStar;
 			TutorialControl.instance.FielderThrewBall(ref hitDirectly);
-			b.SetDirectHit(hitDirectly);
+			ball.SetDirectHit(hitDirectly);
 			// The ball goes to whichever wicket is nearer to its new position; on an exact tie
 			// wicket1 is chosen.
-			if (Vector3.Distance(p, wicket1.getPos()) > Vector3.Distance(p, wicket2.getPos())) {
+			if (Vector3.Distance(ballPos, wicket1.getPos()) > Vector3.Distance(ballPos, wicket2.getPos())) {
 				Vector3 pos = wicket2.getPos();
 				wicket2.setEnabled(true);
 				// Non-star throws are offset 0.3 toward this fielder's side of the pitch so they
@@ -164,7 +164,7 @@ public class FielderControl : MonoBehaviour, IFielder {
 						pos = new Vector3(pos.x + 0.3f, pos.y, pos.z);
 					}
 				}
-				b.MoveToPos(pos, fT, Random.Range(60,80), min, (int) Random.Range(min,3));
+				ball.MoveToPos(pos, flightTime, Random.Range(60,80), minBounces, Random.Range(minBounces,3));
 			} else {
 				Vector3 pos = wicket1.getPos();
 				wicket1.setEnabled(true);
@@ -175,11 +175,11 @@ public class FielderControl : MonoBehaviour, IFielder {
 						pos = new Vector3(pos.x + 0.3f, pos.y, pos.z);
 					}
 				}
-				b.MoveToPos(pos, fT, Random.Range(60,80), min, (int) Random.Range(min,3));
+				ball.MoveToPos(pos, flightTime, Random.Range(60,80), minBounces, Random.Range(minBounces,3));
 			}
 			// Collider and default position come back only after the throw's flight time, so the
 			// fielder cannot grab its own throw.
-			StartCoroutine(ResetFielder(fT));
+			StartCoroutine(ResetFielder(flightTime));
 			animationControl.ResetAnimation();
 		}
 	}
@@ -200,28 +200,28 @@ public class FielderControl : MonoBehaviour, IFielder {
 			return transform.position;
 		}
 
-		bool a = false;
-		Vector3 v = Vector3.zero;
+		bool found = false;
+		Vector3 point = Vector3.zero;
 
-		bool tbfanbp = false;
-		TutorialControl.instance.ChoosingPosition(ref tbfanbp);
+		bool isTutorial = false;
+		TutorialControl.instance.ChoosingPosition(ref isTutorial);
 
 		// The tutorial can force a point 6 units from the origin toward the fielder, skipping the
 		// random search; only x and z, the field plane, are used here.
-		if (tbfanbp) {
-			Vector3 vec = new Vector3(transform.position.x - v.x, 0, transform.position.z - v.z);
-			vec.Normalize();
+		if (isTutorial) {
+			Vector3 direction = new Vector3(transform.position.x - point.x, 0, transform.position.z - point.z);
+			direction.Normalize();
 			int step = 6;
-			v = new Vector3(v.x + step*vec.x, 0, v.z + step*vec.z);
-			a = true;
+			point = new Vector3(point.x + step*direction.x, 0, point.z + step*direction.z);
+			found = true;
 		}
 		// Rejection sampling inside a square of side 2*radius; this never ends if no point in that
 		// square is in bounds and far enough from the batsman.
-		while (!a) {
-			a = true;
-			v = new Vector3(transform.position.x + Random.Range(-radius, radius), 0, transform.position.z + Random.Range(-radius, radius));
-			if (Mathf.Abs(v.x) > maxFieldX || Mathf.Abs(v.z) > maxFieldZ || Vector3.Distance(v, batsmanPos) < minDistanceFromBatsman) {
-				a = false;
+		while (!found) {
+			found = true;
+			point = new Vector3(transform.position.x + Random.Range(-radius, radius), 0, transform.position.z + Random.Range(-radius, radius));
+			if (Mathf.Abs(point.x) > maxFieldX || Mathf.Abs(point.z) > maxFieldZ || Vector3.Distance(point, batsmanPos) < minDistanceFromBatsman) {
+				found = false;
 			}
 		}
 		// Farthest replaces the sampled point with a move of radius along the axis the fielder is
@@ -293,8 +293,8 @@ public class FielderControl : MonoBehaviour, IFielder {
 				break;
 				}
 			}
-			v = new Vector3(targetX, 0, targetZ);
+			point = new Vector3(targetX, 0, targetZ);
 		}
-		return v;
+		return point;
 	}
 }

@@ -31,8 +31,8 @@ public class FielderMovement : MonoBehaviour, IMoveable, IBowlerMoveable {
 			if (moveTween != null) moveTween.Kill(); // kill existing tween
 			// Duration is distance divided by speed, so a move of 10 units at speed 5 takes 2
 			// seconds regardless of the distance left in any killed tween.
-			float finalSpeed = Vector3.Distance(target, transform.position) / speed;
-			moveTween = transform.DOMove(target, finalSpeed).SetEase(DG.Tweening.Ease.Linear).OnComplete(CallBack);
+			float duration = Vector3.Distance(target, transform.position) / speed;
+			moveTween = transform.DOMove(target, duration).SetEase(DG.Tweening.Ease.Linear).OnComplete(CallBack);
 		}
 	}
 

@@ -137,14 +137,14 @@ public class GST : MonoBehaviour {
 		firstEverPlayed = PlayerPrefs.GetInt("FirstEverMatch",0);
 		firstEverWon = PlayerPrefs.GetInt("FirstEverWon",0);
 		firstEverLost = PlayerPrefs.GetInt("FirstEverLost",0);
-		int k=PlayerPrefs.GetInt("ShakeOn",0);
-		if(k==0){
+		int shakeSetting=PlayerPrefs.GetInt("ShakeOn",0);
+		if(shakeSetting==0){
 			BatsmanInput.ToggleGlobalShake(true);
 		} else {
 			BatsmanInput.ToggleGlobalShake(false);
 		}
-		int sw=PlayerPrefs.GetInt("Swipe",1);
-		if(sw==1){
+		int swipeSetting=PlayerPrefs.GetInt("Swipe",1);
+		if(swipeSetting==1){
 			BatsmanInput.ToggleGlobalSwipe(true);
 		} else {
 			BatsmanInput.ToggleGlobalSwipe(false);
@@ -152,7 +152,7 @@ public class GST : MonoBehaviour {
 	}
 
 	private void GameStart() {
-		AndroidBackButton.instance.CurrentState = 1;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.MAIN_MENU;
 		// The back key can leave the game-over screen before its menu slides in.
 		CancelInvoke("ShowPanel");
 		currentLevel = -1;
@@ -162,16 +162,16 @@ public class GST : MonoBehaviour {
 		MeterUIscript.instance.ResetChange();
 		float time = 5f;
 
-		bool fdgf = true;
-		fdgf = false;
+		bool showSplash = true;
+		showSplash = false;
 		if (gameLost) {
 			time = 2f;
-			fdgf = false;
+			showSplash = false;
 		} else {
 			cam.StartZoomingToScore(SoundControl.instance.VolumeDown);
 		}
 		float waitTime = 0;
-		if (fdgf) {
+		if (showSplash) {
 			waitTime = 2;
 			gui.ShowSplash(waitTime);
 		}
@@ -200,16 +200,16 @@ public class GST : MonoBehaviour {
 	}
 
 	private void GameLevel() {
-		int p = 0;
+		int stars = 0;
 		// Win-streak bands: 3-5 wins give 1, 6-8 give 2, 9-14 give 3, and more than 14 give 4.
 		if (NumOfWins > 14) { 
-			p = 4;
+			stars = 4;
 		} else if (NumOfWins > 8) {
-			p = 3;
+			stars = 3;
 		} else if (NumOfWins > 5) {
-			p = 2;
+			stars = 2;
 		} else if (NumOfWins > 2) {
-			p = 1;
+			stars = 1;
 		}
 		cam.StartZoomingToScore(delegate() { ShowLevelData(false); SoundControl.instance.VolumeDown(); });
 
@@ -225,7 +225,7 @@ public class GST : MonoBehaviour {
 		TeamHandler.instance.LoadBatsmen();
 		// Random.Range with integer arguments excludes the maximum, so maxBalls and maxExtra are
 		// never picked; the float range includes maxSR.
-		LevelGenerator.instance.generateLevel(Random.Range(data.minSR, data.maxSR), Random.Range(data.minBalls, data.maxBalls), Random.Range(data.minExtra, data.maxExtra), 5, p);
+		LevelGenerator.instance.generateLevel(Random.Range(data.minSR, data.maxSR), Random.Range(data.minBalls, data.maxBalls), Random.Range(data.minExtra, data.maxExtra), 5, stars);
 		TeamHandler.instance.ClearMemory();
 		inMatch = false;
 	}
@@ -259,7 +259,7 @@ public class GST : MonoBehaviour {
 			checkForDive = false;
 		}
 		Time.timeScale = TimeControl.instance.NewTimeScale();
-		AndroidBackButton.instance.CurrentState = 4;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_PLAY;
 
 		AdControl.instance.RequestInterstitial();
 		
@@ -308,7 +308,7 @@ public class GST : MonoBehaviour {
 
 	private void GameOver() {
 		Time.timeScale = TimeControl.instance.NewTimeScale();
-		AndroidBackButton.instance.CurrentState = 11;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.TEMP;
 		PlayerPrefs.SetInt("DrsCount",1);
 		PlayerPrefs.SetInt("SeenAVideo",0);
 		int numFirstOvers_match = PlayerPrefs.GetInt("currentFirstMatchs",0);
@@ -319,10 +319,10 @@ public class GST : MonoBehaviour {
 		PlayerPrefs.Save();
 
 		if(PlayerPrefs.GetInt("ViewAd") == 1){
-			int i = PlayerPrefs.GetInt("AdCount",0);
+			int adCount = PlayerPrefs.GetInt("AdCount",0);
 			// AdCount only advances while ViewAd is 1; from the third counted loss on, ViewAd is
 			// turned off.
-			PlayerPrefs.SetInt("AdCount",i+=1);
+			PlayerPrefs.SetInt("AdCount",adCount+=1);
 			PlayerPrefs.Save();
 			if(PlayerPrefs.GetInt("AdCount")>2){
 				PlayerPrefs.SetInt("ViewAd",0);
@@ -528,7 +528,7 @@ public class GST : MonoBehaviour {
 	public void RedrawnOver(float balls) {
 		// Each redraw adds 1/balls; an over of 6 balls adds about 0.167. A balls value of 0 gives
 		// infinity and forces the "bad" branch.
-		redraws += (float) 1/balls;
+		redraws += 1/balls;
 	}
 
 	private void CalculateLevel() {
@@ -640,6 +640,6 @@ public class GST : MonoBehaviour {
 
 	public void redrawnOver(float balls)
 	{
-		redraws += (float) 1/balls;
+		redraws += 1/balls;
 	}
 }

@@ -9,7 +9,7 @@ public class Glow : MonoBehaviour, IGlowable {
     private bool canGlow = true;
     private Tweener t1, t2;
     private Sequence mySequence, mySequence2;
-    private Material rend1, rend2;
+    private Material material1, material2;
     public float fadeOutTime = 1f;
     private GameObject g1, g2;
     public float startOpacity = 0.8f;
@@ -19,8 +19,8 @@ public class Glow : MonoBehaviour, IGlowable {
     {
         g1 = transform.Find("Crease1Glow").gameObject;
         g2 = transform.Find("Crease2Glow").gameObject;
-        rend1 = g1.GetComponent<Renderer>().material;
-        rend2 = g2.GetComponent<Renderer>().material;
+        material1 = g1.GetComponent<Renderer>().material;
+        material2 = g2.GetComponent<Renderer>().material;
         oldScale = g1.transform.localScale;
         FadeOut();
     }
@@ -32,15 +32,15 @@ public class Glow : MonoBehaviour, IGlowable {
     public void StartGlow(float r, float g, float b, float fadeTime = -1)
     {
         if(!canGlow) return;
-        float fo = fadeOutTime;
+        float fadeDuration = fadeOutTime;
         if(fadeTime > -1)
-            fo = fadeTime;
+            fadeDuration = fadeTime;
 
         // A fade out still running is finished first, so its reset cannot wipe the new colour.
         mySequence.Kill(true);
         mySequence2.Kill(true);
-        rend1.SetColor("_Color", new Color(r, g, b, startOpacity));
-        rend2.SetColor("_Color", new Color(r, g, b, startOpacity));
+        material1.SetColor("_Color", new Color(r, g, b, startOpacity));
+        material2.SetColor("_Color", new Color(r, g, b, startOpacity));
         
         // Killing the previous fades stops them from fighting the new colour.
         if(t1 != null)
@@ -48,9 +48,9 @@ public class Glow : MonoBehaviour, IGlowable {
         if(t2 != null)
             t2.Kill();
 
-        if(fo > 0) {
-            t1 = DOTween.ToAlpha(() => rend1.GetColor("_Color"), x => rend1.SetColor("_Color", x), 0f, fo);
-            t2 = DOTween.ToAlpha(() => rend2.GetColor("_Color"), x => rend2.SetColor("_Color", x), 0f, fo);
+        if(fadeDuration > 0) {
+            t1 = DOTween.ToAlpha(() => material1.GetColor("_Color"), x => material1.SetColor("_Color", x), 0f, fadeDuration);
+            t2 = DOTween.ToAlpha(() => material2.GetColor("_Color"), x => material2.SetColor("_Color", x), 0f, fadeDuration);
         }
     }
 
@@ -69,10 +69,10 @@ public class Glow : MonoBehaviour, IGlowable {
         float t = 0.4f;
         mySequence = DOTween.Sequence();
         mySequence.Append(g1.transform.DOScale(goingTo, t));
-        mySequence.Join(DOTween.ToAlpha(() => rend1.GetColor("_Color"), x => rend1.SetColor("_Color", x), 0f, t).SetEase(Ease.OutExpo));
+        mySequence.Join(DOTween.ToAlpha(() => material1.GetColor("_Color"), x => material1.SetColor("_Color", x), 0f, t).SetEase(Ease.OutExpo));
         mySequence2 = DOTween.Sequence();
         mySequence2.Append(g2.transform.DOScale(goingTo, t));
-        mySequence2.Join(DOTween.ToAlpha(() => rend2.GetColor("_Color"), x => rend2.SetColor("_Color", x), 0f, t).SetEase(Ease.OutExpo));
+        mySequence2.Join(DOTween.ToAlpha(() => material2.GetColor("_Color"), x => material2.SetColor("_Color", x), 0f, t).SetEase(Ease.OutExpo));
         // Only the second sequence restores scale and colour; both run for the same 0.4s so they
         // finish together.
         mySequence2.OnComplete(Reset);
@@ -82,7 +82,7 @@ public class Glow : MonoBehaviour, IGlowable {
     {
         g1.transform.localScale = oldScale;
         g2.transform.localScale = oldScale;
-        rend1.SetColor("_Color", new Color(0, 0, 0, 0));
-        rend2.SetColor("_Color", new Color(0, 0, 0, 0));
+        material1.SetColor("_Color", new Color(0, 0, 0, 0));
+        material2.SetColor("_Color", new Color(0, 0, 0, 0));
     }
 }

@@ -158,11 +158,11 @@ public class HUDControl : MonoBehaviour,IHUDControl
     public void ShowUPText()
     {
         underLine.SetActive(false);
-        bool tutai = true;
-        TutorialControl.instance.ShowingUpText(ref tutai);
+        bool showUpText = true;
+        TutorialControl.instance.ShowingUpText(ref showUpText);
 
-        // The tutorial can clear tutai to stop the whole up-text display.
-        if(!tutai)
+        // The tutorial can clear showUpText to stop the whole up-text display.
+        if(!showUpText)
         return;
 
         UpBallLeft.text = "" + (totalBalls - currentBall);
@@ -380,10 +380,10 @@ public class HUDControl : MonoBehaviour,IHUDControl
     {
         gameObject.SetActive(em);
 
-        bool sheutr = true;
-        TutorialControl.instance.TogglingHud(ref sheutr);
+        bool showPause = true;
+        TutorialControl.instance.TogglingHud(ref showPause);
 
-        if(sheutr && em)
+        if(showPause && em)
       pausebutton.SetActive(true);
         else
             pausebutton.SetActive(false);

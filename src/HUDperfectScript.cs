@@ -15,7 +15,7 @@ public class HUDperfectScript : MonoBehaviour
     public Transform perfectTextMesh;
 
     /// <summary>
-    /// Shown by PerfectGUI when its pop ends: the text flies to the six meter, fading, and First
+    /// Shown by PerfectGUI when its pop ends: the text flies to the six meter, fading, and ReachedMeter
     /// then raises the meter.
     /// </summary>
     private void OnEnable()
@@ -25,14 +25,14 @@ public class HUDperfectScript : MonoBehaviour
         seq = DOTween.Sequence();
         seq.Append(transform.DOMove(FinalPos, 0.5f));
         seq.Join(transform.GetComponent<Text>().DOFade(0f, 0.5f));
-        seq.OnComplete(First);
+        seq.OnComplete(ReachedMeter);
     }
 
     /// <summary>
     /// Raises the meter first, then hides this text and sets it to a quarter of the width and 60%
     /// of the height, e.g. (270, 1152) on 1080x1920.
     /// </summary>
-    private void First()
+    private void ReachedMeter()
     {
         MeterUIscript.instance.ChangeCount();
 

@@ -11,7 +11,7 @@ public class LevelGenerator : MonoBehaviour {
 
     public string fieldControlName;
     public static LevelGenerator instance {get; private set;}
-    private PlaceFielders p;
+    private PlaceFielders fieldPlacer;
     private IBatsman b1, b2;
     private Bowl bowler;
 
@@ -50,7 +50,7 @@ public class LevelGenerator : MonoBehaviour {
 
     void Start()
     {
-        p = GameObject.FindGameObjectWithTag("FieldList").GetComponent<PlaceFielders>();
+        fieldPlacer = GameObject.FindGameObjectWithTag("FieldList").GetComponent<PlaceFielders>();
     }
 
     /// <summary>
@@ -81,11 +81,11 @@ public class LevelGenerator : MonoBehaviour {
         TutorialControl.instance.PlacingFielders(ref em);
         if(em) {
             // The tutorial uses a fixed light field with no star scaling.
-            p.setFieldConfig(1, 1, 0, 0, 1, 0);
+            fieldPlacer.setFieldConfig(1, 1, 0, 0, 1, 0);
         } else {
-            p.setFieldConfig(1, 1, 1, 1, 2, stars);
+            fieldPlacer.setFieldConfig(1, 1, 1, 1, 2, stars);
         }
-        p.place();
+        fieldPlacer.place();
         
         bowler = GameObject.FindGameObjectWithTag("Bowler").GetComponent<Bowl>();
         bowler.resetBatsmen(false);
@@ -153,7 +153,7 @@ public class LevelGenerator : MonoBehaviour {
 
     public void PlaceFielderStore()
     {
-        p.place();
+        fieldPlacer.place();
     }
 
     /// <summary>
@@ -202,7 +202,7 @@ public class LevelGenerator : MonoBehaviour {
                     if (newRuns[0] >= 0)
                     {
                         for (int i = 0; i < tempBall; i++)
-                            runs[currentBall + i] = (float)newRuns[i];
+                            runs[currentBall + i] = newRuns[i];
                         GST.instance.redrawnOver(totalBalls);
                     }
                 }
@@ -298,7 +298,7 @@ public class LevelGenerator : MonoBehaviour {
 
     public void ThrowBall()
     {
-        if (GST.instance.CurrentState == 3 && currentBall < runs.Count)
+        if (GST.instance.CurrentState == GST.GAME_PLAY && currentBall < runs.Count)
         {
             float targetRun = runs[currentBall];
             TutorialControl.instance.ThrowingBallWithRuns(ref targetRun, currentBall);
@@ -335,7 +335,7 @@ public class LevelGenerator : MonoBehaviour {
         PlayerPrefs.Save();
         PlayerPrefs.SetInt("drsDecision", 0);
         PlayerPrefs.Save();
-        GST.instance.CurrentState = 5;
+        GST.instance.CurrentState = GST.GAME_OVER;
 
         if(outHoGaya){
             Analytics.instance.SendEvent(AnalKeys.GotOutOn, runs[currentBall - 1]);
@@ -383,7 +383,7 @@ public class LevelGenerator : MonoBehaviour {
         b2.SetAnimState(19);
         b1.StopRunning();
         b2.StopRunning();
-        GST.instance.CurrentState = 6;
+        GST.instance.CurrentState = GST.GAME_WON;
     }
 
     // http://stackoverflow.com/questions/12045456/c-sharp-linq-finding-a-set-of-number-that-sums-up-to-a-given-value

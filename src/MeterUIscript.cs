@@ -48,12 +48,12 @@ public class MeterUIscript : MonoBehaviour
             seq.Kill();
         }
         // Share of the stored goal reached so far, e.g. 3 perfect runs of 6 gives 0.5.
-        float num = (float)GST.instance.GetTotalPerfectRuns() / (float)PlayerPrefs.GetInt("ObjectiveRewad_Sixes", 0);
+        float fillRatio = (float)GST.instance.GetTotalPerfectRuns() / PlayerPrefs.GetInt("ObjectiveRewad_Sixes", 0);
         seq = DOTween.Sequence();
-        seq.Append(ChangeUI.transform.DOScale(new Vector3(1f, num, 1f), 0.2f).SetEase(Ease.OutBounce));
+        seq.Append(ChangeUI.transform.DOScale(new Vector3(1f, fillRatio, 1f), 0.2f).SetEase(Ease.OutBounce));
         seq.Append(SixIconUI.transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.2f).SetEase(Ease.OutBounce));
         seq.Append(SixIconUI.transform.DOScale(new Vector3(1f, 1f, 1f), 0.2f).SetEase(Ease.OutBounce));
-        changeData = num;
+        changeData = fillRatio;
         // istweening makes the endless pulse start only once until ResetChange runs.
         if (changeData >= 1f && istweening)
         {

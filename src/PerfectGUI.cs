@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class PerfectGUI : MonoBehaviour
 {
-    private Tweener t;
+    private Tweener scaleTween;
 
     private Sequence seq;
 
@@ -11,9 +11,9 @@ public class PerfectGUI : MonoBehaviour
 
     private void OnEnable()
     {
-        if (t != null)
+        if (scaleTween != null)
         {
-            t.Kill();
+            scaleTween.Kill();
             // Restores the scale so From() grows back to full size after an interrupted tween.
             base.transform.localScale = new Vector3(1f, 1f, 1f);
             base.transform.position = new Vector3(0f, 0.1f, 0.25f);
@@ -23,11 +23,11 @@ public class PerfectGUI : MonoBehaviour
             seq.Kill();
         }
         // Grows from zero to the current scale in 0.95 s, then hands over to the HUD text.
-        t = base.transform.DOScale(new Vector3(0f, 0f, 0f), 0.95f).From().SetEase(Ease.OutBounce)
-            .OnComplete(First);
+        scaleTween = base.transform.DOScale(new Vector3(0f, 0f, 0f), 0.95f).From().SetEase(Ease.OutBounce)
+            .OnComplete(HandOverToHud);
     }
 
-    private void First()
+    private void HandOverToHud()
     {
         hudPerfectui.SetActive(true);
         base.transform.gameObject.SetActive(false);

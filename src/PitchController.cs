@@ -16,9 +16,9 @@ public class PitchController : MonoBehaviour {
         if (Input.GetMouseButtonDown(0))
         {
             // Every left click resets the ball to z -3 and sends it to z 6, both at height 1.
-            BallControl bl = ball.GetComponent<BallControl>();
-            bl.setPos(new Vector3(0, 1, -3));
-            bl.MoveToPos( new Vector3(0, 1, 6), 1, 30, 2, 2);
+            BallControl ballControl = ball.GetComponent<BallControl>();
+            ballControl.setPos(new Vector3(0, 1, -3));
+            ballControl.MoveToPos( new Vector3(0, 1, 6), 1, 30, 2, 2);
         }
 		
 	}

@@ -19,7 +19,7 @@ public class ThirdUmpireControl : MonoBehaviour, IThirdUmpireControl {
 	public Sprite brokenStump;
 	public Sprite NormalStump;
 	private Sequence seq;
-	private Sequence seq1;
+	private Sequence batSeq;
 	public GameObject ThirdUmpireDRS;
 
 	private void ToggleActive(bool em)
@@ -58,36 +58,36 @@ public class ThirdUmpireControl : MonoBehaviour, IThirdUmpireControl {
 		}
 	}
 
-	private IEnumerator ShowDescisionPending(bool em)
+	private IEnumerator ShowDescisionPending(bool notOut)
 	{
-		// The replay: the ball and the bat come in from either side, the bat first when not out (em);
+		// The replay: the ball and the bat come in from either side, the bat first when not out;
 		// on an out the stump breaks, then the decision shows.
 		seq.Kill (true);
-		seq1.Kill (true);
+		batSeq.Kill (true);
 		Stump.transform.GetComponent<Image>().sprite = NormalStump;
 		ThirdUmpire.SetActive (true);
 		ThirdUmpireAnim.SetActive (true);
 		DecisionPending.SetActive (true);
 		SoundControl.instance.PlayClip (SoundList.ThirdUmpireTickTock);
-		float ballTime = em ? 1.3f : 1f;
+		float ballTime = notOut ? 1.3f : 1f;
 		seq = DOTween.Sequence ();
 		seq.Join (Bowl.transform.DOMoveX (Screen.width, ballTime).From ());
 		seq.Join (BowlShadow.transform.DOMoveX (Screen.width, ballTime).From ());
-		seq1 = DOTween.Sequence ();
-		seq1.Append (Bat.transform.DOMoveX (0, 2.3f - ballTime).From ());
+		batSeq = DOTween.Sequence ();
+		batSeq.Append (Bat.transform.DOMoveX (0, 2.3f - ballTime).From ());
 		yield return new WaitForSeconds (ballTime);
-		if (!em) {
-			change ();
+		if (!notOut) {
+			BreakStump ();
 		}
 		yield return new WaitForSeconds (2f);
-		if (em) {
+		if (notOut) {
 			ShowNotOut ();
 		} else {
 			ShowOut ();
 		}
 	}
 
-	private void change()
+	private void BreakStump()
 	{
 		SoundControl.instance.PlayClip (SoundList.StumpsBreak);
 		Stump.transform.GetComponent<Image>().sprite = brokenStump;

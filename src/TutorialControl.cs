@@ -8,7 +8,7 @@ using DG.Tweening;
 /// </summary>
 public class TutorialControl : MonoBehaviour
 {
-	private TutState cS;
+	private TutState state;
 	/// <summary>
 	/// Every assignment is written straight to PlayerPrefs, so progress survives a restart after
 	/// each transition, not only at match end.
@@ -16,11 +16,11 @@ public class TutorialControl : MonoBehaviour
 	private TutState currentState 
 	{ 
 		get
-		{ return cS; } 
+		{ return state; } 
 		set
 		{ 
-			cS=value;
-			// SaveState reads currentState, which already holds value because cS was set on the
+			state=value;
+			// SaveState reads currentState, which already holds value because state was set on the
 			// line above; swapping these two lines would save the previous state.
 			SaveState(value);
 		} 
@@ -40,7 +40,7 @@ public class TutorialControl : MonoBehaviour
     private IBatsman b1, b2;
     public GameObject tutGUI;
     private TutGUI gui;
-	private Tween timeControl;
+	private Tween timeScaleTween;
 	private callback cb;
 	private int step;
 	private bool isPaused;
@@ -128,16 +128,16 @@ public class TutorialControl : MonoBehaviour
 
     public void RegainTime(float t, callback b)
     {
-    	if (timeControl!=null)
-    	{timeControl.Kill();}
+    	if (timeScaleTween!=null)
+    	{timeScaleTween.Kill();}
     	// Only one pending callback exists; a new Slow or Regain call kills the old tween and its
     	// callback never fires.
     	cb = b;
     	// The flag is raised only while this tween is created so it keeps running when
     	// Time.timeScale is 0; it is reset afterwards so later tweens use scaled time.
     	DOTween.defaultTimeScaleIndependent = true;
-    	timeControl = DOTween.To(()=>{return Time.timeScale;},x=>{Time.timeScale = x;},TimeControl.instance.NewTimeScale(),t);
-		timeControl.OnComplete(CallBack);
+    	timeScaleTween = DOTween.To(()=>{return Time.timeScale;},x=>{Time.timeScale = x;},TimeControl.instance.NewTimeScale(),t);
+		timeScaleTween.OnComplete(CallBack);
 		DOTween.defaultTimeScaleIndependent = false;
     }
     
@@ -415,9 +415,9 @@ public class TutorialControl : MonoBehaviour
         // slowRunsThreshold is 0 or less.
         if (shownPerfectRuns==0 && currentSlowRuns>=slowRunsThreshold && currentSlowRuns>0)
         {
-        	// Outside GST state 3 one counted slow run is dropped instead of showing the tip, so a
+        	// Outside GAME_PLAY one counted slow run is dropped instead of showing the tip, so a
         	// run can wait for several zooms.
-        	if (GST.instance.CurrentState != 3)
+        	if (GST.instance.CurrentState != GST.GAME_PLAY)
         	{currentSlowRuns--;}
         	else
         	{
@@ -778,12 +778,12 @@ public class TutorialControl : MonoBehaviour
     /// </summary>
     public void SlowDownTime(float t, callback b)
     {
-    	if (timeControl!=null)
-    	{timeControl.Kill();}
+    	if (timeScaleTween!=null)
+    	{timeScaleTween.Kill();}
     	cb = b;
     	DOTween.defaultTimeScaleIndependent = true;
-    	timeControl = DOTween.To(()=>{return Time.timeScale;},x=>{Time.timeScale = x;},0,t);
-		timeControl.OnComplete(CallBack);
+    	timeScaleTween = DOTween.To(()=>{return Time.timeScale;},x=>{Time.timeScale = x;},0,t);
+		timeScaleTween.OnComplete(CallBack);
 		DOTween.defaultTimeScaleIndependent = false;
     }
     

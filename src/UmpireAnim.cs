@@ -5,34 +5,34 @@ using UnityEngine;
 /// </summary>
 public class UmpireAnim : MonoBehaviour 
 {
-	SpriteRenderer umpireAnim;
+	SpriteRenderer umpireBody;
 	int currentState;
 	public Sprite NotOutSprite, OutSprite;
 	
 	void Start()
 	{
-		umpireAnim = transform.Find("UmpireBody").GetComponent<SpriteRenderer>();
-		umpireAnim.sprite = NotOutSprite;
+		umpireBody = transform.Find("UmpireBody").GetComponent<SpriteRenderer>();
+		umpireBody.sprite = NotOutSprite;
 	}
 	
 	public void SetState(bool em)
 	{
 		if (em)
 		{
-			umpireAnim.sprite  = OutSprite;
+			umpireBody.sprite  = OutSprite;
 			// Invoke runs on scaled time; ChangeState cancels every pending call, so repeated outs
 			// leave one reset.
 			Invoke("ChangeState",2);	
 		}
 		else
 		{
-			umpireAnim.sprite  = NotOutSprite;
+			umpireBody.sprite  = NotOutSprite;
 		}
 	}
 	
 	void ChangeState()
 	{
-		umpireAnim.sprite  = NotOutSprite;
+		umpireBody.sprite  = NotOutSprite;
 		CancelInvoke();
 	}
 }

@@ -5,8 +5,8 @@ using System.Collections;
 public class Wicket : MonoBehaviour {
 
 	public bool strikerEnd;
-	private IStumper stmpr;
-	private IBowler boler;
+	private IStumper stumper;
+	private IBowler bowlerControl;
 	private IWicketKeeper keeper;
 	public GameObject Keeper_sign;
 	public GameObject Bowler_sign;
@@ -17,11 +17,11 @@ public class Wicket : MonoBehaviour {
 		// The stumper is the keeper at the striker's end and whoever is tagged "Bowlerr" at the
 		// other end; the "Bowler" tag below is a different object.
 		if(strikerEnd) {
-			stmpr = GameObject.FindGameObjectWithTag("Keeper").GetComponent<IStumper>();
+			stumper = GameObject.FindGameObjectWithTag("Keeper").GetComponent<IStumper>();
 		} else {
-            stmpr = GameObject.FindGameObjectWithTag("Bowlerr").GetComponent<IStumper>();
+            stumper = GameObject.FindGameObjectWithTag("Bowlerr").GetComponent<IStumper>();
 		}
-		boler = GameObject.FindGameObjectWithTag("Bowlerr").GetComponent<IBowler>();
+		bowlerControl = GameObject.FindGameObjectWithTag("Bowlerr").GetComponent<IBowler>();
 		keeper = GameObject.FindGameObjectWithTag("Keeper").GetComponent<IWicketKeeper>();
 
 		// Shared across both wickets, so only the first Start to run does the lookup.
@@ -54,14 +54,14 @@ public class Wicket : MonoBehaviour {
            
             // Range with ints excludes the max, so the roll is 1..100 and a percentage of 5 gives
             // a 5-in-100 chance.
-            int over_through_no = UnityEngine.Random.Range(1,101);
+            int overThrowRoll = UnityEngine.Random.Range(1,101);
             // Reads with a default of 5 and writes it back, so the key always exists after the
             // first hit.
             bowler.overThrowPercentage = PlayerPrefs.GetInt("ObjectiveRewad_Overthrow",5);
             PlayerPrefs.SetInt("ObjectiveRewad_Overthrow",bowler.overThrowPercentage);
 			// No overthrow on the last ball of the innings, and only while the game state is
 			// GAME_PLAY and checkForDive is set.
-			if (GST.instance.checkForDive && over_through_no <= bowler.overThrowPercentage &&  LevelGenerator.instance.currentBall != LevelGenerator.instance.totalBalls && GST.instance.CurrentState == GST.GAME_PLAY && canOverThrow) {
+			if (GST.instance.checkForDive && overThrowRoll <= bowler.overThrowPercentage &&  LevelGenerator.instance.currentBall != LevelGenerator.instance.totalBalls && GST.instance.CurrentState == GST.GAME_PLAY && canOverThrow) {
 				
 				if (strikerEnd) {
 					Keeper_sign.SetActive (true);
@@ -78,7 +78,7 @@ public class Wicket : MonoBehaviour {
                 bool directHit = obj.GetComponent<BallControl>().IsDirectHit();
 
                 bowler.StopTakingInput();
-                stmpr.Stump(directHit);
+                stumper.Stump(directHit);
 
                 if (directHit)
                 {
@@ -89,7 +89,7 @@ public class Wicket : MonoBehaviour {
                 }
                 else
                 {
-                    StartCoroutine(TakeOffBails(stmpr.GetAnimationTime()));
+                    StartCoroutine(TakeOffBails(stumper.GetAnimationTime()));
                 }
             } 
 
@@ -112,7 +112,7 @@ public class Wicket : MonoBehaviour {
                 GetComponent<Animator>().SetInteger("setState", 1);
                 SoundControl.instance.PlayClip(SoundList.StumpsBreak);
                 keeper.Celebration();
-                boler.Celebration();
+                bowlerControl.Celebration();
                 
                 yield return new WaitForSeconds(2f);
             }

@@ -50,7 +50,7 @@ public class AdControl : MonoBehaviour
     public bool CanShowVideoAd()
     {
 
-        bool one = Advertisement.IsReady("rewardedVideoZone");
+        bool videoReady = Advertisement.IsReady("rewardedVideoZone");
 
         // Requires initialisation as well as a ready placement; IsReady alone is not enough.
         return (Advertisement.isInitialized && Advertisement.IsReady("rewardedVideoZone"));
@@ -68,7 +68,7 @@ public class AdControl : MonoBehaviour
 
     public void RequestVideo()
     {
-        bool one = Advertisement.IsReady("rewardedVideoZone");
+        bool videoReady = Advertisement.IsReady("rewardedVideoZone");
         
     }
 
@@ -128,8 +128,8 @@ public class AdControl : MonoBehaviour
     void SeenAd()
     {
 
-    	// In state 15 the finished ad goes to GST.DRS and gives no coins.
-    	if(AndroidBackButton.instance.CurrentState == 15){
+    	// In the THIRD_UMPIRE state the finished ad goes to GST.DRS and gives no coins.
+    	if(AndroidBackButton.instance.CurrentState == AndroidBackButton.THIRD_UMPIRE){
     		GST.instance.DRS();
     		return;
     	}

@@ -39,22 +39,22 @@ public class DiveGen : MonoBehaviour
     /// reference for the sprite pressed
     public Sprite buyImagePressed;
     /// Changes the UI according to the DiveID
-    private DiveID currentTeam
+    private DiveID currentDive
     {
         set
         {
-            // Setting currentTeam always refreshes the main image and price, even when the value
+            // Setting currentDive always refreshes the main image and price, even when the value
             // has not changed.
-            t = value;
+            selectedDive = value;
             UpdateMain();
         }
         get
         {
-            return t;
+            return selectedDive;
         }
     }
     /// Current DiveID
-    private DiveID t;
+    private DiveID selectedDive;
 
     void Awake()
     {
@@ -121,24 +121,24 @@ public class DiveGen : MonoBehaviour
             Destroy(transform.GetChild(i).gameObject);
         }
         // One store entry is made per DiveID value, in the enum's declared order.
-        var arr = Enum.GetValues(typeof(DiveID));
-        for (int i = 0; i < arr.Length; i++)
+        var diveIds = Enum.GetValues(typeof(DiveID));
+        for (int i = 0; i < diveIds.Length; i++)
         {
-            GameObject bought = Instantiate(Resources.Load("DivePrefab")) as GameObject;
+            GameObject entry = Instantiate(Resources.Load("DivePrefab")) as GameObject;
 
-            DiveID name = (DiveID)arr.GetValue(i);
-            bought.GetComponent<DiveIDScript>().SetDiveID(name);
-            bought.name = GetSpriteName(name);
-            bought.transform.SetParent(transform);
+            DiveID diveId = (DiveID)diveIds.GetValue(i);
+            entry.GetComponent<DiveIDScript>().SetDiveID(diveId);
+            entry.name = GetSpriteName(diveId);
+            entry.transform.SetParent(transform);
             for (int j = 0; j < list.Count; j++)
             {
-                if (list[j].name == bought.name)
+                if (list[j].name == entry.name)
                 {
-                    bought.GetComponent<Image>().sprite = list[j];
+                    entry.GetComponent<Image>().sprite = list[j];
                     break;
                 }
             }
-            bought.transform.localScale = new Vector3(1, 1, 1);
+            entry.transform.localScale = new Vector3(1, 1, 1);
         }
         // Uses integer division of the screen width. Example: a width of 1080 and deltaX of 20
         // give a selection window of 520 to 560.
@@ -153,8 +153,8 @@ public class DiveGen : MonoBehaviour
     // Updates the rect to help in detecting touch.
     void UpdateRect()
     {
-        RectTransform t = touchRect.GetComponent<RectTransform>();
-        t.sizeDelta = new Vector2(GetComponent<RectTransform>().sizeDelta.x, t.sizeDelta.y);
+        RectTransform touchRectTransform = touchRect.GetComponent<RectTransform>();
+        touchRectTransform.sizeDelta = new Vector2(GetComponent<RectTransform>().sizeDelta.x, touchRectTransform.sizeDelta.y);
     }
 
     // Called when the Drag action is done. Method is public since it is called from the inspector.
@@ -174,13 +174,13 @@ public class DiveGen : MonoBehaviour
         if (oldChild != null && oldChild.position.x < maxX && oldChild.position.x > minX)
             return;//If the selected team has not changed, return;
 
-        DiveID n;
+        DiveID diveId;
         foreach (Transform tr in transform)
         {
             if (tr.position.x < maxX && tr.position.x > minX)
             {
-                n = tr.GetComponent<DiveIDScript>().GetDiveID();
-                teamName.text = GetDiveName(n);
+                diveId = tr.GetComponent<DiveIDScript>().GetDiveID();
+                teamName.text = GetDiveName(diveId);
 
                 if(oldChild != null)
                     oldChild.GetComponent<Image>().enabled = true;
@@ -189,7 +189,7 @@ public class DiveGen : MonoBehaviour
                 // instead.
                 oldChild.GetComponent<Image>().enabled = false;
                 shouldUpdate = false;
-                currentTeam = n;
+                currentDive = diveId;
                 break;
             }
         }
@@ -205,20 +205,20 @@ public class DiveGen : MonoBehaviour
             mainGuy.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             mainGuy.transform.DOScale(new Vector3(1f, 1f, 1f), 0.3f).SetEase(Ease.OutElastic);
             mainGuy.sprite = oldChild.GetComponent<Image>().sprite;
-            PurchasableVirtualItem p = StoreInfo.GetPurchasableItemWithProductId(STI.GetDiveID(currentTeam));
+            PurchasableVirtualItem diveItem = StoreInfo.GetPurchasableItemWithProductId(STI.GetDiveID(currentDive));
             // The cast assumes every dive item is bought through the market; any other purchase
             // type throws here.
-            MarketItem diveMarketItem = ((PurchaseWithMarket)p.PurchaseType).MarketItem;
+            MarketItem diveMarketItem = ((PurchaseWithMarket)diveItem.PurchaseType).MarketItem;
 
             /* retrieve the product's localized price from market */
-            string price = diveMarketItem.MarketPriceAndCurrency;
+            string localizedPrice = diveMarketItem.MarketPriceAndCurrency;
 
             BuyPick.image.sprite = buyImage;
-            SpriteState s = new SpriteState();
-            s.pressedSprite = buyImagePressed;
-            BuyPick.spriteState = s;
+            SpriteState buyState = new SpriteState();
+            buyState.pressedSprite = buyImagePressed;
+            BuyPick.spriteState = buyState;
 
-            this.price.text = price;
+            this.price.text = localizedPrice;
         }
     }
 
@@ -232,6 +232,6 @@ public class DiveGen : MonoBehaviour
 
     public void BuyOrChooseCurrentTeam()
     {
-        StoreInventory.BuyItem(STI.GetDiveID(currentTeam));
+        StoreInventory.BuyItem(STI.GetDiveID(currentDive));
     }
 }

@@ -15,7 +15,7 @@ public class FreeTeamGift : MonoBehaviour, IFreeTeamGift
 {
     TeamID currentTeam;
 
-    Sprite sp1;
+    Sprite prizeSprite;
 
     public Image Prize;
     public Text itemText;
@@ -118,7 +118,7 @@ public class FreeTeamGift : MonoBehaviour, IFreeTeamGift
     /// </summary>
     public void CoinButton()
     {
-        AndroidBackButton.instance.CurrentState = 11;
+        AndroidBackButton.instance.CurrentState = AndroidBackButton.TEMP;
         i = 1;
         time = .05f;
         TossButton.SetActive(false);
@@ -210,27 +210,25 @@ public class FreeTeamGift : MonoBehaviour, IFreeTeamGift
 
     /// <summary>
     /// Draws until the value is neither DEF nor NONE. If no sprite name matches the team's store
-    /// name, sp1 keeps its previous value.
+    /// name, prizeSprite keeps its previous value.
     /// </summary>
     void ChooseCurrentPrizes()
     {
-        System.Array v = Enum.GetValues(typeof(TeamID));
-        int x = Random.Range(0, v.Length);
-        TeamID y = (TeamID)v.GetValue(x);
-        while (y == TeamID.DEF || y == TeamID.RemoveAds)
+        System.Array teamIds = Enum.GetValues(typeof(TeamID));
+        TeamID team = (TeamID)teamIds.GetValue(Random.Range(0, teamIds.Length));
+        while (team == TeamID.DEF || team == TeamID.RemoveAds)
         {
-            int z = Random.Range(0, v.Length);
-            y = (TeamID)v.GetValue(z);
+            team = (TeamID)teamIds.GetValue(Random.Range(0, teamIds.Length));
         }
-        currentTeam = y;
-        string nm = TeamHandler.instance.GetTeamStoreName(y);
+        currentTeam = team;
+        string storeName = TeamHandler.instance.GetTeamStoreName(team);
 
-        List<Sprite> lt = GUIControl.list;
-        for (int i = 0; i < lt.Count; i++)
+        List<Sprite> sprites = GUIControl.list;
+        for (int i = 0; i < sprites.Count; i++)
         {
-            if (lt[i].name == nm)
+            if (sprites[i].name == storeName)
             {
-                sp1 = lt[i];
+                prizeSprite = sprites[i];
                 break;
             }
         }
@@ -245,11 +243,11 @@ public class FreeTeamGift : MonoBehaviour, IFreeTeamGift
         int i = 1;
         while(i <= 30)
         {
-            string nm = GetTeamShortName(i);
+            string shortName = GetTeamShortName(i);
             List<Sprite> list = GUIControl.list;
             for(int j =0;j<list.Count;j++)
             {
-                if(list[j].name == nm)
+                if(list[j].name == shortName)
                 {
                     Prize.sprite = list[j];
                     break;
@@ -289,7 +287,7 @@ public class FreeTeamGift : MonoBehaviour, IFreeTeamGift
         TimeControl.instance.ParticleToggle(true);
         Analytics.instance.SendEvent(AnalKeys.CoinTossed, -10f);
         SoundControl.instance.PlayClip(SoundList.NotOut);
-        AndroidBackButton.instance.CurrentState = 9;
+        AndroidBackButton.instance.CurrentState = AndroidBackButton.COIN_TOSS;
         PlayButton.SetActive(true);
         ShareButton.SetActive(true);
         BackButton.SetActive(true);
@@ -335,7 +333,7 @@ public class FreeTeamGift : MonoBehaviour, IFreeTeamGift
     /// </summary>
     void TakePrize()
     {
-        Prize.sprite = sp1;
+        Prize.sprite = prizeSprite;
         if(StoreInventory.GetItemBalance(STI.GetTeamID(currentTeam, false)) < 1)
         {
             StoreInventory.GiveItem(STI.GetTeamID(currentTeam, false), 1);
@@ -360,7 +358,7 @@ public class FreeTeamGift : MonoBehaviour, IFreeTeamGift
 
     private void TakePrize_Objective()
     {
-        Prize.sprite = sp1;
+        Prize.sprite = prizeSprite;
         if (StoreInventory.GetItemBalance(STI.GetTeamID(currentTeam, false)) < 1)
         {
             StoreInventory.GiveItem(STI.GetTeamID(currentTeam, false), 1);

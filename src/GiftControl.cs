@@ -143,7 +143,7 @@ public class GiftControl : MonoBehaviour, IGiftControl {
         CoinGift.transform.DOMoveX(Screen.width/2 - (Screen.width*0.15f), .5f).OnComplete(() => NextGiftIn());
         FreeGift.transform.DOMoveX(-Screen.width, .5f);
         Motm.transform.DOMoveX(-Screen.width, .5f);
-        AndroidBackButton.instance.CurrentState = 10;
+        AndroidBackButton.instance.CurrentState = AndroidBackButton.FREE_GIFT;
     }
 
     void NextGiftIn()
@@ -154,7 +154,7 @@ public class GiftControl : MonoBehaviour, IGiftControl {
         NextGift.transform.DOMoveX(0, .5f).OnComplete(() => {
             GiftPlayButton.SetActive(true);
             GiftPlayButton2.SetActive(true);
-            AndroidBackButton.instance.CurrentState = 10;
+            AndroidBackButton.instance.CurrentState = AndroidBackButton.FREE_GIFT;
         });
     }
 

@@ -29,11 +29,11 @@ public class RotateCoin : MonoBehaviour {
     public Text TryOrNew;
     public Sprite sprite1;
     public Sprite sprite2;
-    Sprite sp1;
-    Sprite sp2;
+    Sprite teamPrizeSprite;
+    Sprite divePrizeSprite;
 
 
-    Sequence seq2;
+    Sequence tossSeq;
     Sequence mainSeq;
 
     bool Head = false;
@@ -117,21 +117,21 @@ public class RotateCoin : MonoBehaviour {
         }
         mainSeq.Kill();
         SoundControl.instance.PlayClip(SoundList.CoinToss);
-        seq2 = DOTween.Sequence();
-        seq2.Join(transform.DORotate(new Vector3(finalvalOfYrotation, 0, 0), 1.5f).SetEase(Ease.OutCirc));
+        tossSeq = DOTween.Sequence();
+        tossSeq.Join(transform.DORotate(new Vector3(finalvalOfYrotation, 0, 0), 1.5f).SetEase(Ease.OutCirc));
 
-        seq2.Join(Shadow.transform.DOScale(new Vector3(0.62f, 0.56f, 1), 1.5f));
-        seq2.Join(Shadow.transform.DOMoveY(4.8f, 1.5f));
-        seq2.Join(Prize1.transform.DOScale(new Vector3(0.3f, 0.3f, 0.3f), 1.5f));
-        seq2.Join(Prize2.transform.DOScale(new Vector3(0.3f, 0.3f, 0.3f), 1.5f));
-        seq2.Join(transform.DOScale(new Vector3(0.2f, 0.2f, 0.2f), 1.5f));
-        seq2.Append(transform.DORotate(new Vector3(finalvalOfZRotation, 0, 0), 1.5f).SetEase(Ease.InCirc));
-        seq2.Append(transform.DORotate(new Vector3(finalvalOfZRotation2, 0, 0), 0.5f).SetEase(Ease.InCirc));
-        seq2.Join(transform.DOScale(new Vector3(0.1f, 0.1f, 0.1f), 0.5f));
-        seq2.Join(Shadow.transform.DOScale(new Vector3(1.25f, 1.12f, 1), 0.5f));
-        seq2.Join(Shadow.transform.DOMoveY(5.75f, 0.5f));
-        seq2.Join(Prize1.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 0.5f).SetEase(Ease.InCubic));
-        seq2.Join(Prize2.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 0.5f).SetEase(Ease.InCubic));
+        tossSeq.Join(Shadow.transform.DOScale(new Vector3(0.62f, 0.56f, 1), 1.5f));
+        tossSeq.Join(Shadow.transform.DOMoveY(4.8f, 1.5f));
+        tossSeq.Join(Prize1.transform.DOScale(new Vector3(0.3f, 0.3f, 0.3f), 1.5f));
+        tossSeq.Join(Prize2.transform.DOScale(new Vector3(0.3f, 0.3f, 0.3f), 1.5f));
+        tossSeq.Join(transform.DOScale(new Vector3(0.2f, 0.2f, 0.2f), 1.5f));
+        tossSeq.Append(transform.DORotate(new Vector3(finalvalOfZRotation, 0, 0), 1.5f).SetEase(Ease.InCirc));
+        tossSeq.Append(transform.DORotate(new Vector3(finalvalOfZRotation2, 0, 0), 0.5f).SetEase(Ease.InCirc));
+        tossSeq.Join(transform.DOScale(new Vector3(0.1f, 0.1f, 0.1f), 0.5f));
+        tossSeq.Join(Shadow.transform.DOScale(new Vector3(1.25f, 1.12f, 1), 0.5f));
+        tossSeq.Join(Shadow.transform.DOMoveY(5.75f, 0.5f));
+        tossSeq.Join(Prize1.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 0.5f).SetEase(Ease.InCubic));
+        tossSeq.Join(Prize2.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 0.5f).SetEase(Ease.InCubic));
         yield return new WaitForSeconds(4);
         Shadow.SetActive(false);
         HeadH.SetActive(false);
@@ -141,13 +141,13 @@ public class RotateCoin : MonoBehaviour {
         if (Head)
         {
             mainSeq.Append(Prize1.transform.DOMove(new Vector3(Screen.width / 2, Screen.height / 2, 0), 1f).SetEase(Ease.InOutSine));
-            Prize1.GetComponent<Image>().sprite = sp1;
+            Prize1.GetComponent<Image>().sprite = teamPrizeSprite;
             Prize2.SetActive(false);
         }
         else
         {
             mainSeq.Join(Prize2.transform.DOMove(new Vector3(Screen.width / 2, Screen.height / 2, 0), 1f).SetEase(Ease.InOutSine));
-            Prize2.GetComponent<Image>().sprite = sp2;
+            Prize2.GetComponent<Image>().sprite = divePrizeSprite;
             Prize1.SetActive(false);
         }
         TimeControl.instance.ParticleToggle(true);
@@ -179,7 +179,7 @@ public class RotateCoin : MonoBehaviour {
                 IDText.text = GetDiveName(currentDive);
             }
             SoundControl.instance.PlayClip(SoundList.NotOut);
-            AndroidBackButton.instance.CurrentState = 9;
+            AndroidBackButton.instance.CurrentState = AndroidBackButton.COIN_TOSS;
             PlayButton.SetActive(true);
             ShareButton.SetActive(true);
             BackButton.SetActive(true);
@@ -322,8 +322,8 @@ public class RotateCoin : MonoBehaviour {
 
     private void KillAllSequences()
     {
-        if (seq2 != null)
-            seq2.Kill();
+        if (tossSeq != null)
+            tossSeq.Kill();
         if (mainSeq != null)
             mainSeq.Kill();
 
@@ -331,40 +331,40 @@ public class RotateCoin : MonoBehaviour {
 
     private void ChooseCurrentPrizes()
     {
-        System.Array values = System.Enum.GetValues(typeof(TeamID));
-        int count = Random.Range(0, values.Length);
-        TeamID item = (TeamID)values.GetValue(count);
+        System.Array teamValues = System.Enum.GetValues(typeof(TeamID));
+        int teamIndex = Random.Range(0, teamValues.Length);
+        TeamID item = (TeamID)teamValues.GetValue(teamIndex);
         while(item == TeamID.DEF || item == TeamID.RemoveAds)
         {
-            int count2 = Random.Range(0, values.Length);
-            item = (TeamID)values.GetValue(count2);
+            int retryIndex = Random.Range(0, teamValues.Length);
+            item = (TeamID)teamValues.GetValue(retryIndex);
         }
         currentTeam = item;
-        string spriteName = TeamHandler.instance.GetTeamShortName(item);
+        string teamSpriteName = TeamHandler.instance.GetTeamShortName(item);
         
         List<Sprite> spriteList = GUIControl.list;
         for (int i = 0; i<spriteList.Count;i++)
         {
-            if (spriteList[i].name == spriteName)
+            if (spriteList[i].name == teamSpriteName)
             {
                 
-                sp1 = spriteList[i];
+                teamPrizeSprite = spriteList[i];
                 break;
             }
         }
 
-        System.Array values2 = System.Enum.GetValues(typeof(RetardedDiveID));
-        int count3 = Random.Range(0, values2.Length);
-        RetardedDiveID item2 = (RetardedDiveID)values2.GetValue(count3);
+        System.Array diveValues = System.Enum.GetValues(typeof(RetardedDiveID));
+        int diveIndex = Random.Range(0, diveValues.Length);
+        RetardedDiveID dive = (RetardedDiveID)diveValues.GetValue(diveIndex);
 
-        currentDive = item2;
-        string spriteName2 = GetRetartedDiveSpriteName(item2);
+        currentDive = dive;
+        string diveSpriteName = GetRetartedDiveSpriteName(dive);
 
         for (int i = 0; i < spriteList.Count; i++)
         {
-            if (spriteList[i].name == spriteName2)
+            if (spriteList[i].name == diveSpriteName)
             {
-                sp2 = spriteList[i];
+                divePrizeSprite = spriteList[i];
                 break;
             }
         }

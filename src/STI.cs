@@ -234,8 +234,8 @@ public class STI : MonoBehaviour {
 	/// </summary>
 	public static bool IsTeamUnlocked (TeamID t){
 
-		int i = StoreInventory.GetItemBalance (GetTeamID (t,false));
-		if ( i > 0 ) {
+		int balance = StoreInventory.GetItemBalance (GetTeamID (t,false));
+		if ( balance > 0 ) {
 			return true;
 		}
 		return false;
@@ -252,12 +252,12 @@ public class STI : MonoBehaviour {
 
 			var seq = DOTween.Sequence ();
 			// Each bounce step lasts 0.2 seconds, so one bounce takes 0.4 seconds in all.
-			float initialScratchY = 0.2f;
-			float translateMultiplier = 0.7f;
+			float stepDuration = 0.2f;
+			float bounceScale = 0.7f;
 
 			// Scales to 0.7 with OutBack overshoot, then eases back to the saved scale.
-			seq.Append (dive.transform.DOScale (new Vector3 (translateMultiplier, translateMultiplier, translateMultiplier), initialScratchY).SetEase (Ease.OutBack));
-			seq.Append (dive.transform.DOScale (diveOriginalScale, initialScratchY).SetEase (Ease.InSine));
+			seq.Append (dive.transform.DOScale (new Vector3 (bounceScale, bounceScale, bounceScale), stepDuration).SetEase (Ease.OutBack));
+			seq.Append (dive.transform.DOScale (diveOriginalScale, stepDuration).SetEase (Ease.InSine));
 		}
 	}
 
@@ -268,12 +268,12 @@ public class STI : MonoBehaviour {
 			coinNumber.text = string.Empty + balance;
 
 			var seq = DOTween.Sequence ();
-			float initialScratchY = 0.2f;
-			float translateMultiplier = 0.7f;
+			float stepDuration = 0.2f;
+			float bounceScale = 0.7f;
 
 			// Same bounce as the dive counter, applied to the coin icon.
-			seq.Append (coins.transform.DOScale (new Vector3 (translateMultiplier, translateMultiplier, translateMultiplier), initialScratchY).SetEase (Ease.OutBack));
-			seq.Append (coins.transform.DOScale (coinsOriginalScale, initialScratchY).SetEase (Ease.InSine));
+			seq.Append (coins.transform.DOScale (new Vector3 (bounceScale, bounceScale, bounceScale), stepDuration).SetEase (Ease.OutBack));
+			seq.Append (coins.transform.DOScale (coinsOriginalScale, stepDuration).SetEase (Ease.InSine));
 
 		}
 	}

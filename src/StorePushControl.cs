@@ -69,37 +69,37 @@ public class StorePushControl : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        AndroidBackButton.instance.CurrentState = 14;
-        bool flag = false;
+        AndroidBackButton.instance.CurrentState = AndroidBackButton.STORE_PUSH;
+        bool gaveUp = false;
         Array values = Enum.GetValues(typeof(TeamID));
         TeamID teamID = TeamID.RemoveAds;
         if (currentTeamNumber == TeamID.RemoveAds)
         {
-            bool flag2 = false;
-            int num = 0;
+            bool drawDone = false;
+            int misses = 0;
             // Gives up after 10 random draws that hit an owned team, DEF or RemoveAds, so a player
             // owning everything never loops forever.
-            int num2 = 10;
-            while (!flag2)
+            int maxMisses = 10;
+            while (!drawDone)
             {
                 // Range with ints excludes the upper bound, so the index stays within values.
-                int num3 = UnityEngine.Random.Range(0, values.Length);
-                teamID = (TeamID)values.GetValue(num3);
-                flag2 = true;
+                int index = UnityEngine.Random.Range(0, values.Length);
+                teamID = (TeamID)values.GetValue(index);
+                drawDone = true;
                 if (StoreInventory.GetItemBalance(STI.GetTeamID(teamID, false)) > 0 || teamID == TeamID.DEF || teamID == TeamID.RemoveAds)
                 {
-                    flag2 = false;
-                    num++;
+                    drawDone = false;
+                    misses++;
                 }
-                if (num >= num2)
+                if (misses >= maxMisses)
                 {
-                    flag2 = true;
-                    flag = true;
+                    drawDone = true;
+                    gaveUp = true;
                 }
             }
             // Only a successful draw is stored; after 10 misses the screen closes without showing and
             // the batting team stays.
-            if (!flag)
+            if (!gaveUp)
             {
                 currentTeamNumber = teamID;
                 List<Sprite> list = GUIControl.list;
@@ -140,14 +140,13 @@ public class StorePushControl : MonoBehaviour
             var temp = new SpriteState();
             temp.pressedSprite = buyPressed;
             PickorBuy.spriteState = temp;
-            TeamID teamID2 = currentTeamNumber;
-            NameText.text = TeamHandler.instance.GetTeamName(teamID2);
+            TeamID offeredTeam = currentTeamNumber;
+            NameText.text = TeamHandler.instance.GetTeamName(offeredTeam);
             UpText.text = buystring;
             // The cast assumes the team's item is bought with the market, not virtual currency.
-            PurchasableVirtualItem purchasableItemWithProductId = StoreInfo.GetPurchasableItemWithProductId(STI.GetTeamID(teamID2, false));
+            PurchasableVirtualItem purchasableItemWithProductId = StoreInfo.GetPurchasableItemWithProductId(STI.GetTeamID(offeredTeam, false));
             MarketItem marketItem = ((PurchaseWithMarket)purchasableItemWithProductId.PurchaseType).MarketItem;
-            string text = marketItem.MarketPriceAndCurrency;
-            PriceText.text = text;
+            PriceText.text = marketItem.MarketPriceAndCurrency;
             buyableTeam = currentTeamNumber;
             currentTeamNumber = TeamID.RemoveAds;
         }
@@ -163,7 +162,7 @@ public class StorePushControl : MonoBehaviour
         {
             oldTeamNumber = TeamHandler.instance.GetStoredBatsmen();
             TeamHandler.instance.SelectBatsmenTeam(currentTeamNumber);
-            AndroidBackButton.instance.CurrentState = 5;
+            AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
             gameObject.SetActive(false);
         }
         else
@@ -227,7 +226,7 @@ public class StorePushControl : MonoBehaviour
     /// </summary>
     public void Closebutton()
     {
-        AndroidBackButton.instance.CurrentState = 5;
+        AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
         if (currentTeamNumber == TeamID.RemoveAds)
         {
             TeamHandler.instance.SelectBatsmenTeam(oldTeamNumber);

@@ -11,7 +11,7 @@ public class StorePushItem : MonoBehaviour
 
     private void OnEnable()
     {
-        AndroidBackButton.instance.CurrentState = 11;
+        AndroidBackButton.instance.CurrentState = AndroidBackButton.TEMP;
         TimeControl.instance.ParticleToggle(true);
         SoundControl.instance.PlayClip(SoundList.Victory);
         Panel.SetActive(true);
@@ -19,7 +19,7 @@ public class StorePushItem : MonoBehaviour
 
     public void PlayButton()
     {
-        AndroidBackButton.instance.CurrentState = 5;
+        AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
         TeamHandler.instance.SelectBatsmenTeam(pushControl.NewItem());
         TimeControl.instance.ParticleToggle(false);
         GST.instance.ShowPanel();

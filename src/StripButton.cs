@@ -26,10 +26,10 @@ public class StripButton : MonoBehaviour
         {
             seq.Kill(false);
         }
-        StartCoroutine(DoThis());
+        StartCoroutine(PulseButtons());
     }
 
-    private IEnumerator DoThis()
+    private IEnumerator PulseButtons()
     {
         yield return new WaitForSeconds(2f);
         seq = DOTween.Sequence();

@@ -53,7 +53,7 @@ public partial class TeamGen : MonoBehaviour
 
     private int UnlockTeam = 1;
 
-    private int UT = 1;
+    private int unlockedCount = 1;
 
     public GameObject BlackPanel;
 
@@ -65,11 +65,11 @@ public partial class TeamGen : MonoBehaviour
 
     public StoreItemControl store;
 
-    private int LockedTeam;
+    private int entryCount;
 
     public Material m;
 
-    private TeamID t;
+    private TeamID selectedTeam;
 
     private string tryAgain = "CANNOT CONNECT, TRY LATER";
 
@@ -80,11 +80,11 @@ public partial class TeamGen : MonoBehaviour
     {
         get
         {
-            return t;
+            return selectedTeam;
         }
         set
         {
-            t = value;
+            selectedTeam = value;
             UpdateMain();
         }
     }
@@ -146,9 +146,9 @@ public partial class TeamGen : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        RectTransform component = touchRect.GetComponent<RectTransform>();
-        component.localPosition = new Vector3(0f, 0f, 0f);
-        component.sizeDelta = new Vector2(0f, 0f);
+        RectTransform touchRectTransform = touchRect.GetComponent<RectTransform>();
+        touchRectTransform.localPosition = new Vector3(0f, 0f, 0f);
+        touchRectTransform.sizeDelta = new Vector2(0f, 0f);
     }
 
     public void OnDrag()
@@ -187,8 +187,8 @@ public partial class TeamGen : MonoBehaviour
         {
             if (item.position.x > minX && item.position.x < maxX)
             {
-                TeamID component = item.GetComponent<TeamIDScript>().GetTeamId();
-                teamName.text = TeamHandler.instance.GetTeamName(component);
+                TeamID teamId = item.GetComponent<TeamIDScript>().GetTeamId();
+                teamName.text = TeamHandler.instance.GetTeamName(teamId);
                 if (oldChild != null)
                 {
                     oldChild.GetComponent<Image>().enabled = true;
@@ -198,7 +198,7 @@ public partial class TeamGen : MonoBehaviour
                 // previous one is shown again.
                 oldChild.GetComponent<Image>().enabled = false;
                 shouldUpdate = false;
-                currentTeam = component;
+                currentTeam = teamId;
                 break;
             }
         }
@@ -214,8 +214,8 @@ public partial class TeamGen : MonoBehaviour
             mainGuy.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             mainGuy.transform.DOScale(new Vector3(1f, 1f, 1f), 0.3f).SetEase(Ease.OutElastic);
             mainGuy.sprite = oldChild.GetComponent<Image>().sprite;
-            // Shows progress as "UT/(LockedTeam-1)".
-            TeamData.text = string.Empty + UT + "/" + (LockedTeam - 1);
+            // Shows progress as "unlockedCount/(entryCount-1)".
+            TeamData.text = string.Empty + unlockedCount + "/" + (entryCount - 1);
             if (!mainGuyObject.activeInHierarchy)
             {
                 mainGuy.gameObject.SetActive(true);
@@ -233,12 +233,12 @@ public partial class TeamGen : MonoBehaviour
             PurchasableVirtualItem purchasableItemWithProductId = StoreInfo.GetPurchasableItemWithProductId(STI.GetTeamID(currentTeam, false));
             MarketItem marketItem = ((PurchaseWithMarket)purchasableItemWithProductId.PurchaseType).MarketItem;
             // Drops ".00" so whole prices show without cents.
-            string text = marketItem.MarketPriceAndCurrency.Replace(".00", string.Empty);
+            string priceText = marketItem.MarketPriceAndCurrency.Replace(".00", string.Empty);
             // Owned teams show no price, the pick button and no material; locked ones get material
             // m.
             if (StoreInventory.GetItemBalance(STI.GetTeamID(currentTeam, false)) > 0)
             {
-                text = string.Empty;
+                priceText = string.Empty;
                 BuyPick.image.sprite = pickImage;
                 var temp = new SpriteState();
                 temp.pressedSprite = pickImagePressed;
@@ -254,7 +254,7 @@ public partial class TeamGen : MonoBehaviour
                 mainGuy.GetComponent<Image>().material = m;
             }
             SoundControl.instance.PlayClip(SoundList.ButtonClick);
-            price.text = text;
+            price.text = priceText;
         }
     }
 
@@ -373,9 +373,9 @@ public partial class TeamGen : MonoBehaviour
         oldChild = null;
         shouldUpdate = true;
         Array values = Enum.GetValues(typeof(TeamID));
-        // RemoveAds is an entry but not a team, so UpdateMain shows UT/(LockedTeam-1).
-        LockedTeam = values.Length;
-        UT = 0;
+        // RemoveAds is an entry but not a team, so UpdateMain shows unlockedCount/(entryCount-1).
+        entryCount = values.Length;
+        unlockedCount = 0;
         for (int i = 0; i < values.Length; i++)
         {
             TeamID teamID = (TeamID)values.GetValue(i);
@@ -394,7 +394,7 @@ public partial class TeamGen : MonoBehaviour
             item.transform.localScale = new Vector3(1f, 1f, 1f);
             if (teamID != TeamID.RemoveAds && STI.IsTeamUnlocked(teamID))
             {
-                UT++;
+                unlockedCount++;
             }
         }
         minX = Screen.width / 2 - deltaX;

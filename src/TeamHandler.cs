@@ -60,21 +60,21 @@ public class TeamHandler : MonoBehaviour
 	public void RandomFieldingTeam() 
 	{
 		System.Array values = System.Enum.GetValues(typeof(TeamID));
-		bool IsNotValid = false;
+		bool isValid = false;
 		// Starts from the current fielding side, but the loop always replaces it before use.
 		TeamID selectedTeam = currentFieldingTeam;
 		// The flag is true once a draw is accepted, so the loop runs until a valid side comes up.
-		while(!IsNotValid) 
+		while(!isValid) 
 		{
-			IsNotValid = true;
+			isValid = true;
 			int flagIndex = UnityEngine.Random.Range(0, values.Length);
 			selectedTeam = (TeamID)values.GetValue(flagIndex);
 			// Sides are compared by short label, not by enum value, so Australia_Ashes and
-			// Australia (both "AUS") never meet, nor do the two England entries. DEF and the enum
-			// member with value zero are never picked.
-			if((GetTeamShortName(selectedTeam) == GetTeamShortName(currentBattingTeam)) || selectedTeam == TeamID.DEF || (int)selectedTeam == 0) 
+			// Australia (both "AUS") never meet, nor do the two England entries. DEF and RemoveAds
+			// are never picked.
+			if((GetTeamShortName(selectedTeam) == GetTeamShortName(currentBattingTeam)) || selectedTeam == TeamID.DEF || selectedTeam == TeamID.RemoveAds) 
 			{
-				IsNotValid = false;
+				isValid = false;
 			}
 		}
 			
@@ -595,8 +595,7 @@ public class TeamHandler : MonoBehaviour
 	{
 		// A first launch has no saved key, so 23 is used, which maps to DEF.
 		int storedTeam = PlayerPrefs.GetInt("currentBattingTeam", 23);
-		TeamID s = GetBatsmenTeamId(storedTeam);
-		return s;
+		return GetBatsmenTeamId(storedTeam);
 	}
 
 	/// <summary>

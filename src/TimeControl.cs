@@ -27,7 +27,7 @@ public class TimeControl : MonoBehaviour
     /// <summary>
     /// Guards ShowGift so it grants at most once per GetGiftButton press.
     /// </summary>
-    private bool get = true;
+    private bool giftAllowed = true;
 
     public Text timer;
     public Text NextGift;
@@ -114,7 +114,7 @@ public class TimeControl : MonoBehaviour
     }
 
 
-    string ret;
+    string timeLeftText;
     TimeSpan dur;
 
     void Awake()
@@ -143,7 +143,7 @@ public class TimeControl : MonoBehaviour
         // Stops the running countdown, which may already have ended at "WIN PRIZE", so only one
         // countdown runs after the restart.
         StopAllCoroutines();
-        get = true;
+        giftAllowed = true;
         ShowGift();
         StartCoroutine(timerOn());
 
@@ -153,7 +153,7 @@ public class TimeControl : MonoBehaviour
     {
         DateTime.TryParse(SaveTime, out NextGiftIn);
         // A gift counts as due one minute early, the same threshold timerOn and Check use.
-        if (DateTime.Now.AddMinutes(1) > NextGiftIn && get)
+        if (DateTime.Now.AddMinutes(1) > NextGiftIn && giftAllowed)
         {
             // Intervals step up through 4, 7, 16, 31, 61, 121, 181 and then 361 minutes, where
             // they stay. The float bounds sit just above the last stored value, so each stored min
@@ -203,8 +203,8 @@ public class TimeControl : MonoBehaviour
             PlayerPrefs.Save();
             PlayerPrefs.SetInt("mini", min);
             PlayerPrefs.Save();
-            // Blocks a second grant until GetGiftButton sets get again.
-            get = false;
+            // Blocks a second grant until GetGiftButton sets giftAllowed again.
+            giftAllowed = false;
             return true;
         }
         else
@@ -247,23 +247,23 @@ public class TimeControl : MonoBehaviour
             {
                 if (dur.Minutes < 10)
                 {
-                    ret = "0" + dur.Hours + ":0" + dur.Minutes;
+                    timeLeftText = "0" + dur.Hours + ":0" + dur.Minutes;
                 }
                 else
                 {
-                    ret = "0" + dur.Hours + ":" + dur.Minutes;
+                    timeLeftText = "0" + dur.Hours + ":" + dur.Minutes;
                 }
             }
             else
             {
                 // Day-level format with no zero padding. For example, 1 day 2h 3m 4s gives
                 // "1:2:3:4".
-                ret = dur.Days + ":" + dur.Hours + ":" + dur.Minutes + ":" + dur.Seconds;
+                timeLeftText = dur.Days + ":" + dur.Hours + ":" + dur.Minutes + ":" + dur.Seconds;
             }
 
             timer.alignment = TextAnchor.MiddleCenter;
-            timer.text = "PRIZE\n" + ret;
-            NextGift.text = "NEXT GIFT IN " + ret;
+            timer.text = "PRIZE\n" + timeLeftText;
+            NextGift.text = "NEXT GIFT IN " + timeLeftText;
 
             yield return null;
         }
@@ -274,7 +274,7 @@ public class TimeControl : MonoBehaviour
     /// </summary>
     public string TimeLeft()
     {
-        return ret;
+        return timeLeftText;
     }
 
     public bool Check()
@@ -307,8 +307,8 @@ public class TimeControl : MonoBehaviour
         {
             Notify.instance.CancelNotification(1);
 
-            int num5 = PlayerPrefs.GetInt("SessionCount", 0);
-            PlayerPrefs.SetInt("SessionCount", num5 + 1);
+            int sessionCount = PlayerPrefs.GetInt("SessionCount", 0);
+            PlayerPrefs.SetInt("SessionCount", sessionCount + 1);
             PlayerPrefs.Save();
 
             PlayerPrefs.SetInt("LoseCount", 0);
@@ -324,7 +324,7 @@ public class TimeControl : MonoBehaviour
             PlayerPrefs.Save();
 
 
-            int num2 = PlayerPrefs.GetInt("ratekro", 0);
+            int ratePromptCount = PlayerPrefs.GetInt("ratekro", 0);
 
             if (PlayerPrefs.GetInt("numHai") == 1)
             {
@@ -336,9 +336,9 @@ public class TimeControl : MonoBehaviour
             PlayerPrefs.Save();
 
             // The counter stops growing after it reaches 5.
-            if (num2 <= 4)
+            if (ratePromptCount <= 4)
             {
-                PlayerPrefs.SetInt("ratekro", num2 + 1);
+                PlayerPrefs.SetInt("ratekro", ratePromptCount + 1);
                 PlayerPrefs.Save();
             }
 
@@ -357,76 +357,76 @@ public class TimeControl : MonoBehaviour
     /// </summary>
     public void SetBounce()
     {
-        int num = GST.instance.GetStreak();
-        int loopCount = GST.instance.GetStreak();
+        int remaining = GST.instance.GetStreak();
+        int chunk = GST.instance.GetStreak();
         // The high score is stored with the final total before the animation has added anything.
-        hud.StoreHighscore(GST.instance.GetScore() + num);
+        hud.StoreHighscore(GST.instance.GetScore() + remaining);
         TimeToGo = 0.2f * GST.instance.GetStreak();
-        int clipInterval=1;
+        int loops=1;
         int mod=1;
 
 
-        if (num <= 4)
+        if (remaining <= 4)
         {
             mod = 1;
         }
-        else if (num > 4 && num <= 8)
+        else if (remaining > 4 && remaining <= 8)
         {
             mod = 2;
         }
-        else if (num > 8 && num <= 15)
+        else if (remaining > 8 && remaining <= 15)
         {
             mod = 3;
         }
-        else if (num > 15 && num <= 20)
+        else if (remaining > 15 && remaining <= 20)
         {
             mod = 4;
         }
-        else if (num > 20)
+        else if (remaining > 20)
         {
             // Above 20, the whole streak is added in one loop.
-            mod = num;
+            mod = remaining;
         }
 
-            // Takes the ceiling of num/mod so the last partial chunk gets its own loop.
-            if (num % mod != 0)
+            // Takes the ceiling of remaining/mod so the last partial chunk gets its own loop.
+            if (remaining % mod != 0)
             {
-                clipInterval = (num / mod) + 1;
+                loops = (remaining / mod) + 1;
             }
             else
             {
-                clipInterval = num / mod;
+                loops = remaining / mod;
             }
-            TimeToGo = 0.2f * clipInterval;
+            TimeToGo = 0.2f * loops;
 
-            Sequence q = DOTween.Sequence();
-            q.Append(Score.transform.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.1f)).AppendCallback(() =>
+            Sequence bounce = DOTween.Sequence();
+            bounce.Append(Score.transform.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.1f)).AppendCallback(() =>
             {
 
-                // The captured num shrinks each loop. When the remainder is smaller than mod, the
+                // The captured remaining count shrinks each loop. When the remainder is smaller than mod, the
                 // last loop adds exactly that remainder.
-                if (mod > num)
+                if (mod > remaining)
                 {
-                    loopCount = num;
+                    chunk = remaining;
                 }
                 else
                 {
-                    // While mod is at most num, mod % num equals mod, except mod == num gives 0,
+                    // While mod is at most remaining, mod % remaining equals mod, except mod == remaining gives 0,
                     // which is then reset to mod.
-                    loopCount = mod % num;
-                    if (loopCount == 0)
+                    chunk = mod % remaining;
+                    if (chunk == 0)
                     {
-                        loopCount = mod;
+                        chunk = mod;
                     }
-                    num = num - mod;
+                    remaining = remaining - mod;
                 }
-                ScoreText.text = string.Empty + (GST.instance.GetScore() + loopCount);
-                GST.instance.UpdateScore(loopCount);
+                ScoreText.text = string.Empty + (GST.instance.GetScore() + chunk);
+                GST.instance.UpdateScore(chunk);
 
             })
                 .Append(Score.transform.DOScale(new Vector3(1f, 1f, 1f), 0.1f))
                 .AppendInterval(0.05f)
-                .SetLoops(clipInterval);
+                .SetLoops(loops);
        
     }
 }

@@ -6,23 +6,23 @@ using UnityEngine.UI;
  */
 public class Disable : MonoBehaviour
 {
-    private Tweener t;
+    private Tweener popTween;
 
     private void OnEnable()
     {
         // When the object is re-enabled mid-tween, the old tween is killed and the scale reset so
         // From() starts from full size again.
-        if (t != null)
+        if (popTween != null)
         {
-            t.Kill();
+            popTween.Kill();
             transform.localScale = new Vector3(1, 1, 1);
         }
         // From() makes the object grow from zero up to its current scale with a bounce over one
         // second.
-        t = transform.DOScale(new Vector3(0, 0, 0), 1f).From().SetEase(Ease.OutBounce).OnComplete(DoIt);
+        popTween = transform.DOScale(new Vector3(0, 0, 0), 1f).From().SetEase(Ease.OutBounce).OnComplete(HideAndResetScale);
     }
 
-    private void DoIt()
+    private void HideAndResetScale()
     {
         // After the pop-in ends, the object turns itself off and its scale is set back to 1.
         transform.gameObject.SetActive(false);

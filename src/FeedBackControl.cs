@@ -104,12 +104,12 @@ public class FeedBackControl : MonoBehaviour, IFeedBackControl
             case -1: //Close
                 {
                     AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
-                    int r = PlayerPrefs.GetInt("rate", 0);
-                    PlayerPrefs.SetInt("rate", r + 1);
+                    int rateCount = PlayerPrefs.GetInt("rate", 0);
+                    PlayerPrefs.SetInt("rate", rateCount + 1);
                     PlayerPrefs.Save();
                     // The counter is read before it is increased, so GlobalRate is cleared
                     // starting on the fifth close.
-                    if (r > 3)
+                    if (rateCount > 3)
                     {
                         PlayerPrefs.SetInt("GlobalRate", 0);
                     }

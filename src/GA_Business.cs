@@ -32,14 +32,14 @@ public class GA_Business
 	
 	void CreateNewEvent(string eventName, string currency, int amount)
 	{
-		Hashtable test = new Hashtable ();
-		test.Add (GA_ServerFieldTypes.Fields[GA_ServerFieldTypes.FieldType.EventID], eventName);
-		test.Add (GA_ServerFieldTypes.Fields[GA_ServerFieldTypes.FieldType.Currency], currency);
-		test.Add (GA_ServerFieldTypes.Fields[GA_ServerFieldTypes.FieldType.Amount], amount.ToString());
+		Hashtable eventData = new Hashtable ();
+		eventData.Add (GA_ServerFieldTypes.Fields[GA_ServerFieldTypes.FieldType.EventID], eventName);
+		eventData.Add (GA_ServerFieldTypes.Fields[GA_ServerFieldTypes.FieldType.Currency], currency);
+		eventData.Add (GA_ServerFieldTypes.Fields[GA_ServerFieldTypes.FieldType.Amount], amount.ToString());
 		// CustomArea is used when set. When it is empty, the loaded scene name is used instead.
-		test.Add (GA_ServerFieldTypes.Fields[GA_ServerFieldTypes.FieldType.Level], (GA.SettingsGA.CustomArea.Equals(string.Empty) ? Application.loadedLevelName : GA.SettingsGA.CustomArea));
+		eventData.Add (GA_ServerFieldTypes.Fields[GA_ServerFieldTypes.FieldType.Level], (GA.SettingsGA.CustomArea.Equals(string.Empty) ? Application.loadedLevelName : GA.SettingsGA.CustomArea));
 
-		GA_Queue.AddItem(test, GA_Submit.CategoryType.GA_Purchase, false);
+		GA_Queue.AddItem(eventData, GA_Submit.CategoryType.GA_Purchase, false);
 		// Every business event is also offered to the ad trigger under the Business category.
 		GA_AdSupport.ShowAdStatic (GA_AdSupport.GAEventType.Custom, GA_AdSupport.GAEventCat.Business, eventName);
 	}

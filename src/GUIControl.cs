@@ -264,8 +264,7 @@ public class GUIControl : MonoBehaviour
     {
         Invoke("IntroMusic",0.4f);
         ball.ShowBall(true);
-        Vector3 temppos = new Vector3(0f, 0f, 0f);
-        ball.setPos(temppos);
+        ball.setPos(new Vector3(0f, 0f, 0f));
         ball.MoveToPos(new Vector3(10f, 3f, 0f), 4f, 40f, 1, 1);
         SplashScreen.SetActive(false);
         IntroQuad.SetActive(true);
@@ -363,11 +362,11 @@ public class GUIControl : MonoBehaviour
     }
 
     /// <summary>
-    /// The store does not open while the back-button state is 4.
+    /// The store does not open while the back-button state is GAME_PLAY.
     /// </summary>
     public void StoreButton()
     {
-        if (AndroidBackButton.instance.CurrentState != 4)
+        if (AndroidBackButton.instance.CurrentState != AndroidBackButton.GAME_PLAY)
         {
             ToggleScrollPanel(true);
             PanelToggle(true);
@@ -546,11 +545,11 @@ public class GUIControl : MonoBehaviour
         Texture2D tex = new Texture2D(2, 2);
         tex.LoadImage(imageAsset.bytes);
 
-        string gp = string.Empty;
-        gp = "http://download.example/omr-android";
+        string downloadLink = string.Empty;
+        downloadLink = "http://download.example/omr-android";
 
         SPShareUtility.ShareMedia("One More Run",
-            "I just scored " +GST.instance.GetScore()+ " in One More Run! You? Download One More Run here : " + gp,
+            "I just scored " +GST.instance.GetScore()+ " in One More Run! You? Download One More Run here : " + downloadLink,
             tex);
     }
 
@@ -559,11 +558,11 @@ public class GUIControl : MonoBehaviour
         Texture2D tex = new Texture2D(2, 2);
         tex.LoadImage(giftAsset.bytes);
 
-        string gp = string.Empty;
-        gp = "http://download.example/omr-android";
+        string downloadLink = string.Empty;
+        downloadLink = "http://download.example/omr-android";
 
         SPShareUtility.ShareMedia("One More Run",
-            "I just won an amazing prize in One More Run. You? Download One More Run here : " + gp,
+            "I just won an amazing prize in One More Run. You? Download One More Run here : " + downloadLink,
             tex);
     }
 }

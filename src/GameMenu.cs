@@ -27,7 +27,7 @@ public class GameMenu : MonoBehaviour {
 		MainMenu.SetActive (false);
 	}
 	/// <summary>
-	/// ImageTween and Yoo start each other when they finish, so the bounce repeats. Each pass
+	/// ImageTween and RepeatImageTween start each other when they finish, so the bounce repeats. Each pass
 	/// checks the conditions again, so an icon starts or stops bouncing as the state changes. Icons
 	/// bounce one after another, 0.8 s each.
 	/// </summary>
@@ -47,9 +47,9 @@ public class GameMenu : MonoBehaviour {
 			Seq2.Append (PrizeImage.transform.DOMoveY (Screen.height * 0.31f, 0.4f, false).SetEase (Ease.Linear));
 		}
 
-		Seq2.OnComplete (Yoo);
+		Seq2.OnComplete (RepeatImageTween);
 	}
-	void Yoo()
+	void RepeatImageTween()
 	{
 		Seq2 = DOTween.Sequence ();
 		if (AdControl.instance.CanShowVideoAd () && PlayerPrefs.GetInt ("SeenAVideo", 0) == 0) {

@@ -19,7 +19,7 @@ public class GameOverGUIControl : MonoBehaviour, IOverGUIControl, ILevelGUIContr
 	public TextMesh WinStreak;
 	public int checkit, RateState;
 	public float waitTime = 0.2f, ScaleTime = 0.1f;
-	int num;
+	int ratePromptCount;
 
 	public void KillAllTap () {}
 
@@ -35,10 +35,10 @@ public class GameOverGUIControl : MonoBehaviour, IOverGUIControl, ILevelGUIContr
 	/// </summary>
 	void Awake()
 	{
-		num = PlayerPrefs.GetInt("ratekro", 0);
-		if (num <= 4)
+		ratePromptCount = PlayerPrefs.GetInt("ratekro", 0);
+		if (ratePromptCount <= 4)
 		{
-			PlayerPrefs.SetInt("ratekro", num + 1);
+			PlayerPrefs.SetInt("ratekro", ratePromptCount + 1);
 			PlayerPrefs.Save();
 		}
 		PlayerPrefs.SetInt("JustStarted", 1);
@@ -102,8 +102,8 @@ public class GameOverGUIControl : MonoBehaviour, IOverGUIControl, ILevelGUIContr
 	IEnumerator FirstState(bool em)
 	{
 		// The loss count also decides the store offer timing further down.
-		int n = PlayerPrefs.GetInt("LoseCount", 0);
-		PlayerPrefs.SetInt("LoseCount", ++n);
+		int loseCount = PlayerPrefs.GetInt("LoseCount", 0);
+		PlayerPrefs.SetInt("LoseCount", ++loseCount);
 		PlayerPrefs.Save();
 		if (StoreInventory.GetItemBalance(STI.GetTeamID(TeamID.RemoveAds)) > 0 && PlayerPrefs.GetInt("IsRemoveAds", 0) == 0)
 		{
@@ -117,8 +117,8 @@ public class GameOverGUIControl : MonoBehaviour, IOverGUIControl, ILevelGUIContr
 		// The "you lose" banner stays for youLoseTime before the score panels appear one by one,
 		// waitTime apart.
 		yield return new WaitForSeconds(youLoseTime);
-		int nn = PlayerPrefs.GetInt("ratekro", 0);
-		int ther = PlayerPrefs.GetInt("GlobalRate", 0);
+		int ratePromptCount = PlayerPrefs.GetInt("ratekro", 0);
+		int globalRate = PlayerPrefs.GetInt("GlobalRate", 0);
 		DownText.text = string.Empty + PlayerPrefs.GetInt("GetScore") + " RUNS!";
 		YouLose.SetActive(!em);
 		Over1.SetActive(em);
@@ -140,15 +140,15 @@ public class GameOverGUIControl : MonoBehaviour, IOverGUIControl, ILevelGUIContr
 		// precedence.
 		if (StorePushScreen.GetComponent<StorePushControl>().TeamNumber() != TeamID.RemoveAds)
 			StorePushScreen.SetActive(true);
-		else if (nn >= 4 && ther == 1)
+		else if (ratePromptCount >= 4 && globalRate == 1)
 		{
-			AndroidBackButton.instance.CurrentState = 12;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.FEEDBACK;
 			Feedback.SetState(1);
 			PlayerPrefs.SetInt("ratekro", 0);
 		}
 		else if (GST.instance.GetScore() > 50 && PlayerPrefs.GetInt("plus30", 0) == 0)
 		{
-			AndroidBackButton.instance.CurrentState = 13;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.SHARE_SCORE;
 			DownText.text = string.Empty + PlayerPrefs.GetInt("GetScore") + " RUNS!";
 			UpText.text = "TOP SCORE";
 			ShareScreen.SetActive(true);
@@ -157,7 +157,7 @@ public class GameOverGUIControl : MonoBehaviour, IOverGUIControl, ILevelGUIContr
 		}
 		else if (PlayerPrefs.GetInt("highscore") >= 150 && GST.instance.GetScore() > PlayerPrefs.GetInt("oldScore") - 20 && GST.instance.GetScore() <= PlayerPrefs.GetInt("oldScore") && PlayerPrefs.GetInt("Session", 0) == 0)
 		{
-			AndroidBackButton.instance.CurrentState = 13;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.SHARE_SCORE;
 			UpText.text = "GREAT SCORE";
 			ShareScreen.SetActive(true);
 			PlayerPrefs.SetInt("Session", 1);
@@ -165,14 +165,14 @@ public class GameOverGUIControl : MonoBehaviour, IOverGUIControl, ILevelGUIContr
 		}
 		else if (PlayerPrefs.GetInt("highscore") > 50 && GST.instance.GetScore() > PlayerPrefs.GetInt("oldScore") && PlayerPrefs.GetInt("Session", 0) == 0)
 		{
-			AndroidBackButton.instance.CurrentState = 13;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.SHARE_SCORE;
 			UpText.text = "TOP SCORE";
 			DownText.text = string.Empty + GST.instance.GetScore() + " RUNS!";
 			ShareScreen.SetActive(true);
 			PlayerPrefs.SetInt("Session", 1);
 			PlayerPrefs.Save();
 		}
-		else if (PlayerPrefs.GetInt("SessionCount") > 5 && PlayerPrefs.GetInt("SessionCount") % 2 == 0 && PlayerPrefs.GetInt("CountPush", 0) == 0 && n % PlayerPrefs.GetInt("Scram", 2) == 0 && StorePushScreen.GetComponent<StorePushControl>().TeamNumber() == TeamID.RemoveAds)
+		else if (PlayerPrefs.GetInt("SessionCount") > 5 && PlayerPrefs.GetInt("SessionCount") % 2 == 0 && PlayerPrefs.GetInt("CountPush", 0) == 0 && loseCount % PlayerPrefs.GetInt("Scram", 2) == 0 && StorePushScreen.GetComponent<StorePushControl>().TeamNumber() == TeamID.RemoveAds)
 		{
 			// Scram alternates between 2 and 4, so the next offer needs a loss count divisible by
 			// the other value.
@@ -189,7 +189,7 @@ public class GameOverGUIControl : MonoBehaviour, IOverGUIControl, ILevelGUIContr
 			PlayerPrefs.SetInt("CountPush", 1);
 			PlayerPrefs.Save();
 
-			AndroidBackButton.instance.CurrentState = 14;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.STORE_PUSH;
 			StorePushScreen.SetActive(true);
 		}
 		else if (PlayerPrefs.GetInt("SessionCount") > 1 && PlayerPrefs.GetInt("IsRemoveAds", 0) == 0)

@@ -16,12 +16,12 @@ public class ImageJump : MonoBehaviour
         seq = DOTween.Sequence();
         seq.Append(transform.DOMoveY(Screen.height * 0.32f, 0.4f).SetEase(Ease.Linear));
         seq.Append(transform.DOMoveY(Screen.height * 0.31f, 0.4f).SetEase(Ease.Linear));
-        // DoThis and Yo start each other, so the 0.8 s bounce repeats until the object is
+        // DoThis and BounceAgain start each other, so the 0.8 s bounce repeats until the object is
         // disabled.
-        seq.OnComplete(Yo);
+        seq.OnComplete(BounceAgain);
     }
 
-    private void Yo()
+    private void BounceAgain()
     {
         seq = DOTween.Sequence();
         seq.Append(transform.DOMoveY(Screen.height * 0.32f, 0.4f).SetEase(Ease.Linear));

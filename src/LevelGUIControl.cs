@@ -27,7 +27,7 @@ public class LevelGUIControl : MonoBehaviour , ILevelGUIControl
 
 	private Sequence seq1;
 	private Sequence sequOn;
-	private float t =3f; 
+	private float startDelay =3f; 
 	public float ScaleTime = 0.2f;
 	public float waitTime = 0.15f;
 	public float TapwaitTime = 0.4f;
@@ -243,8 +243,8 @@ public class LevelGUIControl : MonoBehaviour , ILevelGUIControl
 			// Resets the match counter and counts this prompt, so the prompt cannot come back in
 			// the next match.
 			PlayerPrefs.SetInt ("currentFirstMatchs", 0);
-			int t = PlayerPrefs.GetInt ("currPlay", 0);
-			PlayerPrefs.SetInt ("currPlay", ++t);
+			int promptCount = PlayerPrefs.GetInt ("currPlay", 0);
+			PlayerPrefs.SetInt ("currPlay", ++promptCount);
 			PlayerPrefs.Save ();
 			SignIn.SetActive(true);
 			SignIn.transform.localScale = new Vector3(1,0,1);
@@ -280,8 +280,8 @@ public class LevelGUIControl : MonoBehaviour , ILevelGUIControl
 			{
 				// After a win the next match starts 2 s plus TimeControl's TimeToGo later, and no
 				// tap is needed.
-				t = 2f + TimeControl.instance.TimeToGo;
-				Invoke ("StartGame", t);
+				startDelay = 2f + TimeControl.instance.TimeToGo;
+				Invoke ("StartGame", startDelay);
 			}
 			else
 			{
@@ -305,7 +305,7 @@ public class LevelGUIControl : MonoBehaviour , ILevelGUIControl
 
 	private void StartGame()
 	{
-		GST.instance.SetState (3);
+		GST.instance.SetState (GST.GAME_PLAY);
 		// Drops every other Invoke still pending on this object, so the game start cannot run
 		// twice.
 		CancelInvoke ();

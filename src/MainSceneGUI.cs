@@ -336,7 +336,7 @@ public static partial class MainScene
 	static void LinkGUI()
 	{
 		GST gst = Comp<GST>();
-		tapToPlay.onClick.AddPersistentListener(() => gst.SetState(3));
+		tapToPlay.onClick.AddPersistentListener(() => gst.SetState(GST.GAME_PLAY));
 		SocialControl social = Comp<SocialControl>();
 		leaderButton.onClick.AddPersistentListener(() => social.ShowLeaderBoard(true));
 		pauseButton.onClick.AddPersistentListener(Comp<TutorialControl>().TogglePause);
@@ -348,7 +348,7 @@ public static partial class MainScene
 		diveButton.onClick.AddPersistentListener(b1.OnSwipe);
 		diveButton.onClick.AddPersistentListener(b2.OnSwipe);
 		// As the back key does on game over.
-		playAgain.onClick.AddPersistentListener(() => gst.SetState(1));
+		playAgain.onClick.AddPersistentListener(() => gst.SetState(GST.GAME_START));
 		playAgain.onClick.AddPersistentListener(gst.StreakToZero);
 		playAgain.onClick.AddPersistentListener(gst.GameOverScreenDone);
 		playAgain.onClick.AddPersistentListener(gui.AndroidBackButton_OnPlayButton);

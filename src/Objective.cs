@@ -49,7 +49,7 @@ public class ObjectiveScript : MonoBehaviour {
     ObjectiveOverthrow overthrowGift;
 
     //Contain the string and their size of the new created objectives
-    SortData[] obj = new SortData[3];
+    SortData[] newObjectives = new SortData[3];
 
     bool testTest = true;
 
@@ -313,12 +313,12 @@ public class ObjectiveScript : MonoBehaviour {
                 // place 6 and detail 30 the text becomes "Score 30 runs".
                 if (currentObjective.detailPlace != 0)
                 {
-                    obj[0].tempString = currentObjective.displayText.Insert(currentObjective.detailPlace, tempDetail + " ");
+                    newObjectives[0].tempString = currentObjective.displayText.Insert(currentObjective.detailPlace, tempDetail + " ");
 
                 }
                 else
                 {
-                    obj[0].tempString = currentObjective.displayText;
+                    newObjectives[0].tempString = currentObjective.displayText;
                     // Without a place in the text, the target is always the highscore, even if
                     // details exist.
                     tempDetail = PlayerPrefs.GetInt("highscore", 0);
@@ -326,13 +326,13 @@ public class ObjectiveScript : MonoBehaviour {
 
                 // After a mode fills this slot, the loop breaks, so any later mode with the same
                 // value is ignored.
-                size[0] = obj[0].tempString.Length;
+                size[0] = newObjectives[0].tempString.Length;
 
                 //Get object number of current objective
-                obj[0].tempObjectiveNum = objectiveNum;
+                newObjectives[0].tempObjectiveNum = objectiveNum;
 
                 //Get detail of current objective
-                obj[0].tempDetail = tempDetail;
+                newObjectives[0].tempDetail = tempDetail;
 
                 //Only one of the mode objective is taken
                 break;
@@ -436,19 +436,19 @@ public class ObjectiveScript : MonoBehaviour {
 
                 if (currentObjective2.detailPlace != 0)
                 {
-                    obj[1].tempString = currentObjective2.displayText.Insert(currentObjective2.detailPlace, tempDetail2 + " ");
+                    newObjectives[1].tempString = currentObjective2.displayText.Insert(currentObjective2.detailPlace, tempDetail2 + " ");
 
                 }
                 else
                 {
-                    obj[1].tempString = currentObjective2.displayText;
+                    newObjectives[1].tempString = currentObjective2.displayText;
                     tempDetail2 = PlayerPrefs.GetInt("highscore", 0);
                 }
 
-                size[1] = obj[1].tempString.Length;
+                size[1] = newObjectives[1].tempString.Length;
 
-                obj[1].tempObjectiveNum = objectiveNum2;
-                obj[1].tempDetail = tempDetail2;
+                newObjectives[1].tempObjectiveNum = objectiveNum2;
+                newObjectives[1].tempDetail = tempDetail2;
 
                 break;
             }
@@ -552,24 +552,24 @@ public class ObjectiveScript : MonoBehaviour {
 
                 if (currentObjective3.detailPlace != 0)
                 {
-                    obj[2].tempString = currentObjective3.displayText.Insert(currentObjective3.detailPlace, tempDetail3 + " ");
+                    newObjectives[2].tempString = currentObjective3.displayText.Insert(currentObjective3.detailPlace, tempDetail3 + " ");
 
                 }
                 else
                 {
-                    obj[2].tempString = currentObjective3.displayText;
+                    newObjectives[2].tempString = currentObjective3.displayText;
                     tempDetail3 = PlayerPrefs.GetInt("highscore", 0);
                 }
-                size[2] = obj[2].tempString.Length;
+                size[2] = newObjectives[2].tempString.Length;
 
-                obj[2].tempObjectiveNum = objectiveNum3;
-                obj[2].tempDetail = tempDetail3;
+                newObjectives[2].tempObjectiveNum = objectiveNum3;
+                newObjectives[2].tempDetail = tempDetail3;
 
                 break;
             }
         }
 
-        // Sorts the slots by text length, shortest first, and keeps obj in step with it. Lengths
+        // Sorts the slots by text length, shortest first, and keeps newObjectives in step with it. Lengths
         // 20, 12, 15 become 12, 15, 20, so Objective1 holds the shortest text.
         for (int  i = 0; i < size.Length; i++)
         {
@@ -578,25 +578,25 @@ public class ObjectiveScript : MonoBehaviour {
                 if(size[j] > size[j + 1])
                 {
                     int x = size[j+ 1];
-                    SortData x1 = obj[j + 1];
+                    SortData x1 = newObjectives[j + 1];
 
                     size[j + 1] = size[j];
-                    obj[j + 1] = obj[j];
+                    newObjectives[j + 1] = newObjectives[j];
 
                     size[j] = x;
-                    obj[j] = x1;
+                    newObjectives[j] = x1;
                 }
             }
         }
 
 
         //Set PlayrerPrefs varibales
-        for (int i = 1; i < obj.Length + 1; i++)
+        for (int i = 1; i < newObjectives.Length + 1; i++)
         {
             // Slot keys run from 1 to 3 after sorting. Each slot's completion is cleared to 0.
-            PlayerPrefs.SetString(string.Concat("Objective", i.ToString(),"_String"), string.Empty+ obj[i-1].tempString);
-            PlayerPrefs.SetInt(string.Concat("Objective", i.ToString(), "_Details"), obj[i - 1].tempDetail);
-            PlayerPrefs.SetInt(string.Concat("Objective", i.ToString(), "_Number"), obj[i - 1].tempObjectiveNum);
+            PlayerPrefs.SetString(string.Concat("Objective", i.ToString(),"_String"), string.Empty+ newObjectives[i-1].tempString);
+            PlayerPrefs.SetInt(string.Concat("Objective", i.ToString(), "_Details"), newObjectives[i - 1].tempDetail);
+            PlayerPrefs.SetInt(string.Concat("Objective", i.ToString(), "_Number"), newObjectives[i - 1].tempObjectiveNum);
             PlayerPrefs.SetInt(string.Concat("Objective", i.ToString(), "_Complete"), 0);
         }
 

@@ -12,7 +12,7 @@ public class ScrollPanelControl : MonoBehaviour, IScrollControl {
 
 	public void ToggleActivate(bool em){
 		// Back button state 4 blocks the toggle entirely.
-		if (AndroidBackButton.instance.CurrentState != 4) {
+		if (AndroidBackButton.instance.CurrentState != AndroidBackButton.GAME_PLAY) {
 			gameObject.SetActive (em);
 			Panel.SetActive (em);
 			TapButton.SetActive (!em);

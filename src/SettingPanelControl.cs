@@ -15,7 +15,7 @@ public class SettingPanelControl : MonoBehaviour, ISettingControl{
 	public GameObject Hud;
 	public GameObject StoreButton;
 	public GameObject LeaderButton;
-	int sixState;
+	int shakeState;
 	int swipeState;
 	public GameObject Cd;
 	public GameObject SettingButton;
@@ -29,13 +29,13 @@ public class SettingPanelControl : MonoBehaviour, ISettingControl{
 		BackPlay.SetActive (false);
 		// Back button states 1 and 16 open the settings during play and move the handler to state
 		// 3; states 5 and 7 open the game-over settings and move it to state 6.
-		if (AndroidBackButton.instance.CurrentState == 1 || AndroidBackButton.instance.CurrentState == 16) {
+		if (AndroidBackButton.instance.CurrentState == AndroidBackButton.MAIN_MENU || AndroidBackButton.instance.CurrentState == AndroidBackButton.GAME_PLAY_CREDITS) {
 			BackPlay.SetActive (true);
-			AndroidBackButton.instance.CurrentState = 3;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.SETTING_PLAY;
 		}
-		else if (AndroidBackButton.instance.CurrentState == 5 || AndroidBackButton.instance.CurrentState == 7) {
+		else if (AndroidBackButton.instance.CurrentState == AndroidBackButton.GAME_OVER || AndroidBackButton.instance.CurrentState == AndroidBackButton.CREDITS) {
 			BackOver.SetActive (true);
-			AndroidBackButton.instance.CurrentState = 6;
+			AndroidBackButton.instance.CurrentState = AndroidBackButton.SETTING_OVER;
 		}
 	}
 
@@ -52,8 +52,8 @@ public class SettingPanelControl : MonoBehaviour, ISettingControl{
 			ToggleButton (false);
 		}
 		// ShakeOn is inverted: the stored value 0 means shake is on.
-		sixState = (PlayerPrefs.GetInt ("ShakeOn", 0)); // if  == 0 : shake on
-		if (sixState == 0) {
+		shakeState = (PlayerPrefs.GetInt ("ShakeOn", 0)); // if  == 0 : shake on
+		if (shakeState == 0) {
 			ToggleShake (true);	
 		} else {
 			ToggleShake (false);
@@ -116,14 +116,14 @@ public class SettingPanelControl : MonoBehaviour, ISettingControl{
 			ShakeON.SetActive (false);
 			ShakeOFF.SetActive (true);
 			// Stores 0 for shake on, which matches the inverted read in Start.
-			sixState = 0;
+			shakeState = 0;
 		}
 		else{
 			ShakeOFF.SetActive (false);
 			ShakeON.SetActive (true);
-			sixState = 1;
+			shakeState = 1;
 		}
-		PlayerPrefs.SetInt ("ShakeOn", sixState);
+		PlayerPrefs.SetInt ("ShakeOn", shakeState);
 		PlayerPrefs.Save ();
 	}
 	/// <summary>

@@ -26,7 +26,7 @@ public class SharePanelControl : MonoBehaviour {
 
 	public void CloseButton(){
 		// State 5 tells the back button handler the share panel is closed.
-		AndroidBackButton.instance.CurrentState = 5;
+		AndroidBackButton.instance.CurrentState = AndroidBackButton.GAME_OVER;
 		gameObject.SetActive (false);
 	}
 }

@@ -37,9 +37,8 @@ public class SocialControl : MonoBehaviour {
 	}
 
 	void Start(){
-		float t = 3f;
 		// Rank lookup waits three seconds after start before touching the sign-in state.
-		Invoke("GetRank",t);
+		Invoke("GetRank",3f);
 	}
 
 	void GetLeaders () {

@@ -141,8 +141,8 @@ public class SoundControl : MonoBehaviour, ISoundControl
         // Integer Random.Range excludes its upper bound, so the next crowd sound comes 10 to 19
         // seconds later. CancelInvoke drops every pending Invoke on this component first, so only
         // one crowd timer is ever queued.
-        int num = Random.Range(10,20);
-        Invoke(nameof(RandomSound),num);
+        int delay = Random.Range(10,20);
+        Invoke(nameof(RandomSound),delay);
 
     }
     AudioClip GetSound(SoundList s)

@@ -481,7 +481,7 @@ public class TutGUI : MonoBehaviour {
     /// <summary>
     /// A new call kills the previous slide first, so rapid toggles do not fight over the position.
     /// </summary>
-    void ToggleTutText(bool em, Sprite p = null)
+    void ToggleTutText(bool em, Sprite sprite = null)
     {
         if (tutTweener != null)
             tutTweener.Kill();
@@ -491,7 +491,7 @@ public class TutGUI : MonoBehaviour {
             // Resets to the rest position before the From tween, so it slides in from the screen's
             // right edge.
             tutTexts.transform.position =oldTextPos;
-            tutTexts.GetComponent<Image>().sprite = p;
+            tutTexts.GetComponent<Image>().sprite = sprite;
             tutTexts.GetComponent<Image>().SetNativeSize();
 
             tutTexts.SetActive(true);

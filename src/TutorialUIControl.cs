@@ -256,26 +256,26 @@ public partial class TutorialUIControl : MonoBehaviour {
 	/// Counterpart of TutorialEnd: fades the panel in over real time; with em it also slides in to
 	/// the centre of the screen after delay.
 	/// </summary>
-	void TutorialStart(ref GameObject object1, bool em)
+	void TutorialStart(ref GameObject panel, bool em)
 	{
-		object1.SetActive(true);
+		panel.SetActive(true);
 		DOTween.defaultTimeScaleIndependent = true;
-		object1.GetComponent<Image>().DOFade(1, inTimeText);
+		panel.GetComponent<Image>().DOFade(1, inTimeText);
 		if (em)
 		{
 			Sequence s = DOTween.Sequence();
 			s.AppendInterval(delay);
-			s.Append(object1.transform.DOMoveX(Screen.width / 2, inTimeText).SetEase(Ease.OutQuad));
+			s.Append(panel.transform.DOMoveX(Screen.width / 2, inTimeText).SetEase(Ease.OutQuad));
 		}
 		DOTween.defaultTimeScaleIndependent = false;
 	}
 	
-	void TutorialEnd(ref GameObject object2)
+	void TutorialEnd(ref GameObject panel)
 	{
-		object2.SetActive(true);
+		panel.SetActive(true);
 		DOTween.defaultTimeScaleIndependent = true;
 		// Fades the panel over one second of real time, then Reset parks Tutorial7 off-screen.
-		object2.GetComponent<Image>().DOFade(0,1).OnComplete(Reset);
+		panel.GetComponent<Image>().DOFade(0,1).OnComplete(Reset);
 		DOTween.defaultTimeScaleIndependent = false;
 	}
 	

@@ -13,7 +13,7 @@ public class UIObjectiveScript : MonoBehaviour
     Sprite objective1Image;
     Sprite objective2Image;
     Sprite objective3Image;
-    Transform findBody;
+    Transform body;
     
   
 
@@ -37,43 +37,43 @@ public class UIObjectiveScript : MonoBehaviour
 
     void Awake()
     {
-        findBody = transform.FindChild("SharePanel").FindChild("Body");
-        todayMissionText = findBody.transform.FindChild("topText").GetComponent<Text>();
-        timeLeftText = findBody.transform.FindChild("time").GetComponent<Text>();
+        body = transform.FindChild("SharePanel").FindChild("Body");
+        todayMissionText = body.transform.FindChild("topText").GetComponent<Text>();
+        timeLeftText = body.transform.FindChild("time").GetComponent<Text>();
 
         objective1 = new Transform[5];
-        objective1[0] = findBody.transform.FindChild("objective1");
-        objective1[1] = findBody.transform.FindChild("objective1").FindChild("num");
+        objective1[0] = body.transform.FindChild("objective1");
+        objective1[1] = body.transform.FindChild("objective1").FindChild("num");
         // The original number sprite is kept so Reset can restore it after a tick replaces it.
         objective1Image = objective1[1].GetComponent<Image>().sprite;
-        objective1[2] = findBody.transform.FindChild("objective1").FindChild("text");
-        objective1[3] = findBody.transform.FindChild("objective1").FindChild("greenBar");
-        objective1[4] = findBody.transform.FindChild("objective1").FindChild("blackBar");
+        objective1[2] = body.transform.FindChild("objective1").FindChild("text");
+        objective1[3] = body.transform.FindChild("objective1").FindChild("greenBar");
+        objective1[4] = body.transform.FindChild("objective1").FindChild("blackBar");
 
         objective2 = new Transform[5];
-        objective2[0] = findBody.transform.FindChild("objective2");
-        objective2[1] = findBody.transform.FindChild("objective2").FindChild("num");
+        objective2[0] = body.transform.FindChild("objective2");
+        objective2[1] = body.transform.FindChild("objective2").FindChild("num");
         objective2Image = objective2[1].GetComponent<Image>().sprite;
-        objective2[2] = findBody.transform.FindChild("objective2").FindChild("text");
-        objective2[3] = findBody.transform.FindChild("objective2").FindChild("greenBar");
-        objective2[4] = findBody.transform.FindChild("objective2").FindChild("blackBar");
+        objective2[2] = body.transform.FindChild("objective2").FindChild("text");
+        objective2[3] = body.transform.FindChild("objective2").FindChild("greenBar");
+        objective2[4] = body.transform.FindChild("objective2").FindChild("blackBar");
 
         objective3 = new Transform[5];
-        objective3[0] = findBody.transform.FindChild("objective3");
-        objective3[1] = findBody.transform.FindChild("objective3").FindChild("num");
+        objective3[0] = body.transform.FindChild("objective3");
+        objective3[1] = body.transform.FindChild("objective3").FindChild("num");
         objective3Image = objective3[1].GetComponent<Image>().sprite;
-        objective3[2] = findBody.transform.FindChild("objective3").FindChild("text");
-        objective3[3] = findBody.transform.FindChild("objective3").FindChild("greenBar");
-        objective3[4] = findBody.transform.FindChild("objective3").FindChild("blackBar");
+        objective3[2] = body.transform.FindChild("objective3").FindChild("text");
+        objective3[3] = body.transform.FindChild("objective3").FindChild("greenBar");
+        objective3[4] = body.transform.FindChild("objective3").FindChild("blackBar");
 
-        rewardButton = findBody.transform.FindChild("rewardButton");
-        rewardText = findBody.transform.FindChild("rewardText").GetComponent<Text>();
+        rewardButton = body.transform.FindChild("rewardButton");
+        rewardText = body.transform.FindChild("rewardText").GetComponent<Text>();
 
 
-        trophy = findBody.transform.FindChild("trophy");
-        trophyTopText = findBody.transform.FindChild("trophyTopText").GetComponent<Text>();
-        trophyTopText1 = findBody.transform.FindChild("trophyTopText1").GetComponent<Text>();
-        trophyDownText = findBody.transform.FindChild("trophyDownText").GetComponent<Text>();
+        trophy = body.transform.FindChild("trophy");
+        trophyTopText = body.transform.FindChild("trophyTopText").GetComponent<Text>();
+        trophyTopText1 = body.transform.FindChild("trophyTopText1").GetComponent<Text>();
+        trophyDownText = body.transform.FindChild("trophyDownText").GetComponent<Text>();
 
         
     }
@@ -158,18 +158,18 @@ public class UIObjectiveScript : MonoBehaviour
         rewardText.text = PlayerPrefs.GetString("Objective_GiveGiftName", "UNLOCK REWARD");
     }
 
-    void OnObjectiveCompletion(Transform [] obj)
+    void OnObjectiveCompletion(Transform [] parts)
     {
-        FadeImage(obj[0], 0.5f);
-        FadeImage(obj[1], 0.5f);
-        obj[1].GetComponent<Image>().sprite = tickImage;
-        Color temp = obj[2].GetComponent<Text>().color;
+        FadeImage(parts[0], 0.5f);
+        FadeImage(parts[1], 0.5f);
+        parts[1].GetComponent<Image>().sprite = tickImage;
+        Color temp = parts[2].GetComponent<Text>().color;
         temp = new Color(temp.r, temp.g, temp.b, 0.5f);
-        obj[2].GetComponent<Text>().color = temp;
+        parts[2].GetComponent<Text>().color = temp;
         // A finished row shows a full, half-faded green bar and hides the black one.
-        obj[3].transform.localScale = new Vector3(1f, 1f, 1f);
-        FadeImage(obj[3], 0.5f);
-        FadeImage(obj[4], 0f);
+        parts[3].transform.localScale = new Vector3(1f, 1f, 1f);
+        FadeImage(parts[3], 0.5f);
+        FadeImage(parts[4], 0f);
     }
 
     void UI_ObjectiveReset()
@@ -187,15 +187,15 @@ public class UIObjectiveScript : MonoBehaviour
     void UpdateMeter()
     {
        
-        float o1 = PlayerPrefs.GetInt("Objective1_Data", 0);
-        float o2 = PlayerPrefs.GetInt("Objective2_Data", 0);
-        float o3 = PlayerPrefs.GetInt("Objective3_Data", 0);
+        float progress1 = PlayerPrefs.GetInt("Objective1_Data", 0);
+        float progress2 = PlayerPrefs.GetInt("Objective2_Data", 0);
+        float progress3 = PlayerPrefs.GetInt("Objective3_Data", 0);
         
         // A target of 0 or missing is treated as 1, so any progress of 1 or more counts as
         // complete; e.g. 3 of 5 fills the bar to 0.6.
-        float fill1 = o1 / (PlayerPrefs.GetInt("Objective1_Details", 0) != 0 ? PlayerPrefs.GetInt("Objective1_Details", 0) : 1);
-        float fill2 = o2 / (PlayerPrefs.GetInt("Objective2_Details", 0) != 0 ? PlayerPrefs.GetInt("Objective2_Details", 0) : 1);
-        float fill3 = o3 / (PlayerPrefs.GetInt("Objective3_Details", 0) != 0 ? PlayerPrefs.GetInt("Objective3_Details", 0) : 1);
+        float fill1 = progress1 / (PlayerPrefs.GetInt("Objective1_Details", 0) != 0 ? PlayerPrefs.GetInt("Objective1_Details", 0) : 1);
+        float fill2 = progress2 / (PlayerPrefs.GetInt("Objective2_Details", 0) != 0 ? PlayerPrefs.GetInt("Objective2_Details", 0) : 1);
+        float fill3 = progress3 / (PlayerPrefs.GetInt("Objective3_Details", 0) != 0 ? PlayerPrefs.GetInt("Objective3_Details", 0) : 1);
 
         // Once marked complete the flag sticks, so the row stays ticked even if the stored
         // progress drops.
@@ -242,17 +242,17 @@ public class UIObjectiveScript : MonoBehaviour
         }
     }
 
-    void Reset ( Transform[] obj, Sprite objNum )
+    void Reset ( Transform[] parts, Sprite numSprite )
     {
-        FadeImage(obj[0], 1);
-        FadeImage(obj[1], 1);
-        obj[1].GetComponent<Image>().sprite = objNum;
-        Color temp = obj[2].GetComponent<Text>().color;
+        FadeImage(parts[0], 1);
+        FadeImage(parts[1], 1);
+        parts[1].GetComponent<Image>().sprite = numSprite;
+        Color temp = parts[2].GetComponent<Text>().color;
         temp = new Color(temp.r, temp.g, temp.b, 1);
-        obj[2].GetComponent<Text>().color = temp;
-        obj[3].transform.localScale = new Vector3(0f, 1f, 1f);
-        FadeImage(obj[3], 1);
-        FadeImage(obj[4], 1);
+        parts[2].GetComponent<Text>().color = temp;
+        parts[3].transform.localScale = new Vector3(0f, 1f, 1f);
+        FadeImage(parts[3], 1);
+        FadeImage(parts[4], 1);
     }
 
     void FadeImage(Transform objBg, float alpha)

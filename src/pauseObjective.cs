@@ -100,27 +100,27 @@ public class pauseObjective : MonoBehaviour {
 		// Progress is Data over Details, with Details 0 counted as 1 to avoid dividing by zero.
 		// For example, 3 of 5 gives a bar scale of 0.6, and Details 0 with Data 2 gives 2, which
 		// counts as done.
-		float num1 = (float)PlayerPrefs.GetInt("Objective1_Data",0)/(float)((PlayerPrefs.GetInt("Objective1_Details",0) != 0) ? PlayerPrefs.GetInt("Objective1_Details",0) : 1);
-		float num2 = (float)PlayerPrefs.GetInt("Objective2_Data",0)/(float)((PlayerPrefs.GetInt("Objective2_Details",0) != 0) ? PlayerPrefs.GetInt("Objective2_Details",0) : 1);
-		float num3 = (float)PlayerPrefs.GetInt("Objective3_Data",0)/(float)((PlayerPrefs.GetInt("Objective3_Details",0) != 0) ? PlayerPrefs.GetInt("Objective3_Details",0) : 1);
+		float fill1 = (float)PlayerPrefs.GetInt("Objective1_Data",0)/((PlayerPrefs.GetInt("Objective1_Details",0) != 0) ? PlayerPrefs.GetInt("Objective1_Details",0) : 1);
+		float fill2 = (float)PlayerPrefs.GetInt("Objective2_Data",0)/((PlayerPrefs.GetInt("Objective2_Details",0) != 0) ? PlayerPrefs.GetInt("Objective2_Details",0) : 1);
+		float fill3 = (float)PlayerPrefs.GetInt("Objective3_Data",0)/((PlayerPrefs.GetInt("Objective3_Details",0) != 0) ? PlayerPrefs.GetInt("Objective3_Details",0) : 1);
 
 		// A ratio of 1 or more, or a nonzero Complete flag, shows the objective as finished.
-		if(num1 < 1 && PlayerPrefs.GetInt("Objective1_Complete",0) == 0){ 
-			_objective1[3].transform.localScale = new Vector3(num1,1f,1f);
+		if(fill1 < 1 && PlayerPrefs.GetInt("Objective1_Complete",0) == 0){ 
+			_objective1[3].transform.localScale = new Vector3(fill1,1f,1f);
 		}
 		else{
 			OnObjectiveCompletion(_objective1);
 		}
 
-		if(num2 < 1 && PlayerPrefs.GetInt("Objective2_Complete",0) == 0){
-			_objective2[3].transform.localScale = new Vector3(num2,1f,1f);
+		if(fill2 < 1 && PlayerPrefs.GetInt("Objective2_Complete",0) == 0){
+			_objective2[3].transform.localScale = new Vector3(fill2,1f,1f);
 		}
 		else{
 			OnObjectiveCompletion(_objective2);
 		}
 
-		if(num3 < 1 && PlayerPrefs.GetInt("Objective3_Complete",0) == 0){
-			_objective3[3].transform.localScale = new Vector3(num3,1f,1f);
+		if(fill3 < 1 && PlayerPrefs.GetInt("Objective3_Complete",0) == 0){
+			_objective3[3].transform.localScale = new Vector3(fill3,1f,1f);
 		}
 		else{
 			OnObjectiveCompletion(_objective3);

@@ -429,7 +429,7 @@ public class Bowl : MonoBehaviour {
 						// streak is above 1, no review was used yet, and the player has either 100
 						// gold coins or a video ad ready. The drsDecision flag makes this a
 						// one-time offer.
-						if ((LevelGenerator.instance.isLastBall () && PlayerPrefs.GetInt ("DrsCount", 0) == 1 && GST.instance.GetStreak() > minimumOpenGames && PlayerPrefs.GetInt("drsDecision", 0) == 0 && StoreInventory.GetItemBalance ("gold_coin") >= 100) || (LevelGenerator.instance.isLastBall () && PlayerPrefs.GetInt ("DrsCount", 0) == 1 && GST.instance.GetStreak() > minimumOpenGames && PlayerPrefs.GetInt("drsDecision", 0) == 0 && AdControl.instance.CanShowVideoAd())) {
+						if ((LevelGenerator.instance.hasBallsLeft () && PlayerPrefs.GetInt ("DrsCount", 0) == 1 && GST.instance.GetStreak() > minimumOpenGames && PlayerPrefs.GetInt("drsDecision", 0) == 0 && StoreInventory.GetItemBalance ("gold_coin") >= 100) || (LevelGenerator.instance.hasBallsLeft () && PlayerPrefs.GetInt ("DrsCount", 0) == 1 && GST.instance.GetStreak() > minimumOpenGames && PlayerPrefs.GetInt("drsDecision", 0) == 0 && AdControl.instance.CanShowVideoAd())) {
 							PlayerPrefs.SetInt ("drsDecision", 1);
 							goingToThirdUmpire = true;
 							Invoke ("DoThis", 2);

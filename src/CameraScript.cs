@@ -21,8 +21,8 @@ public class CameraScript : MonoBehaviour, ICamera
     /// inside MoveCamera.
     /// </summary>
     private float dist;
-    public float sp;
-    public float sp2;
+    public float zoomRotationSpeed;
+    public float zoomSpeed;
     /// <summary>
     /// Largest ball distance seen during the current follow; cleared by every zoom and by the ball
     /// leaving the trigger, so the camera only climbs during one delivery.
@@ -121,11 +121,11 @@ public class CameraScript : MonoBehaviour, ICamera
         // movement, fielder reset or UI change happens.
         if (movementControl == null)
             return;
-        movementControl.SetSpeed(sp2);
+        movementControl.SetSpeed(zoomSpeed);
         // The zoom-to-score target is a fixed world point with zero rotation, so the camera faces
         // straight ahead at the scoreboard.
         movementControl.MoveTo(new Vector3(0, 6.16f, 6.85f));
-        movementControl.SetRotSpeed(sp);
+        movementControl.SetRotSpeed(zoomRotationSpeed);
         // The callback b is attached only to the rotation, so it fires when the turn ends and not
         // when the move ends.
         movementControl.RotateTo(new Vector3(0, 0, 0), b);
@@ -148,9 +148,9 @@ public class CameraScript : MonoBehaviour, ICamera
         maxY = 0;
         state = "zoomToPitch";
         _overthrowfollow = false;
-        movementControl.SetSpeed(sp2);
+        movementControl.SetSpeed(zoomSpeed);
         movementControl.MoveTo(new Vector3(0, 6.3f, -0.38f));
-        movementControl.SetRotSpeed(sp);
+        movementControl.SetRotSpeed(zoomRotationSpeed);
         // ZoomedToPitch runs when the rotation back to 85 degrees ends, which is what queues the
         // next delivery.
         movementControl.RotateTo(new Vector3(85, 0, 0), new callback(ZoomedToPitch));
@@ -236,7 +236,7 @@ public class CameraScript : MonoBehaviour, ICamera
         {
             movementControl.MoveTo(initialPosition, b);
         }
-        // The rotation speed of 2 is fixed here and does not use sp.
+        // The rotation speed of 2 is fixed here and does not use zoomRotationSpeed.
         movementControl.SetRotSpeed(2);//Change this var to increase ROT SPEED
         movementControl.RotateTo(new Vector3(85, 0, 0));
     }

@@ -19,7 +19,7 @@ public class DiveGen : MonoBehaviour
     /// Amount to move X by
     public float deltaX = 20;
     /// Team name
-    public Text teamName;
+    public Text diveName;
     /// Image to animate between teams
     public Image mainGuy;
     /// Price as a sting
@@ -58,7 +58,7 @@ public class DiveGen : MonoBehaviour
 
     void Awake()
     {
-        list = GUIControl.list;
+        list = GUIControl.storeSprites;
         // Subscribes to purchase events until destroyed.
         StoreEvents.OnMarketPurchase += onMarketPurchase;
     }
@@ -76,7 +76,7 @@ public class DiveGen : MonoBehaviour
     {
         switch (d)
         {
-            // These sprite names must match the sprite names in GUIControl.list, because
+            // These sprite names must match the sprite names in GUIControl.storeSprites, because
             // CreateStore matches on name.
             case DiveID.DIVE3: return "storeDive_x3";
 
@@ -180,7 +180,7 @@ public class DiveGen : MonoBehaviour
             if (tr.position.x < maxX && tr.position.x > minX)
             {
                 diveId = tr.GetComponent<DiveIDScript>().GetDiveID();
-                teamName.text = GetDiveName(diveId);
+                diveName.text = GetDiveName(diveId);
 
                 if(oldChild != null)
                     oldChild.GetComponent<Image>().enabled = true;

@@ -13,8 +13,8 @@ public class FeedBackControl : MonoBehaviour, IFeedBackControl
     public GameObject Panel;
     /// Slide Image. Used while toggling the Feedback control panel.
     public GameObject Slide;
-    /// Maximum number of states.Helps in toggling through the feedback control.
-    public int Num ;
+    /// Current step of the feedback flow.
+    public int currentStep ;
 
     /*! \brief Called when the FeedBackcontrol needs to be toggled using the Screen.Slide UI.
 	\param em when em is true the feedback control gets enabled.
@@ -24,13 +24,13 @@ public class FeedBackControl : MonoBehaviour, IFeedBackControl
         if (em)
         {
 
-            // Num holds the current step of the flow: 1 asks whether the player likes the game, 2
+            // currentStep 1 asks whether the player likes the game, 2
             // asks for a rating, and 3 asks for feedback.
-            if (Num == 1)
+            if (currentStep == 1)
             {
                 SetState(2);
             }
-            else if (Num == 2)
+            else if (currentStep == 2)
             {//Force Rate
                 // Sets GlobalRate to 0 before opening the store or mail link.
                 PlayerPrefs.SetInt("GlobalRate", 0);
@@ -39,7 +39,7 @@ public class FeedBackControl : MonoBehaviour, IFeedBackControl
                 Analytics.instance.SendEvent(AnalKeys.Feedback, 1);
                 SetState(-1);
             }
-            else if (Num == 3)
+            else if (currentStep == 3)
             {
                 PlayerPrefs.SetInt("GlobalRate", 0);
                 PlayerPrefs.Save();
@@ -50,17 +50,17 @@ public class FeedBackControl : MonoBehaviour, IFeedBackControl
         }
         else
         {
-            if (Num == 1)
+            if (currentStep == 1)
             {
                 SetState(3);
             }
-            else if (Num == 2)
+            else if (currentStep == 2)
             {
                 SetState(4);
                 // State 4 sends the "no" analytics event, and -1 then closes the panel.
                 SetState(-1);
             }
-            else if (Num == 3)
+            else if (currentStep == 3)
             {
                 SetState(4);
                 SetState(-1);
@@ -74,7 +74,7 @@ public class FeedBackControl : MonoBehaviour, IFeedBackControl
 	*/
     public void SetState(int n)
     {
-        Num = n;
+        currentStep = n;
         gameObject.SetActive(true);
         Panel.SetActive(false);
         // Any coroutines still running are stopped on every change of state.
@@ -118,7 +118,7 @@ public class FeedBackControl : MonoBehaviour, IFeedBackControl
                     Panel.SetActive(false);
                     Slide.gameObject.SetActive(true);
                     GST.instance.ShowPanel();
-                    Num = 0;
+                    currentStep = 0;
                     // The panel deactivates itself last; SetState turns it back on the next time
                     // it is called.
                     gameObject.SetActive(false);

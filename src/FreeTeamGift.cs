@@ -223,7 +223,7 @@ public class FreeTeamGift : MonoBehaviour, IFreeTeamGift
         currentTeam = team;
         string storeName = TeamHandler.instance.GetTeamStoreName(team);
 
-        List<Sprite> sprites = GUIControl.list;
+        List<Sprite> sprites = GUIControl.storeSprites;
         for (int i = 0; i < sprites.Count; i++)
         {
             if (sprites[i].name == storeName)
@@ -244,7 +244,7 @@ public class FreeTeamGift : MonoBehaviour, IFreeTeamGift
         while(i <= 30)
         {
             string shortName = GetTeamShortName(i);
-            List<Sprite> list = GUIControl.list;
+            List<Sprite> list = GUIControl.storeSprites;
             for(int j =0;j<list.Count;j++)
             {
                 if(list[j].name == shortName)

@@ -13,7 +13,7 @@ public class GUIControl : MonoBehaviour
     /// Static and only ever appended to, so each Awake adds all six sprite sheets again and a
     /// reloaded scene holds duplicates.
     /// </summary>
-    public static List<Sprite> list = new List<Sprite>();
+    public static List<Sprite> storeSprites = new List<Sprite>();
 
     public GameObject Hud, Level, Over, SlidePanel, CD, ThirdUmpire,
     SettingPanel, Panel, Gift, CreditPanel, Coin, ScrollPanel,
@@ -66,13 +66,13 @@ public class GUIControl : MonoBehaviour
         screenShotControl = ScreenSht.GetComponent<IScreenShotControl>();
 
         // The list is static, so a scene loaded again starts it afresh.
-        list.Clear();
-        list.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems1"));
-        list.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems2"));
-        list.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems3"));
-        list.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems4"));
-        list.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems5"));
-        list.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems6"));
+        storeSprites.Clear();
+        storeSprites.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems1"));
+        storeSprites.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems2"));
+        storeSprites.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems3"));
+        storeSprites.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems4"));
+        storeSprites.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems5"));
+        storeSprites.AddRange(Resources.LoadAll<Sprite>("Store/sheetStoreItems6"));
     }
 
     /// <summary>

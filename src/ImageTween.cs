@@ -44,7 +44,7 @@ public class ImageTween : MonoBehaviour {
         int i = 1;
         while(i <= 12) {
             string nm = GetTeamShortName(i);
-            List<Sprite> list = GUIControl.list;
+            List<Sprite> list = GUIControl.storeSprites;
             for(int j = 0; j < list.Count; j++) {
                 if(list[j].name == nm) {
                     GetComponent<Image>().sprite = list[j];

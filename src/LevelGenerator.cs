@@ -21,7 +21,7 @@ public class LevelGenerator : MonoBehaviour {
     public int currentBall;
     public int totalBalls;
     private int totalRunsRequired;
-    public int sco;
+    public int totalRuns;
     public float animationDelay;
     public int currentRuns;
     private List<float> runs = new List<float>();               //Random Generated
@@ -211,9 +211,9 @@ public class LevelGenerator : MonoBehaviour {
     }
 
     /// <summary>
-    /// Despite the name, returns true while balls remain and false once they are used up.
+    /// Returns true while balls remain and false once they are used up.
     /// </summary>
-    public bool isLastBall()
+    public bool hasBallsLeft()
     {
         if ((totalBalls - currentBall) <= 0)
             return false;
@@ -226,7 +226,7 @@ public class LevelGenerator : MonoBehaviour {
         _isDotBall = false;
 
         currentRuns += n;
-        sco += n;
+        totalRuns += n;
 
         GST.instance.UpdateScore(n);
 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class LoadingControl : MonoBehaviour {
 
     private Sequence seq;
-    public Text t;
+    public Text messageText;
 
 	/// <summary>
 	/// Hides itself after 30s if nothing else closes it first.
@@ -19,12 +19,12 @@ public class LoadingControl : MonoBehaviour {
 
     public void ConnectIt()
     {
-        t.text = "CONNECTING..";
+        messageText.text = "CONNECTING..";
     }
    
     public void DisableInSomeTime(string msg, float time)
     {
-        t.text = msg;
+        messageText.text = msg;
         Invoke("DisableAfterSomeTime", time);
     }
 

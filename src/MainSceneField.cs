@@ -51,8 +51,8 @@ public static partial class MainScene
 		Box(cam, new Vector3(2, 2, 2));
 		CameraScript view = cam.AddComponent<CameraScript>();
 		view.initialPosition = new Vector3(0, 6.3f, -0.38f);
-		view.sp = 60;
-		view.sp2 = 6;
+		view.zoomRotationSpeed = 60;
+		view.zoomSpeed = 6;
 		view.moveSpeed = 10;
 
 		GameObject ball = Obj("Ball", null, "Ball");

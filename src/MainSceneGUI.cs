@@ -43,7 +43,7 @@ public static partial class MainScene
 		shot.SetActive(false);
 
 		GameObject loading = Picture(canvas, "LoadingPanel", "LoadingPanel").gameObject;
-		loading.AddComponent<LoadingControl>().t = Label(loading.transform, "LoadingText", "CONNECTING..");
+		loading.AddComponent<LoadingControl>().messageText = Label(loading.transform, "LoadingText", "CONNECTING..");
 		loading.SetActive(false);
 	}
 

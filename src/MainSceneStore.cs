@@ -99,7 +99,7 @@ public static partial class MainScene
 		scroll.onValueChanged.AddPersistentListener(dives.OnDrag);
 		dives.touchRect = Ui("DiveTouchRect", s, 0.5f, 0.2f);
 		dives.mainGuy = Picture(s, "StoreDiveMainGuy", null, 0.5f, 0.3f);
-		dives.teamName = Label(s, "StoreDiveName", "", 0.5f, 0.26f);
+		dives.diveName = Label(s, "StoreDiveName", "", 0.5f, 0.26f);
 		dives.price = Label(s, "StoreDivePrice", "", 0.5f, 0.12f);
 		dives.BuyPick = Click(s, "DiveBuyOrChooseCurrentTeam", dives.BuyOrChooseCurrentTeam, 0.5f, 0.08f);
 		dives.buyImage = teams.buyImage;

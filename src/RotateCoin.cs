@@ -342,7 +342,7 @@ public class RotateCoin : MonoBehaviour {
         currentTeam = item;
         string teamSpriteName = TeamHandler.instance.GetTeamShortName(item);
         
-        List<Sprite> spriteList = GUIControl.list;
+        List<Sprite> spriteList = GUIControl.storeSprites;
         for (int i = 0; i<spriteList.Count;i++)
         {
             if (spriteList[i].name == teamSpriteName)

@@ -102,7 +102,7 @@ public class StorePushControl : MonoBehaviour
             if (!gaveUp)
             {
                 currentTeamNumber = teamID;
-                List<Sprite> list = GUIControl.list;
+                List<Sprite> list = GUIControl.storeSprites;
                 // Left as a blank sprite when no store sprite name matches the drawn team.
                 Sprite sprite = new Sprite();
                 for (int i = 0; i < list.Count; i++)

@@ -91,7 +91,7 @@ public partial class TeamGen : MonoBehaviour
 
     private void Awake()
     {
-        list = GUIControl.list;
+        list = GUIControl.storeSprites;
     }
 
     /// <summary>

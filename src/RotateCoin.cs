@@ -332,12 +332,10 @@ public class RotateCoin : MonoBehaviour {
     private void ChooseCurrentPrizes()
     {
         System.Array teamValues = System.Enum.GetValues(typeof(TeamID));
-        int teamIndex = Random.Range(0, teamValues.Length);
-        TeamID item = (TeamID)teamValues.GetValue(teamIndex);
+        TeamID item = (TeamID)teamValues.GetValue(Random.Range(0, teamValues.Length));
         while(item == TeamID.DEF || item == TeamID.RemoveAds)
         {
-            int retryIndex = Random.Range(0, teamValues.Length);
-            item = (TeamID)teamValues.GetValue(retryIndex);
+            item = (TeamID)teamValues.GetValue(Random.Range(0, teamValues.Length));
         }
         currentTeam = item;
         string teamSpriteName = TeamHandler.instance.GetTeamShortName(item);
@@ -354,8 +352,7 @@ public class RotateCoin : MonoBehaviour {
         }
 
         System.Array diveValues = System.Enum.GetValues(typeof(RetardedDiveID));
-        int diveIndex = Random.Range(0, diveValues.Length);
-        RetardedDiveID dive = (RetardedDiveID)diveValues.GetValue(diveIndex);
+        RetardedDiveID dive = (RetardedDiveID)diveValues.GetValue(Random.Range(0, diveValues.Length));
 
         currentDive = dive;
         string diveSpriteName = GetRetartedDiveSpriteName(dive);
